@@ -1,0 +1,9 @@
+namespace DataProvider
+{
+    public class DropDownDal
+    {
+        public DropDownDal()
+        {
+        }
+    }
+}
