@@ -13,7 +13,7 @@ public class TerritoryDal
     /// Returns an open reader. The caller owns it and must dispose it so the underlying connection
     /// is released.
     /// </summary>
-    public static SqlDataReader TerritoryName(int EMPLOYEE_ID)
+    public static IDataReader TerritoryName(int EMPLOYEE_ID)
     {
         try
         {
@@ -37,7 +37,7 @@ public class TerritoryDal
     /// Returns a live reader, like TerritoryName, so the caller must dispose it. The result shape
     /// comes from getDoctorCountSP.
     /// </summary>
-    public static SqlDataReader doctorCount(int userId)
+    public static IDataReader doctorCount(int userId)
     {
         try
         {
@@ -59,7 +59,7 @@ public class TerritoryDal
     /// Same contract as doctorCount, against getChemistCountSP. The reader must be disposed by the
     /// caller.
     /// </summary>
-    public static SqlDataReader chemistCount(int userId)
+    public static IDataReader chemistCount(int userId)
     {
         try
         {

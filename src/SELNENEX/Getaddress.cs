@@ -18,7 +18,6 @@ using System.Web.Security;
 using System.Web.Http.Controllers;
 using System.Data.Sql;
 using System.ServiceModel.Web;
-using ReachEdit;
 using RestSharp;
 using System.Device.Location;
 

@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Data;
 using System.Data.SqlClient;
-using SELNENEX.MRTracker;
 namespace SELNENEX
 {
     public partial class JALLALIO : IJALLALIO

@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.Net.Mail;
 using System.Data;
 using System.Data.SqlClient;
-using FAMCOSERVICE;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
 using System.Web.ApplicationServices;

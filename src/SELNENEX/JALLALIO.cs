@@ -4,7 +4,6 @@ using System.Web;
 using System.ServiceModel;
 using System.Data;
 using System.Data.SqlClient;
-using KeaWebService;
 using System.Configuration;
 using System.Net.Mail;
 
