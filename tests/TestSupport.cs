@@ -5,6 +5,10 @@ using System.Net;
 using System.Text;
 using System.Web.Script.Serialization;
 using MySqlConnector;
+using Xunit;
+
+// One test at a time: the web login test swaps the process's configuration while it runs.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Inserts and reads the rows a test needs, on the database the code itself uses.</summary>
 public static class Db
