@@ -94,9 +94,9 @@ public class RPT_DoctorDetailDAL
             param[4] = new SqlParameter("@EmployeeID", SqlDbType.Int);
             param[4].Value = employeeid;
             param[5] = new SqlParameter("@SpecialityID", SqlDbType.Int);
-            param[5].Value = null;
+            param[5].Value = specialityid;
             param[6] = new SqlParameter("@Classification", SqlDbType.VarChar);
-            param[6].Value = null;
+            param[6].Value = classification;
             param[7] = new SqlParameter("@AwaitingAdditionApproval", SqlDbType.Bit);
             if (awaiting == true)
             {

@@ -1,0 +1,96 @@
+-- Procedures called by src/DoctorEditDeleteDAL.cs (doctor form look-ups, one doctor, screen and approval rights)
+DELIMITER //
+CREATE OR REPLACE PROCEDURE spselectstate()
+BEGIN
+  SELECT s.STATE_ID, s.StateName FROM STATE s WHERE s.DELETED = 0 ORDER BY s.StateName;
+END //
+
+CREATE OR REPLACE PROCEDURE spselectcity(IN State_ID INT)
+BEGIN
+  SELECT c.CITY_ID, c.CITY_NAME FROM CITY c WHERE c.STATE_ID = State_ID AND c.DELETED = 0 ORDER BY c.CITY_NAME;
+END //
+
+-- Own product groups (brands)
+CREATE OR REPLACE PROCEDURE spselectprd()
+BEGIN
+  SELECT b.BRANDID, b.BRAND_NAME FROM BRAND b WHERE b.ACTIVE = 1 AND b.IS_COMPETITOR = 0 ORDER BY b.BRAND_NAME;
+END //
+
+CREATE OR REPLACE PROCEDURE spselectqal()
+BEGIN
+  SELECT q.QualId, q.QualCode, q.QualName FROM QUALIFICATION q WHERE q.DELETED = 0 ORDER BY q.QualName;
+END //
+
+-- Specialities of the employee's company and those common to all; every speciality when no employee is given (DCR_DAL)
+CREATE OR REPLACE PROCEDURE SPSELECTSPL(IN Employee_ID INT)
+BEGIN
+  SELECT s.SPECIALITY_ID, s.SpecialCode, s.SpecialName FROM SPECIALITY s
+   WHERE s.DELETED = 0 AND (Employee_ID IS NULL OR s.Company_id IS NULL
+     OR s.Company_id = (SELECT e.Company_id FROM EMPLOYEE e WHERE e.EMPLOYEE_ID = Employee_ID))
+   ORDER BY s.SpecialName;
+END //
+
+-- One doctor for the edit form: the profile with its list entry, then its addresses
+CREATE OR REPLACE PROCEDURE spdoctorselect(IN Doctor_Sl_No INT)
+BEGIN
+  SELECT d.*, s.SpecialName, ed.EMPLOYEE_ID, ed.MCLNO, ed.cnfvalue
+    FROM DOCTOR d LEFT JOIN SPECIALITY s ON s.SPECIALITY_ID = d.SPECIALITY_ID
+    LEFT JOIN EMPLOYEE_DOCTOR ed ON ed.DOCTOR_SL_NO = d.DOCTOR_SL_NO
+   WHERE d.DOCTOR_SL_NO = Doctor_Sl_No ORDER BY ed.CREATED_DATE LIMIT 1;
+  SELECT a.ADDRESS_ID, a.ADDRESS_TYPE, a.ADDRESS_LINE1, a.ADDRESS_LINE2, a.MARKETAREA_ID, m.MARKETAREA, a.CITY_ID, c.CITY_NAME,
+         a.STATE_ID, st.StateName, a.PIN_CODE, a.PHONE_NO
+    FROM DOCTOR_ADDRESS a LEFT JOIN MARKET_AREA m ON m.MARKETAREA_ID = a.MARKETAREA_ID
+    LEFT JOIN CITY c ON c.CITY_ID = a.CITY_ID LEFT JOIN STATE st ON st.STATE_ID = a.STATE_ID
+   WHERE a.DOCTOR_SL_NO = Doctor_Sl_No ORDER BY a.ADDRESS_TYPE;
+END //
+
+CREATE OR REPLACE PROCEDURE spselectmkt(IN Territory_Id INT)
+BEGIN
+  SELECT m.MARKETAREA_ID, m.MARKETAREA FROM MARKET_AREA m WHERE m.TERRITORY_ID = Territory_Id AND m.ACTIVE = 1
+   ORDER BY m.MARKETAREA;
+END //
+
+-- One doctor as shown for approval: names, state, reason, requesting employee and clinic
+CREATE OR REPLACE PROCEDURE spselectdoctoorinfo(IN DOCTOR_SL_NO INT)
+BEGIN
+  SELECT d.DOCTOR_SL_NO, CONCAT_WS(' ', d.FIRST_NAME, d.MIDDLE_NAME, d.LAST_NAME) AS DName, d.CLASSIFICATION,
+         d.DOCTOR_CATEGORY, s.SpecialName, q.QualName, d.MOBILE_NO, d.STATUS,
+         CASE COALESCE(d.STATUS, 'A') WHEN 'P' THEN 'Awaiting addition approval' WHEN 'R' THEN 'Rejected'
+           WHEN 'D' THEN 'Awaiting deletion approval' ELSE 'Listed' END AS STATUS_TEXT,
+         d.DELETED, d.UNAPPROVED_REASON, ed.EMPLOYEE_ID, CONCAT_WS(' ', e.FIRSTNAME, e.LastName) AS EMPLOYEE_NAME, ed.MCLNO,
+         a.ADDRESS_LINE1, a.ADDRESS_LINE2, c.CITY_NAME, m.MARKETAREA, d.DATE_CREATED, d.DATE_UPDATED
+    FROM DOCTOR d LEFT JOIN SPECIALITY s ON s.SPECIALITY_ID = d.SPECIALITY_ID
+    LEFT JOIN QUALIFICATION q ON q.QualId = d.QUALIFICATION_ID1
+    LEFT JOIN EMPLOYEE_DOCTOR ed ON ed.DOCTOR_SL_NO = d.DOCTOR_SL_NO LEFT JOIN EMPLOYEE e ON e.EMPLOYEE_ID = ed.EMPLOYEE_ID
+    LEFT JOIN DOCTOR_ADDRESS a ON a.DOCTOR_SL_NO = d.DOCTOR_SL_NO AND a.ADDRESS_TYPE = 'C'
+    LEFT JOIN CITY c ON c.CITY_ID = a.CITY_ID LEFT JOIN MARKET_AREA m ON m.MARKETAREA_ID = a.MARKETAREA_ID
+   WHERE d.DOCTOR_SL_NO = DOCTOR_SL_NO;
+END //
+
+-- Rights of a user on a screen, given to him or to one of his roles (0 when none)
+CREATE OR REPLACE PROCEDURE spViewScreen(IN User_ID INT, IN Screen_ID INT)
+BEGIN
+  DECLARE v_view, v_add, v_edit, v_delete INT;
+  SELECT COALESCE(MAX(p.CAN_VIEW), 0), COALESCE(MAX(p.CAN_ADD), 0), COALESCE(MAX(p.CAN_EDIT), 0), COALESCE(MAX(p.CAN_DELETE), 0)
+    INTO v_view, v_add, v_edit, v_delete
+    FROM SCREEN_PERMISSION p
+   WHERE p.Screen_ID = Screen_ID
+     AND (p.USERID = User_ID OR p.ROLE_ID IN (SELECT r.ROLE_ID FROM USER_ROLES r WHERE r.EMPLOYEE_ID = User_ID));
+  SELECT User_ID AS USER_ID, Screen_ID AS SCREEN_ID, v_view AS CAN_VIEW, v_add AS CAN_ADD, v_edit AS CAN_EDIT,
+         v_delete AS CAN_DELETE;
+END //
+
+-- Approval settings (latest global row of each; 0 when not set)
+CREATE OR REPLACE PROCEDURE spadminsettings()
+BEGIN
+  DECLARE v_add, v_del, v_enable INT;
+  SELECT COALESCE(MAX(IF(s.SETTING_NAME = 'DOCTOR_ADDITION_APPROVAL', s.SETTING_VALUE, NULL)), 0),
+         COALESCE(MAX(IF(s.SETTING_NAME = 'DOCTOR_DELETION_APPROVAL', s.SETTING_VALUE, NULL)), 0),
+         COALESCE(MAX(IF(s.SETTING_NAME = 'ENABLE_DOCTOR_DELETION', s.SETTING_VALUE, NULL)), 0)
+    INTO v_add, v_del, v_enable
+    FROM ADMIN_SETTINGS s
+   WHERE s.Company_id IS NULL AND s.SETTING_ID = (SELECT MAX(x.SETTING_ID) FROM ADMIN_SETTINGS x
+     WHERE x.SETTING_NAME = s.SETTING_NAME AND x.Company_id IS NULL);
+  SELECT v_add AS DOCTOR_ADDITION_APPROVAL, v_del AS DOCTOR_DELETION_APPROVAL, v_enable AS ENABLE_DOCTOR_DELETION;
+END //
+DELIMITER ;
