@@ -255,9 +255,7 @@ public class RolesPrivilegesDal
             ObjParam[2] = new SqlParameter("@createdby", SqlDbType.Int, 4);
             ObjParam[3] = new SqlParameter("@datecreated", SqlDbType.DateTime, 8);
 
-            // NewOrOld is passed as both state and mode. Only the mode decides which check runs,
-            // and the state value is whatever the procedure does with it.
-            int msg = CheckExistance("State", StateName, NewOrOld, NewOrOld);
+            int msg = CheckExistance("State", StateName, StateId, NewOrOld);
             if (msg == 4)
                 return 4;
             if (NewOrOld == "Add New")
@@ -300,7 +298,7 @@ public class RolesPrivilegesDal
             ObjParam[2] = new SqlParameter("@createdby", SqlDbType.Int, 4);
             ObjParam[3] = new SqlParameter("@datecreated", SqlDbType.DateTime, 8);
 
-            int msg = CheckExistance("Magazines", MagName, NewOrOld, NewOrOld);
+            int msg = CheckExistance("Magazines", MagName, MagId, NewOrOld);
             if (msg == 4)
                 return 4;
             if (NewOrOld == "Add New")
@@ -425,7 +423,7 @@ public class RolesPrivilegesDal
             ObjParam[2] = new SqlParameter("@createdby", SqlDbType.Int, 4);
             ObjParam[3] = new SqlParameter("@datecreated", SqlDbType.DateTime, 8);
 
-            int msg = CheckExistance("LBC", LBCName, NewOrOld, NewOrOld);
+            int msg = CheckExistance("LBC", LBCName, LBCID, NewOrOld);
             if (msg == 4)
                 return 4; //Already Exist
             if (NewOrOld == "Add New")
