@@ -252,7 +252,8 @@ CREATE TABLE IF NOT EXISTS MODE_OF_PAYMENT (
 -- RolesPrivilegesDal.cs (Remarks_Insert_Sp, Remarks_Update_Sp, Delete_Remarks_Sp; reads REMARK_CATEGORY, EMAIL_ID)
 CREATE TABLE IF NOT EXISTS REMARKS (
   RemarkId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, REMARK_CATEGORY VARCHAR(100) NOT NULL,
-  EMAIL_ID VARCHAR(100) NULL, createdby INT NULL, datecreated DATETIME NULL, DELETED TINYINT NOT NULL DEFAULT 0
+  EMAIL_ID VARCHAR(100) NULL, createdby INT NULL, datecreated DATETIME NULL, Updatedby INT NULL, DateUpdated DATETIME NULL,
+  DELETED TINYINT NOT NULL DEFAULT 0
 );
 
 -- Doctor classification (category): RolesPrivilegesDal.cs (SpDisplayClassification), JALLALIO.svc.cs (DIServices.GetClassification), DCR_DAL.cs (CLASSIFICATION char 10)
