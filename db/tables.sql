@@ -1076,7 +1076,8 @@ CREATE TABLE IF NOT EXISTS NOTIFICATION (
 
 -- JALLALIO.2.cs (inserttoLocationinfo, getrecordslocationinfo, updatelocationinfo; reads Document_Number, Document_Type_ID, LAT, LONG, Location_Call_ID)
 CREATE TABLE IF NOT EXISTS LOCATION_INFO (
-  Location_Call_ID      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- LCALL_ID
+  Location_Call_ID      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  LCALL_ID              INT NULL,              -- the app's own location-call id
   Employee_ID INT NOT NULL, Document_Number VARCHAR(100) NULL,
   Document_Type_ID      INT NULL,              -- Document_ID
   LAT DECIMAL(18,8) NULL, `LONG` DECIMAL(18,8) NULL, Activity_Date DATETIME NULL,

@@ -76,7 +76,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[6].Value = Activity_Date;
+                    objprm[6].Value = System.DBNull.Value;
                 }
                 objprm[7] = new SqlParameter("@DocumentTo", SqlDbType.VarChar);
                 objprm[7].Value = Document_To;
@@ -114,7 +114,7 @@ namespace SELNENEX
                         foreach (DataRow dt in objdataset.Tables[0].Rows)
                         {
 
-                            string url = "http://maps.google.com/maps/api/geocode/xml?latlng=" + dt["LAT"].ToString() + "," + dt["LONG"].ToString() + "&sensor=false";
+                            string url = System.Configuration.ConfigurationManager.AppSettings["MapServiceUrl"] + "/maps/api/geocode/xml?latlng=" + dt["LAT"].ToString() + "," + dt["LONG"].ToString() + "&sensor=false";
                             WebRequest request = WebRequest.Create(url);
                             using (WebResponse response = request.GetResponse())
                             using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))

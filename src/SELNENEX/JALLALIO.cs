@@ -466,12 +466,14 @@ namespace SELNENEX
                  {
                    new SqlParameter("@Chemist_ID",System.Data.SqlDbType.Int,4),
                    new SqlParameter("@ID",System.Data.SqlDbType.Int,4),
-                    new SqlParameter("@ActivityDate",System.Data.SqlDbType.DateTime)
+                    new SqlParameter("@ActivityDate",System.Data.SqlDbType.DateTime),
+                    new SqlParameter("@Employee_ID",System.Data.SqlDbType.Int,4)
 
                  };
                 Parameters[0].Value = ChemistID;
                 Parameters[1].Value = RCPAID;
                 Parameters[2].Value = Convert.ToDateTime(Activity_Date);
+                Parameters[3].Value = EmployeeID;
                 int Count = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "Rcpa.MovefromtemptoMain", Parameters);
                 if (Count <= 0)
                 {
