@@ -597,7 +597,7 @@ namespace SELNENEX
                 spParams[45].Value = workedWithText;
 
                 spParams[46] = new SqlParameter("@TimeOfVisit", SqlDbType.VarChar, 500);
-                spParams[46].Value = Time;
+                spParams[46].Value = TIMEOFVISIT;
 
 
 

@@ -84,12 +84,12 @@ namespace SELNENEX
                 SqlParameter[] parammaster = new SqlParameter[]{new SqlParameter("@employee_id", SqlDbType.Int, 4)
             ,null,null,null};
                 parammaster[0].Value = Employee_id;
-                parammaster[1] = new SqlParameter("@flag", SqlDbType.DateTime);
-                parammaster[1].Value = Employee_id;
-                parammaster[2] = new SqlParameter("@slno", SqlDbType.DateTime);
-                parammaster[2].Value = Employee_id;
-                parammaster[3] = new SqlParameter("@status", SqlDbType.DateTime);
-                parammaster[3].Value = Employee_id;
+                parammaster[1] = new SqlParameter("@flag", SqlDbType.VarChar, 100);
+                parammaster[1].Value = DBNull.Value;
+                parammaster[2] = new SqlParameter("@slno", SqlDbType.VarChar, 100);
+                parammaster[2].Value = DBNull.Value;
+                parammaster[3] = new SqlParameter("@status", SqlDbType.VarChar, 100);
+                parammaster[3].Value = DBNull.Value;
                 var str1 = "sp_Mom_Get_update_Project_plan";
                 return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, str1, parammaster).Tables[0]);
             }
