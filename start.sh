@@ -1,6 +1,7 @@
 #!/bin/bash
 # Starts the back end on this machine: MariaDB (with the project's settings), the database loaded
-# from db/, the build, and the service under fastcgi-mono-server4 behind nginx on 127.0.0.1.
+# from db/, the build, the stand-in for the SMS gateway and the map service (stubs/ExternalHosts),
+# and the service under fastcgi-mono-server4 behind nginx on 127.0.0.1.
 set -e
 cd "$(dirname "$0")"
 ROOT="$(pwd)"
@@ -16,6 +17,10 @@ fi
 db/load.sh
 
 dotnet build Backend.csproj -nologo -v q
+dotnet build stubs/ExternalHosts/ExternalHosts.csproj -nologo -v q
+
+pkill -f "ExternalHosts.exe" || true
+nohup mono stubs/ExternalHosts/bin/ExternalHosts.exe > /tmp/backend-externalhosts.log 2>&1 &
 
 pkill -f "fastcgi-mono-server4.exe" || true
 [ -f /tmp/backend-nginx.pid ] && kill "$(cat /tmp/backend-nginx.pid)" 2>/dev/null || true

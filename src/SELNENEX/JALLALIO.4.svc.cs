@@ -65,7 +65,7 @@ namespace SELNENEX
                 p[11] = new SqlParameter("@Workedwith_SM", SqlDbType.VarChar, 200);
                 p[11].Value = WorkedN[1];
                 p[12] = new SqlParameter("@Workedwith_HO", SqlDbType.VarChar, 200);
-                p[12].Value = WorkedN[4];
+                p[12].Value = WorkedN[3];
                 p[13] = new SqlParameter("@Workedwith_SELF", SqlDbType.VarChar, 200);
                 p[13].Value = WorkedN[7];
                 p[14] = new SqlParameter("@Workedwith_PMT", SqlDbType.VarChar, 200);
@@ -349,7 +349,7 @@ namespace SELNENEX
                             {
                                 foreach (DataRow row in dataSet.Tables[0].Rows)
                                 {
-                                    new System.Net.WebClient().DownloadString(new Uri("http://203.0.113.10/rest/services/sendSMS/sendGroupSms?AUTH_KEY=YOUR_SMS_AUTH_KEY&message=Dr Name : " + row["DName"].ToString() + "\nSL NO : " + row["DOCTOR_SL_NO"].ToString() + "\nAct Date: " + row["ACTDATE"].ToString() + "\nObjection : " + row["Objection"].ToString() + "\nReq :" + row["Request"].ToString() + "\nReq Date :" + row["REQUESTDATE"].ToString() + "\nAREA :" + row["MARKETAREA"].ToString() + "\nEmp Name :" + row["ENAME"].ToString() + "&senderId=KEAAPT&routeId=1&mobileNos=" + row["MOBILE"].ToString() + "&smsContentType=english"));
+                                    new System.Net.WebClient().DownloadString(new Uri(System.Configuration.ConfigurationManager.AppSettings["SmsGatewayUrl"] + "/rest/services/sendSMS/sendGroupSms?AUTH_KEY=YOUR_SMS_AUTH_KEY&message=Dr Name : " + row["DName"].ToString() + "\nSL NO : " + row["DOCTOR_SL_NO"].ToString() + "\nAct Date: " + row["ACTDATE"].ToString() + "\nObjection : " + row["Objection"].ToString() + "\nReq :" + row["Request"].ToString() + "\nReq Date :" + row["REQUESTDATE"].ToString() + "\nAREA :" + row["MARKETAREA"].ToString() + "\nEmp Name :" + row["ENAME"].ToString() + "&senderId=KEAAPT&routeId=1&mobileNos=" + row["MOBILE"].ToString() + "&smsContentType=english"));
                                 }
                             }
                         }
@@ -507,7 +507,7 @@ namespace SELNENEX
                 p[7].Value = SUBMITTED_DATE;
                 p[8] = new SqlParameter("@SSS_CUTOFDATE", SqlDbType.Int, 4);
                 p[8].Value = SSS_CUTOFDATE;
-                return SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "DAILYRPORTSPLOCALAPP", p) == 1 ? "true" : "false";
+                return SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "SP_STOCK_SALES_MASTER", p) == 1 ? "true" : "false";
             }
             catch (Exception ex)
             {

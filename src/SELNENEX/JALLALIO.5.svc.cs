@@ -264,9 +264,9 @@ namespace SELNENEX
                     string fname = Path.Combine(MapPath, path);
                     doc.Load(fname);
                     XmlNodeList rowcol = doc.GetElementsByTagName("Instructions");
+                    int flag = 0;
                     for (int v = 0; v < rowcol.Count; v++)
                     {
-                        int flag = 0;
                         foreach (XmlNode col in rowcol.Item(v).ChildNodes)
                         {
                             if (flag == 0)
