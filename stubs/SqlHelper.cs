@@ -91,6 +91,10 @@ public sealed class SqlHelper
     {
         MySqlCommand cmd = new MySqlCommand(commandType == CommandType.StoredProcedure ? commandText.Replace("[", "").Replace("]", "") : commandText, connection);
         cmd.CommandType = commandType;
+        // No client-side timeout: in the Mono web host MySqlConnector's timer cancelled commands
+        // that had finished (KILL QUERY), leaving their writes in an open transaction. The
+        // server's lock-wait timeout still bounds a wait.
+        cmd.CommandTimeout = 0;
         foreach (SqlParameter p in commandParameters ?? new SqlParameter[0])
         {
             if (p == null || cmd.Parameters.Contains(Name(p.ParameterName)))
