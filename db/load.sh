@@ -1,7 +1,6 @@
 #!/bin/bash
 # Makes the databases anew and loads the tables, then every procedure file of db/.
 set -e
-shopt -s nullglob
 cd "$(dirname "$0")"
 mariadb -u root <<'SQL'
 DROP DATABASE IF EXISTS NH_CRM; DROP DATABASE IF EXISTS DIServices; DROP DATABASE IF EXISTS Sales;
@@ -12,7 +11,6 @@ GRANT ALL PRIVILEGES ON *.* TO 'crm'@'127.0.0.1';
 GRANT ALL PRIVILEGES ON *.* TO 'crm'@'localhost';
 SQL
 mariadb -u root < tables.sql
-for f in tables.*.sql; do [ "$f" = tables.sql ] || mariadb -u root < "$f"; done
 for f in *.sql; do
-  case "$f" in tables*.sql) ;; *) mariadb -u root NH_CRM < "$f" ;; esac
+  [ "$f" = tables.sql ] || mariadb -u root NH_CRM < "$f"
 done
