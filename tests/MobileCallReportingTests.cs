@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
-using System.Net;
 using Xunit;
 
 /// <summary>Issue 4: calls, the day's report, admin days and meetings reported from the app (JALLALIO.2/3.svc.cs).</summary>
@@ -63,19 +61,6 @@ public class MobileCallReportingTests
         for (int i = 0; i < changes.Length; i += 2)
             call[changes[i]] = changes[i + 1];
         return call;
-    }
-
-    private static string Fault(string operation, object members)
-    {
-        try
-        {
-            return "no fault: " + Service.Post(operation, members);
-        }
-        catch (WebException ex)
-        {
-            using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
-                return reader.ReadToEnd();
-        }
     }
 
     [Fact]
@@ -173,7 +158,7 @@ public class MobileCallReportingTests
         Assert.Equal("40001,40003", Db.Scalar("SELECT Employee_IDs FROM TEMP_DCR WHERE Employee_id = 40002 AND Dcr_ID = '40012'"));
 
         report["listedCount"] = "";
-        Assert.DoesNotContain("no fault", Fault("AddDailyReportMGR", report));
+        Assert.DoesNotContain("no fault", Service.Fault("AddDailyReportMGR", report));
         report["listedCount"] = "1";
         report.Remove("Employee_IDs");
         report["Employee_ID"] = "49999";

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
 using Xunit;
 
 /// <summary>JALLALIO.svc.cs through the started service: master downloads, leave, KPIs, visit history, call plan.
@@ -48,26 +46,6 @@ INSERT INTO SKU (SKU_ID, SKU_NAME, BRANDID, Company_id) VALUES (30001, 'Cardioma
 INSERT INTO KEY_MESSAGE (KEYMESSAGE_ID, BRANDID, KEY_MESSAGE) VALUES (30001, 30001, 'Once a day'), (30002, 30002, 'Twice a day');");
     }
 
-    private static List<string> Column(string reply, string column)
-    {
-        return Service.Rows(reply).Select(r => r[column]).ToList();
-    }
-
-    /// <summary>The reply of an operation that faults (HTTP 500 with the message as body).</summary>
-    private static string Fault(string operation, object members)
-    {
-        try
-        {
-            Service.Post(operation, members);
-        }
-        catch (WebException ex)
-        {
-            using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
-                return ((HttpWebResponse)ex.Response).StatusCode + " " + reader.ReadToEnd();
-        }
-        return "no fault";
-    }
-
     [Fact]
     public void MastersDownloadGivesTheEmployeesOwnRowsAndChangesSinceADate()
     {
@@ -83,12 +61,12 @@ INSERT INTO KEY_MESSAGE (KEYMESSAGE_ID, BRANDID, KEY_MESSAGE) VALUES (30001, 300
         };
         foreach (string[] op in ops)
         {
-            List<string> ids = Column(Service.Post(op[0], new { EmployeeID = "30001", EffectiveDate = "" }), op[1]);
+            List<string> ids = Service.Column(Service.Post(op[0], new { EmployeeID = "30001", EffectiveDate = "" }), op[1]);
             Assert.True(ids.Contains(op[0] == "GetEmployee" ? "30002" : "30001"), op[0]);
             Assert.False(ids.Contains("30003") || ids.Contains("30002") && op[0] != "GetEmployee" && op[0] != "GetDCRDoctorDetails", op[0]);
         }
-        Assert.Equal(new[] { "30002", "30001" }, Column(Service.Post("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "" }), "Doctor_Sl_No"));
-        Assert.Equal(new[] { "30002" }, Column(Service.Post("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "2026-01-01" }), "Doctor_Sl_No"));
+        Assert.Equal(new[] { "30002", "30001" }, Service.Column(Service.Post("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "" }), "Doctor_Sl_No"));
+        Assert.Equal(new[] { "30002" }, Service.Column(Service.Post("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "2026-01-01" }), "Doctor_Sl_No"));
         Assert.Equal("Pune", Service.Rows(Service.Post("getStayCity", new { Employee_id = "30001", EffectiveDate = "2026-11-30" })).Single()["CITY_TOWN"]);
         Assert.Equal("", Service.Post("GetCity", new { EmployeeID = "30001", EffectiveDate = "2026-12-02" }));
     }
@@ -156,7 +134,7 @@ INSERT INTO DCR_UNLISTED_DOCTOR (DCRUNLISTEDDOCTOR_SLNO, DCR_SLNO, Doctor_Name, 
         Assert.Equal("Cardiologist", unlisted["SpecialName"]);
 
         var month = Service.Post("GetDoctorMonthlyVisit", new { Employee_id = "30001", Doctor_sl_no = "30001", Month = "12", Year = "2026" });
-        Assert.Equal(new[] { "30901", "30902" }, Column(month, "DcrDoctor_ID"));
+        Assert.Equal(new[] { "30901", "30902" }, Service.Column(month, "DcrDoctor_ID"));
         Assert.Equal("", Service.Post("GetDoctorMonthlyVisit", new { Employee_id = "30001", Doctor_sl_no = "30001", Month = "11", Year = "2026" }));
     }
 
@@ -167,7 +145,7 @@ INSERT INTO DCR_UNLISTED_DOCTOR (DCRUNLISTEDDOCTOR_SLNO, DCR_SLNO, Doctor_Name, 
         Db.Exec(@"INSERT INTO CALL_PLAN (CALLPLAN_ID, Employee_id, DOCTOR_SL_NO, PLAN_DATE, MONTH, YEAR, Date_Modified) VALUES
  (30001, 30001, 30001, '2026-12-10', 12, 2026, '2026-12-01'), (30002, 30001, 30002, '2026-12-11', 12, 2026, '2026-10-01'),
  (30003, 30003, 30003, '2026-12-10', 12, 2026, '2026-12-01');");
-        Assert.Equal(new[] { "30001", "30002" }, Column(Service.Post("GetCallPlan", new { Employee_id = "30001", Date_Modified = "" }), "CALLPLAN_ID"));
+        Assert.Equal(new[] { "30001", "30002" }, Service.Column(Service.Post("GetCallPlan", new { Employee_id = "30001", Date_Modified = "" }), "CALLPLAN_ID"));
         var changed = Service.Rows(Service.Post("GetCallPlan", new { Employee_id = "30001", Date_Modified = "2026-11-01" })).Single();
         Assert.Equal(new[] { "30001", "Old", "2026-12-10" }, new[] { changed["CALLPLAN_ID"], changed["DName"], changed["PLAN_DATE"] });
     }
@@ -179,8 +157,8 @@ INSERT INTO DCR_UNLISTED_DOCTOR (DCRUNLISTEDDOCTOR_SLNO, DCR_SLNO, Doctor_Name, 
         Assert.Equal("", Service.Post("GetDCRDoctorDetails", new { EmployeeID = "", EffectiveDate = "" }));
         Assert.Equal("", Service.Post("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "not a date" }));
         Assert.Equal("", Service.Post("getStayCity", new { Employee_id = "", EffectiveDate = "" }));
-        Assert.StartsWith("InternalServerError", Fault("GetSpeciality", new { EmployeeID = "", EffectiveDate = "" }));
-        Assert.StartsWith("InternalServerError", Fault("GetCallPlan", new { Employee_id = "30001", Date_Modified = "13/45/2026" }));
+        Assert.Equal("InternalServerError", Service.Fault("GetSpeciality", new { EmployeeID = "", EffectiveDate = "" }));
+        Assert.Equal("InternalServerError", Service.Fault("GetCallPlan", new { Employee_id = "30001", Date_Modified = "13/45/2026" }));
         string reply = Service.Post("ADDLEAVEDETAILS", new { Employee_ID = "30001", Leave_Type = "30001", Reason = "x", LeaveAvailable = "7", FromDate = "someday", ToDate = "2026-12-22", FromPeriod = "1", ToPeriod = "1", Duration = "1", PASS = "" });
         Assert.NotEqual("true", reply);
         Assert.NotEqual("false", reply);

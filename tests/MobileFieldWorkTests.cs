@@ -71,14 +71,9 @@ public class MobileFieldWorkTests
             "(60002, 2026, 11, 60001, 'B0', 3), (60002, 2026, 12, 60001, 'B1', 25)" }));
     }
 
-    static string Post(string op, object members)
-    {
-        return Service.Post(op, members);
-    }
-
     static List<Dictionary<string, string>> Rows(string op, object members)
     {
-        return Service.Rows(Post(op, members));
+        return Service.Rows(Service.Post(op, members));
     }
 
     static object Emp(string id)
@@ -91,11 +86,11 @@ public class MobileFieldWorkTests
     {
         string y = DateTime.Today.Year.ToString(), m = DateTime.Today.Month.ToString();
         Assert.Equal("Receipt", Rows("GetSSParameter", Emp(Rep))[0]["FIELD_NAME"]);
-        Assert.Equal("true", Post("SecondarySalesMaster", new { Employee_ID = Rep, SS_ID = "60001", Stockist_ID = "60001", Created_Date = "2026-12-05", Year = y, Month = m }));
-        Assert.Equal("true", Post("SecondarySalesMasterDetails", new { Employee_ID = Rep, SS_ID = "60001", SKU_ID = "60001", Opening_Stock = "10",
+        Assert.Equal("true", Service.Post("SecondarySalesMaster", new { Employee_ID = Rep, SS_ID = "60001", Stockist_ID = "60001", Created_Date = "2026-12-05", Year = y, Month = m }));
+        Assert.Equal("true", Service.Post("SecondarySalesMasterDetails", new { Employee_ID = Rep, SS_ID = "60001", SKU_ID = "60001", Opening_Stock = "10",
             Receipt = "20", Purchase_Return = "", Secondary_Sales = "15", Sales_Return = "1", Closing_Stock = "16" }));
         Assert.Equal("Draft", Rows("GetSecondarySalesLastEntry", new { EmployeeID = Rep })[0]["STATUS"]);
-        Assert.Equal("true", Post("SecondarySalesFinalSubmit", new { Employee_ID = Rep, SS_ID = "60001", Stockist_ID = "60001", Year = y, Month = m }));
+        Assert.Equal("true", Service.Post("SecondarySalesFinalSubmit", new { Employee_ID = Rep, SS_ID = "60001", Stockist_ID = "60001", Year = y, Month = m }));
 
         Dictionary<string, string> line = Rows("SecondarySockSalesForMonth", new { Employee_ID = Rep, Stockist_ID = "60001", Year = y, Month = m })[0];
         Assert.Equal("MC Statin 10", line["SKU_NAME"]);
@@ -111,8 +106,8 @@ public class MobileFieldWorkTests
     [Fact]
     public void SecondarySalesSubmitWithNothingEnteredIsRefused()
     {
-        Assert.Equal("false", Post("SecondarySalesFinalSubmit", new { Employee_ID = Rep, SS_ID = "60009", Stockist_ID = "60001", Year = "2026", Month = "12" }));
-        Assert.Equal("false", Post("SecondarySalesMaster", new { Employee_ID = Rep, SS_ID = "60009", Stockist_ID = "", Created_Date = "2026-12-05", Year = "2026", Month = "12" }));
+        Assert.Equal("false", Service.Post("SecondarySalesFinalSubmit", new { Employee_ID = Rep, SS_ID = "60009", Stockist_ID = "60001", Year = "2026", Month = "12" }));
+        Assert.Equal("false", Service.Post("SecondarySalesMaster", new { Employee_ID = Rep, SS_ID = "60009", Stockist_ID = "", Created_Date = "2026-12-05", Year = "2026", Month = "12" }));
     }
 
     [Fact]
@@ -122,20 +117,20 @@ public class MobileFieldWorkTests
         Assert.Equal("60002", Rows("GetCompitatorBrandmapping", Emp(Rep))[0]["CompetID"]);
         Assert.Contains(Rows("GetMarketInteligence", Emp(Rep)), r => r["MRKTINTELIGENCE"] == "Competitor schemes");
         object month = new { EmployeeID = Rep, Month = "12", Year = "2026" };
-        Assert.Equal("", Post("checkRcpaEntry", month));
+        Assert.Equal("", Service.Post("checkRcpaEntry", month));
 
-        Assert.Equal("true", Post("RCPAEntrytoLocal", new { EmployeeID = Rep, RCPA_ID = "60001", ChemistID = "60001", Activity_Date = "2026-12-10",
+        Assert.Equal("true", Service.Post("RCPAEntrytoLocal", new { EmployeeID = Rep, RCPA_ID = "60001", ChemistID = "60001", Activity_Date = "2026-12-10",
             Remarks = "busy", DoctorID = "60001", TotalRX = "30", CBrandID = "60001", Molecule = "Atorvastatin", MRX = "12", CompetID1 = "60002",
             CompetEX1 = "8", CompetID2 = "undefined", CompetEX2 = "", CompetID3 = "", CompetEX3 = "", CompetPTH1 = "5", CompetPTH2 = "", CompetPTH3 = "" }));
-        Assert.Equal("true", Post("InserttoMarketInteligence", new { EmployeeID = Rep, MRTKINTELIGENCEID = "60001", Remarks = "Rival gives 10+1", RCPAID = "60001" }));
+        Assert.Equal("true", Service.Post("InserttoMarketInteligence", new { EmployeeID = Rep, MRTKINTELIGENCEID = "60001", Remarks = "Rival gives 10+1", RCPAID = "60001" }));
         object commit = new { EmployeeID = Rep, ChemistID = "60001", Activity_Date = "2026-12-10", RCPAID = "60001" };
-        Assert.Equal("true", Post("MapptomainRCPA", commit));
+        Assert.Equal("true", Service.Post("MapptomainRCPA", commit));
 
         Dictionary<string, string> done = Rows("checkRcpaEntry", month)[0];
         Assert.Equal("MC Meds", done["CHEMIST_NAME"]);
         Assert.Equal("1", done["RCPA_LINES"]);
         Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT IS_TEMP FROM RCPA_MRKT_INTELLIGENCE WHERE Employee_ID = 60002")));
-        Assert.Equal("false", Post("MapptomainRCPA", commit));
+        Assert.Equal("false", Service.Post("MapptomainRCPA", commit));
     }
 
     [Fact]
@@ -145,11 +140,11 @@ public class MobileFieldWorkTests
         Assert.Equal(new[] { "Sick Leave", "Casual Leave" }, types.ConvertAll(r => r["VALUE"]).ToArray());
         Assert.Equal("Yearly", Rows("getEmployeePeriodicity", new { EmployeeID = Rep, leave_type = "60001" })[0]["periodicity"]);
         Assert.Equal("10.50", Rows("GetleaveBalance", new { EmployeeID = Rep, Period = "2026", Type = "60001", Date = "2026-12-20" })[0]["BALANCE"]);
-        Assert.Equal("", Post("GetleaveBalance", new { EmployeeID = Rep, Period = "Yearly", Type = "60001", Date = "2026-12-20" }));
+        Assert.Equal("", Service.Post("GetleaveBalance", new { EmployeeID = Rep, Period = "Yearly", Type = "60001", Date = "2026-12-20" }));
 
         Assert.Equal("60001", Rows("CheckExistingDate", new { EmployeeID = Rep, Leave_Type = "60001", fromdate = "2026-12-02", todate = "2026-12-03",
             fperiod = "FH", tperiod = "SH" })[0]["LEAVE_ID"]);
-        Assert.Equal("", Post("CheckExistingDate", new { EmployeeID = Rep, Leave_Type = "60001", fromdate = "2026-12-02", todate = "2026-12-03",
+        Assert.Equal("", Service.Post("CheckExistingDate", new { EmployeeID = Rep, Leave_Type = "60001", fromdate = "2026-12-02", todate = "2026-12-03",
             fperiod = "SH", tperiod = "SH" }));
 
         Assert.Equal("2026-12-25", Rows("getHolidayMaster", new { employeeId = Rep })[0]["HOLIDAY_DATE"]);
@@ -161,11 +156,11 @@ public class MobileFieldWorkTests
     public void LateDcrDateUnlockIsAskedForAndSeenOnceGranted()
     {
         object day = new { EmployeeID = Rep, ActivityDate = "2026-12-07", Company_ID = "60001" };
-        Assert.Equal("true", Post("InsertDCRLockRecord", day));
-        Assert.Equal("", Post("GETDCRUNLOCKED", day));
+        Assert.Equal("true", Service.Post("InsertDCRLockRecord", day));
+        Assert.Equal("", Service.Post("GETDCRUNLOCKED", day));
         Db.Exec("UPDATE DCR_LOCK SET STATUS = 1, UNLOCKED_BY = 60001, UNLOCK_DATE = NOW() WHERE EMPLOYEE_ID = 60002");
         Assert.Equal("2026-12-07", Rows("GETDCRUNLOCKED", day)[0]["ACTIVITY_DATE"]);
-        Assert.Equal("false", Post("InsertDCRLockRecord", new { EmployeeID = Rep, ActivityDate = "", Company_ID = "60001" }));
+        Assert.Equal("false", Service.Post("InsertDCRLockRecord", new { EmployeeID = Rep, ActivityDate = "", Company_ID = "60001" }));
     }
 
     /// <summary>Starts the map service's stand-in (stubs/ExternalHosts) unless it already answers; returns the process it started.</summary>
@@ -184,14 +179,14 @@ public class MobileFieldWorkTests
     [Fact]
     public void GeoTaggedCallGetsItsAddress()
     {
-        Assert.Equal("true", Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60001", Document_ID = "1",
+        Assert.Equal("true", Service.Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60001", Document_ID = "1",
             LAT = "18.5204", LONG = "73.8567", Activity_Date = "", Document_To = "Doctor" }));
-        Assert.Equal("false", Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60002", Document_ID = "1",
+        Assert.Equal("false", Service.Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60002", Document_ID = "1",
             LAT = "", LONG = "73.8567", Activity_Date = "2026-12-10", Document_To = "Doctor" }));
         Process standIn = MapStandIn();
         try
         {
-            Post("Updatelocation", new { Employee_ID = Rep });
+            Service.Post("Updatelocation", new { Employee_ID = Rep });
             object address = null;
             for (int i = 0; i < 40 && (address == null || address is DBNull); i++, Thread.Sleep(250))
                 address = Db.Scalar("SELECT LocationInfo FROM LOCATION_INFO WHERE Employee_ID = 60002");
@@ -230,10 +225,10 @@ public class MobileFieldWorkTests
         Assert.Equal("MC Statin video", Assert.Single(Rows("GetEdetailContentsLocal", new { EmployeeID = Rep, EffectiveDate = "2026-11-15" }))["CONTENT_NAME"]);
         Assert.Equal(2, Rows("GetEdetailContentsLocalAll", new { EmployeeID = Rep, EffectiveDate = "2026-11-15" }).Count);
 
-        Assert.Equal("true", Post("INSERTEDETAILEDDATA", new { Employee_ID = Rep, DCR_SLNO = "60001", DOCTOR_SL_NO = "60001", DCRDOCTOR_SLNO = "60001",
+        Assert.Equal("true", Service.Post("INSERTEDETAILEDDATA", new { Employee_ID = Rep, DCR_SLNO = "60001", DOCTOR_SL_NO = "60001", DCRDOCTOR_SLNO = "60001",
             BRANDID = "60001", TIME = "95", Activity_Date = "2026-12-10", CONTENTID = "60001", FEEDBCKID = "60001" }));
         Assert.Equal(95, Convert.ToInt32(Db.Scalar("SELECT TIME FROM DCR_EDETAIL WHERE Employee_ID = 60002")));
-        Assert.NotEqual("true", Post("INSERTEDETAILEDDATA", new { Employee_ID = "", DCR_SLNO = "", DOCTOR_SL_NO = "", DCRDOCTOR_SLNO = "",
+        Assert.NotEqual("true", Service.Post("INSERTEDETAILEDDATA", new { Employee_ID = "", DCR_SLNO = "", DOCTOR_SL_NO = "", DCRDOCTOR_SLNO = "",
             BRANDID = "", TIME = "", Activity_Date = "", CONTENTID = "", FEEDBCKID = "" }));
     }
 
@@ -252,8 +247,8 @@ public class MobileFieldWorkTests
         object me = new { Employee_id = Rep };
         Assert.Equal("2", Rows("GetNotificationCount", me)[0]["NotificationCount"]);
         Assert.Equal(2, Rows("GetNotificationdetails", me).Count);
-        Assert.Equal("true", Post("UpdateNotificationacknowledge", new { NotificationId = "60001" }));
+        Assert.Equal("true", Service.Post("UpdateNotificationacknowledge", new { NotificationId = "60001" }));
         Assert.Equal("1", Rows("GetNotificationCount", me)[0]["NotificationCount"]);
-        Assert.Equal("false", Post("UpdateNotificationacknowledge", new { NotificationId = "69999" }));
+        Assert.Equal("false", Service.Post("UpdateNotificationacknowledge", new { NotificationId = "69999" }));
     }
 }

@@ -53,24 +53,6 @@ INSERT INTO BRAND (BRANDID, BRAND_NAME, Company_id) VALUES (50001, 'Neurofix', 5
 INSERT INTO SKU (SKU_ID, SKU_NAME, BRANDID, Company_id) VALUES (50001, 'Neurofix 10mg', 50001, 50001);");
     }
 
-    private static string Fault(string operation, object members)
-    {
-        try
-        {
-            Service.Post(operation, members);
-        }
-        catch (WebException ex)
-        {
-            return ((HttpWebResponse)ex.Response).StatusCode.ToString();
-        }
-        return "no fault";
-    }
-
-    private static List<string> Column(string reply, string column)
-    {
-        return Service.Rows(reply).Select(r => r[column]).ToList();
-    }
-
     private static object Unlisted(string id, string worked, string brand)
     {
         return new { Employee_ID = "50001", team_ID = "50001", company_ID = "50001", DcrUnlistedDoctor_ID = id, Dcr_ID = "M50001", Doctor_Name = "Dr New Face",
@@ -140,9 +122,9 @@ INSERT INTO DCR_STOCKIST (DCR_SLNO, STOCKIST_ID, TimeOfVisit) VALUES (50001, 500
         var view = Service.Rows(Service.Post("GetDCRView", new { Employee_id = "50001", EffectiveDate = "2026-03-01" })).Single();
         Assert.Equal("50001|2026-03-09|Nagpur|1|1", view["DAILYREPORT_SLNO"] + "|" + view["ActivityDate"] + "|" + view["PlaceOfWork"] + "|" + view["listedCount"] + "|" + view["stockistCount"]);
         Assert.Equal("", Service.Post("GetDCRView", new { Employee_id = "50001", EffectiveDate = "2026-03-10" }));
-        Assert.Equal(new[] { "D", "S" }, Column(Service.Post("GetReportView", new { Employee_id = "50001", ActivityDate = "2026-03-09", Condition = "" }), "CallType"));
-        Assert.Equal(new[] { "Meera Joshi" }, Column(Service.Post("GetReportView", new { Employee_id = "50001", ActivityDate = "2026-03-09", Condition = "D" }), "Name"));
-        Assert.Equal("InternalServerError", Fault("GetReportView", new { Employee_id = "50001", ActivityDate = "9th March", Condition = "D" }));
+        Assert.Equal(new[] { "D", "S" }, Service.Column(Service.Post("GetReportView", new { Employee_id = "50001", ActivityDate = "2026-03-09", Condition = "" }), "CallType"));
+        Assert.Equal(new[] { "Meera Joshi" }, Service.Column(Service.Post("GetReportView", new { Employee_id = "50001", ActivityDate = "2026-03-09", Condition = "D" }), "Name"));
+        Assert.Equal("InternalServerError", Service.Fault("GetReportView", new { Employee_id = "50001", ActivityDate = "9th March", Condition = "D" }));
     }
 
     [Fact]
@@ -151,7 +133,7 @@ INSERT INTO DCR_STOCKIST (DCR_SLNO, STOCKIST_ID, TimeOfVisit) VALUES (50001, 500
         Seed();
         Db.Exec(@"INSERT INTO APP_SYNC_PARAMETER (Slno, EmployeeId, PARAMETER_NAME) VALUES (50001, 50001, 'DOCTORS'), (50002, 50003, 'STOCKISTS');
 INSERT INTO APP_VERSION (VERSION_ID, appversion, RELEASE_DATE) VALUES (50001, '9.5.1', NOW()), (50002, '9.6.0', NOW() + INTERVAL 30 DAY);");
-        Assert.Equal(new[] { "50001" }, Column(Service.Post("GetParameter", new { Employee_id = "50001" }), "Slno"));
+        Assert.Equal(new[] { "50001" }, Service.Column(Service.Post("GetParameter", new { Employee_id = "50001" }), "Slno"));
         Assert.Equal("false", Service.Post("GetParameterUpdate", new { Employee_id = "50001", SlNo = "50002" }));
         Assert.Equal("true", Service.Post("GetParameterUpdate", new { Employee_id = "50001", SlNo = "50001" }));
         Assert.Equal("", Service.Post("GetParameter", new { Employee_id = "50001" }));
@@ -168,12 +150,12 @@ INSERT INTO APP_VERSION (VERSION_ID, appversion, RELEASE_DATE) VALUES (50001, '9
         Db.Exec(@"INSERT INTO COMMUNICATION (CommunicationID, SUBJECT, MESSAGE, Company_id, EMPLOYEE_ID, CREATED_DATE) VALUES
  (50001, 'Target', 'Meet your target', 50001, 50001, '2025-12-01'), (50002, 'Circular', 'New launch', 50001, NULL, '2026-02-01'),
  (50003, 'Private', 'For Kiran', 50001, 50003, '2026-02-01');");
-        Assert.Equal(new[] { "50002", "50001" }, Column(Service.Post("Getmessages", new { Employee_id = "50001" }), "CommunicationID"));
+        Assert.Equal(new[] { "50002", "50001" }, Service.Column(Service.Post("Getmessages", new { Employee_id = "50001" }), "CommunicationID"));
         Assert.Equal("true", Service.Post("Addmessage", new { Employee_id = "50001", CommunicationID = "50001" }));
         Assert.Equal("false", Service.Post("Addmessage", new { Employee_id = "50001", CommunicationID = "50001" }));
         Assert.Equal("false", Service.Post("Addmessage", new { Employee_id = "50001", CommunicationID = "50003" }));
-        Assert.Equal(new[] { "0", "1" }, Column(Service.Post("Getmessages", new { Employee_id = "50001" }), "IsRead"));
-        Assert.Equal(new[] { "New launch" }, Column(Service.Post("GetCommunicationPad", new { Employee_id = "50001", EffectiveDate = "2026-01-01" }), "MESSAGE"));
+        Assert.Equal(new[] { "0", "1" }, Service.Column(Service.Post("Getmessages", new { Employee_id = "50001" }), "IsRead"));
+        Assert.Equal(new[] { "New launch" }, Service.Column(Service.Post("GetCommunicationPad", new { Employee_id = "50001", EffectiveDate = "2026-01-01" }), "MESSAGE"));
     }
 
     [Fact]
@@ -183,9 +165,9 @@ INSERT INTO APP_VERSION (VERSION_ID, appversion, RELEASE_DATE) VALUES (50001, '9
         Db.Exec(@"INSERT INTO RATING_PARAMETER (PARAMETER_ID, PARAMETER_NAME) VALUES (50001, 'Call quality');
 INSERT INTO RATING_MASTER (RATING_ID, RATING_NAME, RATING_VALUE) VALUES (50001, 'Good', 4);
 INSERT INTO DCR (DCR_SLNO, EMPLOYEE_ID, ACTIVITY_DATE) VALUES (50001, 50001, '2026-03-09');");
-        Assert.Contains("Call quality", Column(Service.Post("GetRatingMaster", new { EffectiveDate = "" }), "PARAMETER_NAME"));
-        Assert.Equal(new[] { "50001", "50003" }, Column(Service.Post("GetEmployeeList", new { Employee_id = "50002", EffectiveDate = "" }), "EMPLOYEE_ID"));
-        Assert.Equal(new[] { "Sitabuldi" }, Column(Service.Post("GetMarketAreaEmployees", new { EmployeeIds = "50001,50003", EffectiveDate = "2026-03-10" }), "MARKETAREA"));
+        Assert.Contains("Call quality", Service.Column(Service.Post("GetRatingMaster", new { EffectiveDate = "" }), "PARAMETER_NAME"));
+        Assert.Equal(new[] { "50001", "50003" }, Service.Column(Service.Post("GetEmployeeList", new { Employee_id = "50002", EffectiveDate = "" }), "EMPLOYEE_ID"));
+        Assert.Equal(new[] { "Sitabuldi" }, Service.Column(Service.Post("GetMarketAreaEmployees", new { EmployeeIds = "50001,50003", EffectiveDate = "2026-03-10" }), "MARKETAREA"));
         Assert.Equal("String was not recognized as a valid DateTime.", Service.Post("GetMarketAreaEmployees", new { EmployeeIds = "50001", EffectiveDate = "" }));
         var rating = new { Employee_ID = "50002", DAILYREPORT_SLNO = "50001", PARAMETER_ID = "50001", RATING_ID = "50001", REMARKS = "Good coverage", CREATEDDATE = "2026-03-11" };
         Assert.Equal("true", Service.Post("ADD_DCR_MR_RATING", rating));
@@ -203,7 +185,7 @@ INSERT INTO DCR (DCR_SLNO, EMPLOYEE_ID, ACTIVITY_DATE) VALUES (50001, 50001, '20
         Assert.Equal("true", add("50001", "True"));
         Assert.Equal("1|50001|1|10", Db.Scalar("SELECT CONCAT_WS('|', COUNT(*), MAX(Employee_ID), MAX(SUBMITTED_STATUS), MAX(SSS_CUTOFDATE)) FROM SECONDARY_SALES WHERE Stockist_ID = 50001 AND Year = 2026 AND Month = 2"));
         Assert.Equal("false", add("59999", "True"));
-        Assert.Equal("InternalServerError", Fault("ADD_STOCK_SALES_MASTER", new { SSS_ID = "50001", STOCKIST_ID = "50001", CREATED_DATE = "2026-03-01", YEAR = "2026", MONTH = "2", SUBMITTED_STATUS = "1", SYNCH_STATUS = "1", SUBMITTED_DATE = "2026-03-05", SSS_CUTOFDATE = "10" }));
+        Assert.Equal("InternalServerError", Service.Fault("ADD_STOCK_SALES_MASTER", new { SSS_ID = "50001", STOCKIST_ID = "50001", CREATED_DATE = "2026-03-01", YEAR = "2026", MONTH = "2", SUBMITTED_STATUS = "1", SYNCH_STATUS = "1", SUBMITTED_DATE = "2026-03-05", SSS_CUTOFDATE = "10" }));
     }
 
     [Fact]
@@ -214,12 +196,12 @@ INSERT INTO DCR (DCR_SLNO, EMPLOYEE_ID, ACTIVITY_DATE) VALUES (50001, 50001, '20
 INSERT INTO REQUEST_TYPE (REQUEST_TYPE_ID, REQUEST_TYPE) VALUES (50001, 'Literature request');
 INSERT INTO BRAND_ORDER (BRAND_ORDER_ID, TEAM_ID, BRANDID, SEQ_NO) VALUES (50001, 50001, 50001, 1);
 INSERT INTO SFE_KPI (KPI_ID, EMPLOYEE_ID, YEAR, MONTH, KPI_NAME, TARGET, ACHIEVED) VALUES (50001, 50001, 2026, 2, 'Doctor coverage', 40, 30), (50002, 50001, 2025, 12, 'Old', 1, 1);");
-        Assert.Equal(new[] { "Nagpur" }, Column(Service.Post("GetCityMaster", new { EmployeeID = "50001", EffectiveDate = "" }), "CITY_TOWN"));
-        Assert.Contains("Neurofix 10mg", Column(Service.Post("GetMaterial", new { EmployeeID = "50001", EffectiveDate = "" }), "SKU_NAME"));
-        Assert.Equal(new[] { "Neurofix" }, Column(Service.Post("GetBrandOrderMapping", new { Employee_id = "50001" }), "BRAND_NAME"));
+        Assert.Equal(new[] { "Nagpur" }, Service.Column(Service.Post("GetCityMaster", new { EmployeeID = "50001", EffectiveDate = "" }), "CITY_TOWN"));
+        Assert.Contains("Neurofix 10mg", Service.Column(Service.Post("GetMaterial", new { EmployeeID = "50001", EffectiveDate = "" }), "SKU_NAME"));
+        Assert.Equal(new[] { "Neurofix" }, Service.Column(Service.Post("GetBrandOrderMapping", new { Employee_id = "50001" }), "BRAND_NAME"));
         Assert.Equal("false", Service.Post("GetBrandOrderMapping", new { Employee_id = "Asha" }));
-        Assert.Contains("Literature request", Column(Service.Post("GetRequestType", new { }), "REQUEST_TYPE"));
-        Assert.Contains("Physician sample", Column(Service.Post("sampletype", new { }), "TYPE_NAME"));
+        Assert.Contains("Literature request", Service.Column(Service.Post("GetRequestType", new { }), "REQUEST_TYPE"));
+        Assert.Contains("Physician sample", Service.Column(Service.Post("sampletype", new { }), "TYPE_NAME"));
         Assert.Equal(new[] { "Doctor coverage|75.00" }, Service.Rows(Service.Post("GETspGetKpiData_Localapp", new { EmployeeID = "50001" })).Select(r => r["KPI_NAME"] + "|" + r["ACHIEVED_PERCENT"]));
     }
 
@@ -229,9 +211,9 @@ INSERT INTO SFE_KPI (KPI_ID, EMPLOYEE_ID, YEAR, MONTH, KPI_NAME, TARGET, ACHIEVE
         Seed();
         Db.Exec(@"INSERT INTO LEAVE_APPLICATION (LEAVE_ID, Emp_Id, Leave_Type, FDate, TDate, STATUS) VALUES (50001, 50001, 1, '2026-03-16', '2026-03-17', 'A'), (50002, 50001, 1, '2026-03-19', '2026-03-19', 'R');
 INSERT INTO HOLIDAY (HOLIDAY_ID, HOLIDAY_DATE, HOLIDAY_NAME, Company_id) VALUES (50001, '2026-03-20', 'Gudi Padwa', 50001);");
-        Assert.Equal(new[] { "50001" }, Column(Service.Post("checkleavestatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-17" }), "LEAVE_ID"));
+        Assert.Equal(new[] { "50001" }, Service.Column(Service.Post("checkleavestatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-17" }), "LEAVE_ID"));
         Assert.Equal("", Service.Post("checkleavestatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-19" }));
-        Assert.Equal(new[] { "Gudi Padwa" }, Column(Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-20" }), "HOLIDAY_NAME"));
+        Assert.Equal(new[] { "Gudi Padwa" }, Service.Column(Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-20" }), "HOLIDAY_NAME"));
         Assert.Equal("", Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-18" }));
         Assert.Equal("", Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "someday" }));
     }

@@ -72,6 +72,25 @@ public static class Service
         }
     }
 
+    /// <summary>The HTTP status of an operation that faults, or "no fault: " and its reply.</summary>
+    public static string Fault(string operation, object members)
+    {
+        try
+        {
+            return "no fault: " + Post(operation, members);
+        }
+        catch (WebException ex)
+        {
+            return ((HttpWebResponse)ex.Response).StatusCode.ToString();
+        }
+    }
+
+    /// <summary>One column of every row of a Util.ConvertTOString reply.</summary>
+    public static List<string> Column(string reply, string column)
+    {
+        return Rows(reply).ConvertAll(r => r[column]);
+    }
+
     /// <summary>Splits a Util.ConvertTOString reply (header row first) into rows of named values.</summary>
     public static List<Dictionary<string, string>> Rows(string reply)
     {
