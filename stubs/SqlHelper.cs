@@ -89,7 +89,7 @@ public sealed class SqlHelper
 
     private static MySqlCommand Prepare(MySqlConnection connection, CommandType commandType, string commandText, SqlParameter[] commandParameters)
     {
-        MySqlCommand cmd = new MySqlCommand(commandType == CommandType.StoredProcedure ? commandText.Replace("[", "").Replace("]", "") : commandText, connection);
+        MySqlCommand cmd = new MySqlCommand(commandType == CommandType.StoredProcedure ? Procedure(commandText) : commandText, connection);
         cmd.CommandType = commandType;
         // No client-side timeout: in the Mono web host MySqlConnector's timer cancelled commands
         // that had finished (KILL QUERY), leaving their writes in an open transaction. The
@@ -133,7 +133,7 @@ public sealed class SqlHelper
         using (MySqlConnection connection = new MySqlConnection(connectionString))
         {
             connection.Open();
-            names = Derive(connection, spName.Replace("[", "").Replace("]", ""));
+            names = Derive(connection, Procedure(spName));
         }
         SqlParameter[] result = new SqlParameter[names.Length];
         for (int i = 0; i < names.Length && i < (parameterValues ?? new object[0]).Length; i++)
@@ -142,6 +142,12 @@ public sealed class SqlHelper
             result[i] = new SqlParameter("@" + names[i], value ?? DBNull.Value);
         }
         return result;
+    }
+
+    /// <summary>A procedure name without T-SQL's brackets, which SQL Server reads as quoting.</summary>
+    private static string Procedure(string name)
+    {
+        return name.Replace("[", "").Replace("]", "");
     }
 
     private static string Name(string parameterName)
