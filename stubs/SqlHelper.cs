@@ -57,7 +57,7 @@ public sealed class SqlHelper
     /// <summary>The reader owns the connection: closing the reader closes it.</summary>
     public static IDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
     {
-        MySqlConnection connection = new MySqlConnection(connectionString);
+        MySqlConnection connection = Connect(connectionString);
         try
         {
             connection.Open();
@@ -73,7 +73,7 @@ public sealed class SqlHelper
 
     private static T Run<T>(string connectionString, CommandType commandType, string commandText, SqlParameter[] commandParameters, Func<MySqlCommand, T> execute)
     {
-        using (MySqlConnection connection = new MySqlConnection(connectionString))
+        using (MySqlConnection connection = Connect(connectionString))
         {
             connection.Open();
             MySqlCommand cmd = Prepare(connection, commandType, commandText, commandParameters);
@@ -85,6 +85,16 @@ public sealed class SqlHelper
             }
             return result;
         }
+    }
+
+    /// <summary>
+    /// A connection that does not enlist in an ambient System.Transactions transaction: the code uses
+    /// none, and Mono's web host can leave one on a worker thread at start, which would keep every
+    /// later call on that thread in one XA transaction that never ends, holding its locks.
+    /// </summary>
+    private static MySqlConnection Connect(string connectionString)
+    {
+        return new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { AutoEnlist = false }.ConnectionString);
     }
 
     private static MySqlCommand Prepare(MySqlConnection connection, CommandType commandType, string commandText, SqlParameter[] commandParameters)
@@ -130,7 +140,7 @@ public sealed class SqlHelper
     private static SqlParameter[] ToParameters(string connectionString, string spName, object[] parameterValues)
     {
         string[] names;
-        using (MySqlConnection connection = new MySqlConnection(connectionString))
+        using (MySqlConnection connection = Connect(connectionString))
         {
             connection.Open();
             names = Derive(connection, Procedure(spName));
