@@ -155,16 +155,14 @@ BEGIN
   END IF;
 END //
 
--- Leave balance of a year (year, else the year of Leave_from): opening + credited - leave applied (not rejected)
+-- Leave balance of a year (year, else the year of Leave_from), by the rule of LEAVE_AVAILABLE
 CREATE OR REPLACE PROCEDURE getleavebalance(IN emp_id INT, IN year INT, IN leave_type INT, IN Leave_from DATETIME)
 BEGIN
   DECLARE v_year INT DEFAULT COALESCE(year, YEAR(Leave_from), YEAR(CURDATE()));
-  SELECT b.LEAVE_TYPE, b.YEAR, b.OPENING, b.CREDITED, COALESCE(SUM(l.Duration), 0) AS AVAILED,
-         b.OPENING + b.CREDITED - COALESCE(SUM(l.Duration), 0) AS BALANCE
-    FROM NH_CRM.LEAVE_BALANCE b LEFT JOIN NH_CRM.LEAVE_APPLICATION l ON l.Emp_Id = b.EMPLOYEE_ID AND l.Leave_Type = b.LEAVE_TYPE
-         AND YEAR(l.FDate) = b.YEAR AND l.STATUS <> 'R'
+  SELECT b.LEAVE_TYPE, b.YEAR, b.OPENING, b.CREDITED, b.AVAILED, b.BALANCE
+    FROM NH_CRM.LEAVE_AVAILABLE b
    WHERE b.EMPLOYEE_ID = emp_id AND (leave_type IS NULL OR b.LEAVE_TYPE = leave_type) AND b.YEAR = v_year
-   GROUP BY b.LEAVE_TYPE, b.YEAR, b.OPENING, b.CREDITED ORDER BY b.LEAVE_TYPE;
+   ORDER BY b.LEAVE_TYPE;
 END //
 
 -- Leave applications (not rejected) that overlap the requested range, to the half day (FH/AM first half, SH/PM second half)

@@ -140,7 +140,7 @@ BEGIN
   ORDER BY c.CLASSIFICATION;
 END //
 
--- Leave types of the employee's company (picklist LEAVE_TYPE), his periodicity and this year's balance; no change dates, so EffectiveDate is unused.
+-- Leave types of the employee's company (picklist LEAVE_TYPE), his periodicity and this year's balance (LEAVE_AVAILABLE); no change dates, so EffectiveDate is unused.
 CREATE OR REPLACE PROCEDURE LeaveMasterSpLocalApp(IN Employee_ID INT, IN EffectiveDate DATETIME)
 BEGIN
   SELECT v.PID AS Leave_Type, v.VALUE AS LeaveName, v.VALUE_CODE,
@@ -149,7 +149,7 @@ BEGIN
   FROM NH_CRM.EMPLOYEE e
   JOIN NH_CRM.tblPicklist_MASTER m ON m.COMPANY_ID = e.Company_id AND m.PICKLIST_NAME = 'LEAVE_TYPE'
   JOIN NH_CRM.tblPicklist_VALUE v ON v.TID = m.TID
-  LEFT JOIN NH_CRM.LEAVE_BALANCE b ON b.EMPLOYEE_ID = e.EMPLOYEE_ID AND b.LEAVE_TYPE = v.PID AND b.YEAR = YEAR(CURDATE())
+  LEFT JOIN NH_CRM.LEAVE_AVAILABLE b ON b.EMPLOYEE_ID = e.EMPLOYEE_ID AND b.LEAVE_TYPE = v.PID AND b.YEAR = YEAR(CURDATE())
   WHERE e.EMPLOYEE_ID = Employee_ID
   ORDER BY v.SORT_ORDER, v.PID;
 END //

@@ -351,13 +351,20 @@ CREATE TABLE IF NOT EXISTS LEAVE_APPLICATION (
   KEY IX_LEAVE_APPLICATION (Emp_Id, FDate)
 );
 
--- JALLALIO.cs (getleavebalance)
+-- JALLALIO.cs (getleavebalance), JALLALIO.svc.cs (LeaveMasterSpLocalApp), both through LEAVE_AVAILABLE
 CREATE TABLE IF NOT EXISTS LEAVE_BALANCE (
   EMPLOYEE_ID INT NOT NULL, LEAVE_TYPE INT NOT NULL, YEAR INT NOT NULL,
   OPENING DECIMAL(18,2) NOT NULL DEFAULT 0, CREDITED DECIMAL(18,2) NOT NULL DEFAULT 0,
-  AVAILED DECIMAL(18,2) NOT NULL DEFAULT 0, BALANCE DECIMAL(18,2) NOT NULL DEFAULT 0,
   PRIMARY KEY (EMPLOYEE_ID, LEAVE_TYPE, YEAR)
 );
+
+-- The leave an employee has of a type in a year: opening + credited - the days of the applications of that year that are not rejected
+CREATE OR REPLACE VIEW LEAVE_AVAILABLE AS
+  SELECT b.EMPLOYEE_ID, b.LEAVE_TYPE, b.YEAR, b.OPENING, b.CREDITED, COALESCE(SUM(l.Duration), 0) AS AVAILED,
+         b.OPENING + b.CREDITED - COALESCE(SUM(l.Duration), 0) AS BALANCE
+    FROM LEAVE_BALANCE b LEFT JOIN LEAVE_APPLICATION l ON l.Emp_Id = b.EMPLOYEE_ID AND l.Leave_Type = b.LEAVE_TYPE
+         AND YEAR(l.FDate) = b.YEAR AND l.STATUS <> 'R'
+   GROUP BY b.EMPLOYEE_ID, b.LEAVE_TYPE, b.YEAR, b.OPENING, b.CREDITED;
 
 -- =====================================================================================
 -- 4. Customers: doctor, hospital / nursing home, chemist, stockist

@@ -78,18 +78,24 @@ INSERT INTO KEY_MESSAGE (KEYMESSAGE_ID, BRANDID, KEY_MESSAGE) VALUES (30001, 300
         Db.Exec(@"INSERT INTO tblPicklist_MASTER (TID, PICKLIST_NAME, COMPANY_ID) VALUES (30001, 'LEAVE_TYPE', 30001), (30002, 'LEAVE_TYPE', 30002);
 INSERT INTO tblPicklist_VALUE (PID, TID, VALUE, SORT_ORDER) VALUES (30001, 30001, 'Casual Leave', 1), (30002, 30001, 'Sick Leave', 2), (30003, 30002, 'Other Leave', 1);
 INSERT INTO tblLeaveMaster (LEAVE_MASTER_ID, employee_id, leave_type, periodicity) VALUES (30001, 30001, 30001, 'Yearly');
-INSERT INTO LEAVE_BALANCE (EMPLOYEE_ID, LEAVE_TYPE, YEAR, BALANCE) VALUES (30001, 30001, YEAR(CURDATE()), 7);
+INSERT INTO LEAVE_BALANCE (EMPLOYEE_ID, LEAVE_TYPE, YEAR, OPENING, CREDITED) VALUES (30001, 30001, YEAR(CURDATE()), 2, 10);
+INSERT INTO LEAVE_APPLICATION (Emp_Id, Leave_Type, FDate, TDate, Duration, STATUS) VALUES (30001, 30001, MAKEDATE(YEAR(CURDATE()), 5), MAKEDATE(YEAR(CURDATE()), 8), 3.5, 'A');
 INSERT INTO DCR (DCR_SLNO, EMPLOYEE_ID, ACTIVITY_DATE, ACTIVITY_PERIOD, ACTIVITY_TYPE_ID) VALUES (30001, 30001, '2026-12-01', 1, 30001);
 INSERT INTO TEMP_DCR (TEMP_DCR_ID, Dcr_ID, Employee_id, ACTIVITY_DATE, Period, ActivityType) VALUES (30001, '30901', 30001, '2026-12-05', '2', '30001');");
         var types = Service.Rows(Service.Post("GetLeaveType", new { Employee_ID = "30001", EffectiveDate = "" }));
         Assert.Equal(new[] { "Casual Leave", "Sick Leave" }, types.Select(r => r["LeaveName"]));
         Assert.Equal("Yearly", types[0]["periodicity"]);
-        Assert.Equal("7.00", types[0]["LeaveAvailable"]);
+        string year = DateTime.Today.Year.ToString();
+        var balance = new { EmployeeID = "30001", Period = year, Type = "30001", Date = year + "-12-20" };
+        Assert.Equal("8.50", types[0]["LeaveAvailable"]);
+        Assert.Equal("8.50", Service.Rows(Service.Post("GetleaveBalance", balance)).Single()["BALANCE"]);
 
-        var leave = new { Employee_ID = "30001", Leave_Type = "30001", Reason = "Family function", LeaveAvailable = "7", FromDate = "2026-12-21", ToDate = "2026-12-22", FromPeriod = "1", ToPeriod = "2", Duration = "2", PASS = "" };
+        var leave = new { Employee_ID = "30001", Leave_Type = "30001", Reason = "Family function", LeaveAvailable = "8.5", FromDate = year + "-12-21", ToDate = year + "-12-22", FromPeriod = "1", ToPeriod = "2", Duration = "2", PASS = "" };
         Assert.Equal("true", Service.Post("ADDLEAVEDETAILS", leave));
         Assert.Equal("false", Service.Post("ADDLEAVEDETAILS", leave));
-        Assert.Equal("Family function", Db.Scalar("SELECT Reason FROM LEAVE_APPLICATION WHERE Emp_Id = 30001 AND FDate = '2026-12-21' AND STATUS = 'P'"));
+        Assert.Equal("Family function", Db.Scalar("SELECT Reason FROM LEAVE_APPLICATION WHERE Emp_Id = 30001 AND FDate = '" + year + "-12-21' AND STATUS = 'P'"));
+        Assert.Equal("6.50", Service.Rows(Service.Post("GetLeaveType", new { Employee_ID = "30001", EffectiveDate = "" }))[0]["LeaveAvailable"]);
+        Assert.Equal("6.50", Service.Rows(Service.Post("GetleaveBalance", balance)).Single()["BALANCE"]);
 
         var latest = Service.Rows(Service.Post("GetLatestActivity", new { Employee_ID = "30001" })).Single();
         Assert.Equal("2026-12-05", latest["ActivityDate"]);
