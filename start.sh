@@ -19,13 +19,15 @@ db/load.sh
 dotnet build Backend.csproj -nologo -v q
 dotnet build stubs/ExternalHosts/ExternalHosts.csproj -nologo -v q
 
-pkill -f "ExternalHosts.exe" || true
+[ -f /tmp/backend-externalhosts.pid ] && kill "$(cat /tmp/backend-externalhosts.pid)" 2>/dev/null || true
 nohup mono stubs/ExternalHosts/bin/ExternalHosts.exe > /tmp/backend-externalhosts.log 2>&1 &
+echo $! > /tmp/backend-externalhosts.pid
 
-pkill -f "fastcgi-mono-server4.exe" || true
+[ -f /tmp/backend-fastcgi.pid ] && kill "$(cat /tmp/backend-fastcgi.pid)" 2>/dev/null || true
 [ -f /tmp/backend-nginx.pid ] && kill "$(cat /tmp/backend-nginx.pid)" 2>/dev/null || true
 sleep 1
 nohup fastcgi-mono-server4 /applications=/:"$ROOT/web/" /socket=tcp:127.0.0.1:9001 > /tmp/backend-fastcgi.log 2>&1 &
+echo $! > /tmp/backend-fastcgi.pid
 sed "s|WEBROOT|$ROOT/web|" host/nginx.conf > /tmp/backend-nginx.conf
 nginx -c /tmp/backend-nginx.conf
 
