@@ -43,12 +43,11 @@ public static class CompanyDAL
         try
         {
 
-            // Any failure leaves the empty DataSet created above, so callers get no tables instead
-            // of an exception.
             dsstates = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strSQL);
         }
         catch (Exception)
         {
+            throw;
         }
         return dsstates;
     }
@@ -63,12 +62,11 @@ public static class CompanyDAL
         try
         {
 
-            // On failure the empty DataSet is returned, which a caller cannot tell apart from a
-            // state with no cities.
             dscity = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strSQL, sqlparam);
         }
         catch (Exception)
         {
+            throw;
         }
         return dscity;
     }
@@ -148,12 +146,11 @@ public static class CompanyDAL
         DataSet ds = new DataSet();
         try
         {
-            // Errors are swallowed, so an empty DataSet may mean a failed query as well as no
-            // companies.
             ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strSQL);
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }
@@ -167,11 +164,11 @@ public static class CompanyDAL
         sqlparams[0].Value = CID;
         try
         {
-            // A failed lookup returns an empty DataSet, the same as an unknown CID.
             ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strSQL, sqlparams);
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }

@@ -543,8 +543,7 @@ public sealed class DCR_DAL
 
     /// <summary>
     /// Records a meeting-type activity. Any exception, including a database or size error, is
-    /// caught and discarded. The caller always gets back a new, empty DataSet, so the return value
-    /// never shows success or failure.
+    /// passed to the caller. Otherwise the caller gets back a new, empty DataSet.
     /// </summary>
     public static DataSet InsertDCR_MDA(string ActivityDate, int Empid, int Activity_Type_ID, string Place, string Topic, string Speaker, int No_of_Invitations, int No_of_Attendees, string Remarks)
     {
@@ -588,14 +587,14 @@ public sealed class DCR_DAL
         }
         catch
         {
-
+            throw;
         }
         return dsacttypeid;
     }
     /// <summary>
     /// Inserts the main report row, then, only if that insert affected at least one row, adds
-    /// market areas, worked-with people and support staff. Each child insert is a separate call
-    /// with no shared transaction, so rows already written stay if a later call throws. The method
+    /// market areas, worked-with people and support staff. All the calls share one transaction,
+    /// so if a later call throws, nothing of the report is kept. The method
     /// returns 1 whenever it finishes without an exception, even when the main insert affected no
     /// rows and no child rows were written.
     /// </summary>
@@ -607,6 +606,8 @@ public sealed class DCR_DAL
 
         try
         {
+            using (System.Transactions.TransactionScope scope = new System.Transactions.TransactionScope())
+            {
             SqlParameter[] sqlParams = new SqlParameter[14];
             sqlParams[0] = new System.Data.SqlClient.SqlParameter("@ACTIVITY_DATE", System.Data.SqlDbType.DateTime, 8);
             sqlParams[1] = new System.Data.SqlClient.SqlParameter("@EMPLOYEE_ID", System.Data.SqlDbType.Int, 4);
@@ -688,7 +689,7 @@ public sealed class DCR_DAL
                         {
                             // int.Parse throws on an empty or non-numeric entry. That aborts the
                             // rest of the loop and the later worked-with and support-staff
-                            // inserts, but the main row and earlier market areas stay.
+                            // inserts, and the main row and earlier market areas are rolled back.
                             mktParam[3].Value = int.Parse(Marketarea[i].ToString());
                         }
                         else
@@ -741,8 +742,8 @@ public sealed class DCR_DAL
                     }
                     else if (WWSupportStaff.Length == 1 && WWSupportStaff[0].ToString() != "")
                     {
-                        // A single non-numeric entry throws here, after the main row and the
-                        // earlier child rows have been written.
+                        // A single non-numeric entry throws here, and the main row and the
+                        // earlier child rows are rolled back.
                         int spcvalue = int.Parse(WWSupportStaff[0].ToString());
                         if (spcvalue == -10)
                         {
@@ -772,6 +773,8 @@ public sealed class DCR_DAL
                     SqlHelper.ExecuteNonQuery(con, CommandType.StoredProcedure, "DCR_INSERT_SUPPORTSTAFF_SP", sqlParam3);
                 }
 
+            }
+            scope.Complete();
             }
             return 1;
         }
@@ -2081,10 +2084,6 @@ public sealed class DCR_DAL
             throw;
         }
     }
-    /// <summary>
-    /// Any exception is caught and ignored. The caller then gets an empty DataSet with no tables,
-    /// so check Tables.Count before reading Tables[0].
-    /// </summary>
     public static DataSet GET_NH_ADMINSTAFFS(int _nhslno, int _empid)
     {
         DataSet DsNH = new DataSet();
@@ -2099,8 +2098,7 @@ public sealed class DCR_DAL
         }
         catch (Exception Ex)
         {
-            // This only reads the message and drops it. Nothing is logged or rethrown.
-            Ex.Message.ToString();
+            throw;
         }
         return DsNH;
     }
@@ -2126,10 +2124,6 @@ public sealed class DCR_DAL
         return DsPrvNhList;
     }
 
-    /// <summary>
-    /// Like GET_NH_ADMINSTAFFS, a failure yields an empty DataSet with no tables instead of an
-    /// exception.
-    /// </summary>
     public static DataSet GetReportingTo(int EMPLID)
     {
         string proc = "GETREPORTINGTO_EMP";
@@ -2145,7 +2139,7 @@ public sealed class DCR_DAL
         }
         catch (Exception ex)
         {
-            ex.Message.ToString();
+            throw;
         }
         return ds;
     }

@@ -31,14 +31,13 @@ public class DCRapproval
         // Remarks longer than 250 characters are truncated by the parameter size.
         sqlparams[4] = new SqlParameter("@remark", SqlDbType.VarChar, 250);
         sqlparams[4].Value = remark;
-        // Any failure is swallowed and an empty DataSet returned, so callers cannot tell an error
-        // from a call that produced no rows.
         try
         {
             ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, proc, sqlparams);
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }
@@ -49,14 +48,13 @@ public class DCRapproval
         SqlParameter[] sqlparams = new SqlParameter[1];
         sqlparams[0] = new SqlParameter("@userId", SqlDbType.Int, 4);
         sqlparams[0].Value = userid;
-        // Same handling as above: an empty DataSet may mean either no pending reports or a failed
-        // call.
         try
         {
             ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, proc, sqlparams);
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }

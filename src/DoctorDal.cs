@@ -39,10 +39,6 @@ public class DoctorDal
     }
     #endregion
 
-    /// <summary>
-    /// Returns an empty DataSet when the procedure fails, so callers cannot tell a failed save from
-    /// a save that returned no rows.
-    /// </summary>
     public static DataSet InsertUpdateDocClassification(int Cid,int A_VISITS, int B_VISITS, int C_VISITS, int UserId, int Flag, int tid)
     {
         DataSet ds = new DataSet();
@@ -71,14 +67,11 @@ public class DoctorDal
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }
     #region To Display Classification Details
-    /// <summary>
-    /// Failures are swallowed here too; an empty DataSet means either no classification or a
-    /// database error.
-    /// </summary>
     public static DataSet DisplayClassification(int CID,int teamid)
     {
         DataSet ds = new DataSet();
@@ -95,16 +88,13 @@ public class DoctorDal
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }
     #endregion
 
     #region Check Company ID
-    /// <summary>
-    /// Errors are swallowed, so an empty DataSet also covers a failed lookup, not just an unknown
-    /// team.
-    /// </summary>
     public static DataSet CheckCompanyId(int teamid)
     {
         DataSet ds = new DataSet();
@@ -117,6 +107,7 @@ public class DoctorDal
         }
         catch (Exception)
         {
+            throw;
         }
         return ds;
     }

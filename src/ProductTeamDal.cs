@@ -21,8 +21,6 @@ using System.Configuration;
             string strProc = "PopulateTeam";
             paraArray[0] = new SqlParameter("@compId", SqlDbType.Int, 4);
             paraArray[0].Value = Cid;
-            // Errors are swallowed in both populate methods; the caller gets an empty DataSet on
-            // failure.
             try
             {
                 ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strProc, paraArray);
@@ -30,8 +28,7 @@ using System.Configuration;
             }
             catch (Exception ex)
             {
-                ex.ToString();
-                return ds;
+                throw;
             }
         }
 
@@ -46,8 +43,7 @@ using System.Configuration;
             }
             catch (Exception ex)
             {
-                ex.ToString();
-                return ds;
+                throw;
             }
         }
 

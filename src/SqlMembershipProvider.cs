@@ -45,7 +45,7 @@ public class SqlMembershipProvider : MembershipProvider
 			new SqlParameter("@pout_Result", SqlDbType.Int, 4)
 		};
         paramArray[0].Value = UserName;
-        paramArray[1].Value = Password;
+        paramArray[1].Value = PasswordText;
         paramArray[2].Direction = ParameterDirection.Output;
         paramArray[2].Value = null;
 
@@ -192,7 +192,7 @@ public class SqlMembershipProvider : MembershipProvider
 			new SqlParameter("@pout_Result", SqlDbType.Int, 4)
 		};
         paramArray[0].Value = UserName;
-        paramArray[1].Value = Password;
+        paramArray[1].Value = PasswordText;
         paramArray[2].Direction = ParameterDirection.Output;
         paramArray[2].Value = null;
 
@@ -326,7 +326,7 @@ public class SqlMembershipProvider : MembershipProvider
 			new SqlParameter("@pin_PasswordText", SqlDbType.VarChar, 50)
 		};
         paramArray[0].Value = UserName;
-        paramArray[1].Value = Password;
+        paramArray[1].Value = PasswordText;
 
 
         DataSet dsAuth = SqlHelper.ExecuteDataset(SqlMembershipProvider.ConString, CommandType.StoredProcedure, "PTK_USER_track", paramArray);

@@ -26,8 +26,8 @@ public static class ZoneDataDal
 
 
     /// <summary>
-    /// int.Parse runs before the try, so a null or non-numeric Zoneid throws to the caller. A
-    /// database failure, by contrast, is swallowed and returns an empty DataSet.
+    /// int.Parse runs before the try, so a null or non-numeric Zoneid throws to the caller, as does
+    /// a database failure.
     /// </summary>
     public static DataSet GetZoneName(string Zoneid)
     {
@@ -45,7 +45,7 @@ public static class ZoneDataDal
         }
         catch (Exception)
         {
-
+            throw;
         }
         return Dt;
     }
@@ -64,8 +64,7 @@ public static class ZoneDataDal
         return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param);
     }
     /// <summary>
-    /// Returns the affected row count. On any exception the error is dropped and 0 is returned, so
-    /// 0 can mean either a failure or no rows changed.
+    /// Returns the affected row count. Any exception is passed to the caller.
     /// </summary>
     public static int Insertzone(int ZID, int CID, string ZONENAME, int USER_ID, int flag)
     {
@@ -90,15 +89,13 @@ public static class ZoneDataDal
         }
         catch (Exception el)
         {
-            string str;
-            str = el.Message;
-            strReturn = 0;
+            throw;
         }
         return strReturn;
 
     }
     /// <summary>
-    /// Same contract as Insertzone. A failure and a delete that matched nothing both return 0.
+    /// Same contract as Insertzone: a delete that matched nothing returns 0, and a failure throws.
     /// </summary>
     public static int Deletezone(int ZID, int CID)
     {
@@ -115,9 +112,7 @@ public static class ZoneDataDal
         }
         catch (Exception el)
         {
-            string str;
-            str = el.Message;
-            strReturn = 0;
+            throw;
         }
         return strReturn;
 

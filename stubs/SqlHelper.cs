@@ -88,13 +88,15 @@ public sealed class SqlHelper
     }
 
     /// <summary>
-    /// A connection that does not enlist in an ambient System.Transactions transaction: the code uses
-    /// none, and Mono's web host can leave one on a worker thread at start, which would keep every
-    /// later call on that thread in one XA transaction that never ends, holding its locks.
+    /// A connection that enlists in the caller's System.Transactions scope, as SqlClient's does (the
+    /// scope's connections, opened one after another, share one session), except in the web host
+    /// (ASP.NET marks its domain): the service uses no scope, and Mono's host can leave one on a
+    /// worker thread at start, which would keep every later call on that thread in one XA
+    /// transaction that never ends, holding its locks.
     /// </summary>
     private static MySqlConnection Connect(string connectionString)
     {
-        return new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { AutoEnlist = false }.ConnectionString);
+        return new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { AutoEnlist = AppDomain.CurrentDomain.GetData(".appDomain") == null }.ConnectionString);
     }
 
     private static MySqlCommand Prepare(MySqlConnection connection, CommandType commandType, string commandText, SqlParameter[] commandParameters)

@@ -129,6 +129,10 @@ public class DcrEntryTests
         Assert.Equal(0, Int(ww, "TRNG_MGR", 1));
         Assert.Equal("HQ", DCR_DAL.GetCategory(70001, "2026-03-10").Tables[0].Rows[0]["CATEGORY"]);
 
+        // A blank market area after a good one fails the header, and nothing of it is kept.
+        Assert.Throws<FormatException>(() => Header("2026-03-11", 1, 0, 0, new[] { "70002" }, null, new[] { "70000", "" }));
+        Assert.Equal(0, Int(DCR_DAL.GET_DCR_COUNT(70001, "2026-03-11"), "DCR_COUNT"));
+
         // Insert (0) over an existing header changes nothing; overwrite (1) replaces its market areas.
         Header("2026-03-10", 1, 0, 0, new string[0], new string[0], new[] { "70001" });
         Assert.Equal(2, DCR_DAL.GetDCRMarketAreaEntered(70001, "2026-03-10", 1).Tables[0].Rows.Count);
@@ -142,14 +146,14 @@ public class DcrEntryTests
     }
 
     [Fact]
-    public void AMeetingIsRecordedAndABadDateIsDroppedSilently()
+    public void AMeetingIsRecordedAndABadDateFails()
     {
         Assert.Empty(DCR_DAL.InsertDCR_MDA("03/11/2026", 70001, 70000, "Hotel Sea", "CME", "Dr Rao", 40, 35, "ok").Tables);
         DataTable rows = Db.Query("SELECT ActivityDate, Topic, No_of_Attendees FROM DCR_MDA_ACTIVITY WHERE Empid = 70001");
         Assert.Equal(new DateTime(2026, 3, 11), rows.Rows[0]["ActivityDate"]);
         Assert.Equal(35, Convert.ToInt32(rows.Rows[0]["No_of_Attendees"]));
 
-        Assert.Empty(DCR_DAL.InsertDCR_MDA("31/31/2026", 70001, 70000, "x", "y", "z", 1, 1, "").Tables);
+        Assert.ThrowsAny<Exception>(() => DCR_DAL.InsertDCR_MDA("31/31/2026", 70001, 70000, "x", "y", "z", 1, 1, ""));
         Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM DCR_MDA_ACTIVITY WHERE Empid = 70001"));
     }
 
