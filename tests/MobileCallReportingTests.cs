@@ -84,6 +84,9 @@ public class MobileCallReportingTests
 
         Assert.Equal("true", Service.Post("AddDoctorCall", DoctorCall("Remarks", "resent")));
         Assert.Equal("resent", Db.Scalar("SELECT GROUP_CONCAT(Remarks) FROM TEMP_DCR_DOCTOR WHERE Employee_id = 40001"));
+        // Of five samples, the first four are kept.
+        Assert.Equal("true", Service.Post("AddDoctorCall", DoctorCall("Sample", "40001|2|1$40002|1|1$40001|3|2$40002|4|2$40001|5|1")));
+        Assert.Equal("40001|2|40002|4", string.Join("|", Db.Query("SELECT Samples1_id, Samples1_qty, Samples4_id, Samples4_qty FROM TEMP_DCR_DOCTOR WHERE Employee_id = 40001").Rows[0].ItemArray));
 
         Assert.Equal("true", Service.Post("Sampledetails", new { DCRDOCTOR_SLNO = "40011", PRODUCTCODE_ID = "40001", QUANTITY = "2", Batch_Number = "B7", RequestQuantity = "4", Typeid = "1" }));
         Assert.Equal("2|B7|4", string.Join("|", Db.Query("SELECT QUANTITY, Batch_Number, RequestQuantity FROM TEMP_DCR_SAMPLEDETAILS WHERE DCRDOCTOR_SLNO = '40011'").Rows[0].ItemArray));

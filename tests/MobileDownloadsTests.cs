@@ -161,7 +161,7 @@ INSERT INTO DCR_UNLISTED_DOCTOR (DCRUNLISTEDDOCTOR_SLNO, DCR_SLNO, Doctor_Name, 
     {
         Seed();
         Assert.Equal("", Service.Post("GetDCRDoctorDetails", new { EmployeeID = "", EffectiveDate = "" }));
-        Assert.Equal("", Service.Post("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "not a date" }));
+        Assert.Equal("InternalServerError", Service.Fault("GetDCRDoctorDetails", new { EmployeeID = "30001", EffectiveDate = "not a date" }));
         Assert.Equal("", Service.Post("getStayCity", new { Employee_id = "", EffectiveDate = "" }));
         Assert.Equal("InternalServerError", Service.Fault("GetSpeciality", new { EmployeeID = "", EffectiveDate = "" }));
         Assert.Equal("InternalServerError", Service.Fault("GetCallPlan", new { Employee_id = "30001", Date_Modified = "13/45/2026" }));

@@ -140,7 +140,7 @@ public class MobileFieldWorkTests
         Assert.Equal(new[] { "Sick Leave", "Casual Leave" }, types.ConvertAll(r => r["VALUE"]).ToArray());
         Assert.Equal("Yearly", Rows("getEmployeePeriodicity", new { EmployeeID = Rep, leave_type = "60001" })[0]["periodicity"]);
         Assert.Equal("10.50", Rows("GetleaveBalance", new { EmployeeID = Rep, Period = "2026", Type = "60001", Date = "2026-12-20" })[0]["BALANCE"]);
-        Assert.Equal("", Service.Post("GetleaveBalance", new { EmployeeID = Rep, Period = "Yearly", Type = "60001", Date = "2026-12-20" }));
+        Assert.Equal("InternalServerError", Service.Fault("GetleaveBalance", new { EmployeeID = Rep, Period = "Yearly", Type = "60001", Date = "2026-12-20" }));
 
         Assert.Equal("60001", Rows("CheckExistingDate", new { EmployeeID = Rep, Leave_Type = "60001", fromdate = "2026-12-02", todate = "2026-12-03",
             fperiod = "FH", tperiod = "SH" })[0]["LEAVE_ID"]);
@@ -179,6 +179,9 @@ public class MobileFieldWorkTests
     [Fact]
     public void GeoTaggedCallGetsItsAddress()
     {
+        // The map service finds nothing for the first tag; the next one still gets its address.
+        Assert.Equal("true", Service.Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60000", Document_ID = "1",
+            LAT = "95", LONG = "73.8567", Activity_Date = "", Document_To = "Doctor" }));
         Assert.Equal("true", Service.Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60001", Document_ID = "1",
             LAT = "18.5204", LONG = "73.8567", Activity_Date = "", Document_To = "Doctor" }));
         Assert.Equal("false", Service.Post("Location_INFO_Add", new { Employee_ID = Rep, DCR_SLNO = "60001", LCALL_ID = "60002", Document_ID = "1",
@@ -189,8 +192,9 @@ public class MobileFieldWorkTests
             Service.Post("Updatelocation", new { Employee_ID = Rep });
             object address = null;
             for (int i = 0; i < 40 && (address == null || address is DBNull); i++, Thread.Sleep(250))
-                address = Db.Scalar("SELECT LocationInfo FROM LOCATION_INFO WHERE Employee_ID = 60002");
+                address = Db.Scalar("SELECT LocationInfo FROM LOCATION_INFO WHERE Employee_ID = 60002 AND LCALL_ID = 60001");
             Assert.Equal("Near 18.52040000 N, 73.85670000 E", address);
+            Assert.Equal("Near 18.5204 N, 73.8567 E", SELNENEX.Getaddress.getDistance("18.5204", "73.8567"));
         }
         finally
         {

@@ -215,7 +215,7 @@ INSERT INTO HOLIDAY (HOLIDAY_ID, HOLIDAY_DATE, HOLIDAY_NAME, Company_id) VALUES 
         Assert.Equal("", Service.Post("checkleavestatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-19" }));
         Assert.Equal(new[] { "Gudi Padwa" }, Service.Column(Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-20" }), "HOLIDAY_NAME"));
         Assert.Equal("", Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "2026-03-18" }));
-        Assert.Equal("", Service.Post("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "someday" }));
+        Assert.Equal("InternalServerError", Service.Fault("checkholidaystatus", new { EmployeeID = "50001", EffectiveDate = "someday" }));
     }
 
     [Fact]
@@ -259,14 +259,17 @@ INSERT INTO TOUR_PLAN_MARKETAREA (TP_ID, MARKET_ID) VALUES (50001, 50001);");
     }
 
     [Fact]
-    public void UploadedFileLandsBesideTheCustomerImagesFolder()
+    public void UploadedImageLandsInTheCustomerImagesFolder()
     {
-        string file = Path.Combine(WebRoot(), "CustomerImages_mobsub50001.txt");
+        string file = Path.Combine(WebRoot(), "CustomerImages", "mobsub50001.jpg");
         File.Delete(file);
-        Assert.Equal("true", Service.Post("imageupload", new { UPLOAD = Convert.ToBase64String(Encoding.UTF8.GetBytes("photo bytes")), ext = "txt", documentname = "mobsub50001" }));
+        Assert.Equal("true", Service.Post("imageupload", new { UPLOAD = Convert.ToBase64String(Encoding.UTF8.GetBytes("photo bytes")), ext = "jpg", documentname = "mobsub50001" }));
         Assert.Equal("photo bytes", File.ReadAllText(file));
         File.Delete(file);
-        Assert.StartsWith("Re uploaded document Or check file", Service.Post("imageupload", new { UPLOAD = "not base64!", ext = "txt", documentname = "mobsub50001" }));
+        Assert.StartsWith("Re uploaded document Or check file", Service.Post("imageupload", new { UPLOAD = "not base64!", ext = "jpg", documentname = "mobsub50001" }));
+        // A file that is not an image is not written.
+        Assert.StartsWith("Re uploaded document Or check file", Service.Post("imageupload", new { UPLOAD = Convert.ToBase64String(Encoding.UTF8.GetBytes("notes")), ext = "txt", documentname = "mobsub50001" }));
+        Assert.False(File.Exists(Path.Combine(WebRoot(), "CustomerImages", "mobsub50001.txt")));
     }
 
     [Fact]

@@ -34,7 +34,7 @@ namespace SELNENEX
         {
             string reverseGeocode_longName = "";
 
-            var result = XElement.Load(string.Format(System.Configuration.ConfigurationManager.AppSettings["MapServiceUrl"] + "/maps/api/directions/json?key=YOUR_API_KEY" +" &lat=" + latitude + "&lng=" + longitude + "&sensor=false"));
+            var result = XElement.Load(string.Format(System.Configuration.ConfigurationManager.AppSettings["MapServiceUrl"] + "/maps/api/geocode/xml?key=YOUR_API_KEY" +"&latlng=" + latitude + "," + longitude + "&sensor=false"));
             // Missing status, result or formatted_address elements make the Value access throw, so
             // such replies surface as exceptions rather than an empty string.
             if (result.Element("status").Value == "OK")

@@ -122,6 +122,8 @@ namespace SELNENEX
 
                                 DataSet ds = new DataSet();
                                 ds.ReadXml(reader);
+                                if (ds.Tables["result"] == null)
+                                    continue;
                                 string xyz = ds.Tables["result"].Rows[0]["formatted_address"].ToString();
 
 
@@ -151,7 +153,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                Log.logData(DateTime.Now.ToString() + "Updatelocation " + ex.Message);
             }
         }
        
@@ -198,7 +200,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             if (objdataset.Tables.Count > 0)
             {
@@ -237,7 +239,7 @@ namespace SELNENEX
                 }
                 catch (Exception ex)
                 {
-
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
                 }
                 if (objdataset.Tables.Count > 0)
                 {
@@ -282,7 +284,7 @@ namespace SELNENEX
                 }
                 catch (Exception ex)
                 {
-
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
                 }
                 if (objdataset.Tables.Count > 0)
                 {
@@ -788,7 +790,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                return "";
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
         }
         #endregion

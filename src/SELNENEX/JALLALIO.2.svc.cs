@@ -26,7 +26,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                return ex.ToString();
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
         }
 
@@ -93,7 +93,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    spParams[7].Value = DCRDate;
+                    spParams[7].Value = System.DBNull.Value;
                 }
 
                 spParams[8] = new SqlParameter("@Emp_ID", SqlDbType.Int);
@@ -153,7 +153,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    spParams[4].Value = DCRDate;
+                    spParams[4].Value = System.DBNull.Value;
                 }
 
                 spParams[5] = new SqlParameter("@Emp_ID", SqlDbType.Int);
@@ -210,7 +210,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    spParams[4].Value = DCRDate;
+                    spParams[4].Value = System.DBNull.Value;
                 }
 
                 spParams[5] = new SqlParameter("@Emp_ID", SqlDbType.Int);
@@ -270,7 +270,7 @@ namespace SELNENEX
                     }
                     else
                     {
-                        spParams[4].Value = DCRDate;
+                        spParams[4].Value = System.DBNull.Value;
                     }
 
                     spParams[5] = new SqlParameter("@Emp_ID", SqlDbType.Int);
@@ -282,6 +282,7 @@ namespace SELNENEX
             catch (Exception ex)
             {
                 Log.logData(DateTime.Now.ToString() + "AddStockist call sp:InserstockistSamplelocal" + ex.Message);
+                throw;
             }
         }
 
@@ -318,7 +319,7 @@ namespace SELNENEX
                     }
                     else
                     {
-                        spParams[3].Value = DCRDate;
+                        spParams[3].Value = System.DBNull.Value;
                     }
 
                     spParams[4] = new SqlParameter("@Emp_ID", SqlDbType.Int);
@@ -333,6 +334,7 @@ namespace SELNENEX
             catch (Exception ex)
             {
                 Log.logData(DateTime.Now.ToString() + "ws:InsertintoCAMPAIGNDCR,sp:InserDCRCampaignlocal" + ex.Message);
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
         }
 
@@ -684,7 +686,7 @@ namespace SELNENEX
                     spParams[49].Value = type[2];
                 }
 
-                else if (SKU.Length == 4)
+                else if (SKU.Length == 4 || SKU.Length > 4)
                 {
                     spParams[34].Value = SKU[0];
                     spParams[35].Value = POB[0];

@@ -102,7 +102,7 @@ namespace SELNENEX
         {
             
             var rowss = ProjectTask;
-            foreach (var i in rowss.Split('$'))
+            foreach (var i in rowss.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 var m = i.Split('|');
                 SqlParameter[] parammaster = new SqlParameter[15];

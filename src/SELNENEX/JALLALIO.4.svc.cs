@@ -355,7 +355,7 @@ namespace SELNENEX
                         }
                         catch (Exception ex)
                         {
-                            flag = ex.ToString();
+                            Log.logData(DateTime.Now.ToString() + "GetMainTable sms " + ex.Message);
                         }
                     }
                     else

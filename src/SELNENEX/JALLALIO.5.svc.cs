@@ -35,7 +35,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             if (ds.Tables.Count > 0)
 
@@ -59,7 +59,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             if (ds.Tables.Count > 0)
 
@@ -141,6 +141,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             Log.logData(DateTime.Now.ToString() + "Errorlog part: ws: checkleavestatus sp: checkdate " + ds);
             string result = ds.Tables.Count > 0 ? Util.ConvertTOString(ds.Tables[0]) : "";
@@ -166,6 +167,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             Log.logData(DateTime.Now.ToString() + "Errorlog part: ws: checkholidaystatus sp: checkdate_holidaymob " + ds);
             string result = ds.Tables.Count > 0 ? Util.ConvertTOString(ds.Tables[0]) : "";
@@ -314,9 +316,10 @@ namespace SELNENEX
                 SqlParameter[] par = new SqlParameter[10];
                 string RootPath = Path.GetDirectoryName(System.AppDomain.CurrentDomain.BaseDirectory) + "\\CustomerImages";
                 string timstap = GetTimestamp(DateTime.Now);
-                string fileName1 = RootPath + "_" + documentname + "." + ext;
+                string fileName1 = RootPath + "\\" + documentname + "." + ext;
                 if ((documentname + ext).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0
-                    || !string.Equals(Path.GetDirectoryName(Path.GetFullPath(fileName1)), Path.GetDirectoryName(Path.GetFullPath(RootPath)), StringComparison.OrdinalIgnoreCase))
+                    || Array.IndexOf(new[] { "jpg", "jpeg", "png", "gif", "bmp" }, ext.ToLowerInvariant()) < 0
+                    || !string.Equals(Path.GetDirectoryName(Path.GetFullPath(fileName1)), Path.GetFullPath(RootPath), StringComparison.OrdinalIgnoreCase))
                 {
                     throw new ArgumentException("Invalid document name or extension");
                 }
@@ -382,7 +385,7 @@ namespace SELNENEX
         {
             var Email_TO_DATA = Email_TO;
             var ret_value = "";
-            foreach (var parametr in Email_TO_DATA.Split('$'))
+            foreach (var parametr in Email_TO_DATA.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] ss = parametr.Split('|');
                 SqlParameter[] pars = new SqlParameter[15];
@@ -406,7 +409,7 @@ namespace SELNENEX
                 pars[7].Value = place;
 
                 var result = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "sp_Admin_Report_localapp_Admin_Report_Email_To", pars);
-                ret_value = result == 1 ? "true" : "false";
+                ret_value = result == 1 && ret_value != "false" ? "true" : "false";
             }
             return ret_value;
         }
@@ -419,7 +422,7 @@ namespace SELNENEX
             {
                 var MIS_Data_List = MIS_Data;
                 var ret_value = "";
-                foreach (var parametr in MIS_Data_List.Split('$'))
+                foreach (var parametr in MIS_Data_List.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] ss = parametr.Split('|');
                     SqlParameter[] pars = new SqlParameter[15];
@@ -441,7 +444,7 @@ namespace SELNENEX
                     pars[7] = new SqlParameter("@place", SqlDbType.VarChar, 100);
                     pars[7].Value = place;
                     var result = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "sp_Admin_Report_localapp_Admin_Report_MIS", pars);
-                    ret_value = result == 1 ? "true" : "false";
+                    ret_value = result == 1 && ret_value != "false" ? "true" : "false";
                 }
                 return ret_value;
             }
@@ -459,7 +462,7 @@ namespace SELNENEX
             {
                 var ret_value = "";
                 var MIS_Data_List = Activity_Name;
-                foreach (var parametr in MIS_Data_List.Split('$'))
+                foreach (var parametr in MIS_Data_List.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] ss = parametr.Split('|');
                     SqlParameter[] pars = new SqlParameter[15];
@@ -481,7 +484,7 @@ namespace SELNENEX
                     pars[7] = new SqlParameter("@place", SqlDbType.VarChar, 100);
                     pars[7].Value = place;
                     var result = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "sp_Admin_Report_localapp_Admin_Report_Activity", pars);
-                    ret_value = result == 1 ? "true" : "false";
+                    ret_value = result == 1 && ret_value != "false" ? "true" : "false";
                 }
                 return ret_value;
             }
@@ -507,6 +510,7 @@ namespace SELNENEX
             }
             logData(msg);
         }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static void logData(string msg)
         {
             try

@@ -291,7 +291,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             return dsReturn;
         }
@@ -314,7 +314,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             return dsReturn;
         }
@@ -508,7 +508,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             return dsReturn;
         }
@@ -566,9 +566,9 @@ namespace SELNENEX
                 dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "SELECT TV.PID,TV.VALUE FROM tblPicklist_MASTER  TM INNER JOIN tblPicklist_VALUE TV ON TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER", sqlParameters).Tables[0]);
                 return dsReturn;
             }
-            catch
+            catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             return dsReturn;
         }
@@ -590,9 +590,9 @@ namespace SELNENEX
                 dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "select periodicity from tblLeaveMaster where employee_id=@empId  and leave_type=@leave_type", sqlParameters).Tables[0]);
                 return dsReturn;
             }
-            catch
+            catch (Exception ex)
             {
-
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
             return dsReturn;
         }
@@ -621,9 +621,9 @@ namespace SELNENEX
                     dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getleavebalance", sqlParameters).Tables[0]);
                     return dsReturn;
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
                 }
                 return dsReturn;
             

@@ -117,7 +117,7 @@ namespace SELNENEX
                 arrParam[4].Value = Convert.ToDateTime(Activity_date);
             }
             else
-                arrParam[4].Value = Activity_date;
+                arrParam[4].Value = System.DBNull.Value;
 
             if (type.Equals("D"))
             {
@@ -140,10 +140,10 @@ namespace SELNENEX
             else if (type.Equals("un"))
             {
                 arrParam[1] = new SqlParameter("@unlisted_Sl_No", SqlDbType.Int, 4);
-                arrParam[1].Value = DCRDOCTOR_SLNO;
+                arrParam[1].Value = DOCTOR_SL_NO;
 
                 arrParam[2] = new SqlParameter("@DcrUnlistedDoctor_ID", SqlDbType.Int, 4);
-                arrParam[2].Value = DOCTOR_SL_NO;
+                arrParam[2].Value = DCRDOCTOR_SLNO;
                 SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "Unlistedworked", arrParam);
 
             }
@@ -249,8 +249,9 @@ namespace SELNENEX
 
                     dsDoctors = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetDoctors", arrParam);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
                 }
                 if (dsDoctors.Tables.Count > 0)
                     return Util.ConvertTOString(dsDoctors.Tables[0]);

@@ -2,8 +2,9 @@
 // - The SMS gateway that GetMainTable texts through (GET /rest/services/sendSMS/sendGroupSms?...&message=..&mobileNos=..):
 //   each text is appended to a log file; GET /sms lists every text received so far.
 // - The internet map service that Updatelocation and Getaddress.getDistance ask for an address
-//   (GET /maps/api/geocode/xml?latlng=LAT,LNG and /maps/api/directions/json?lat=LAT&lng=LNG): it answers in the
-//   geocoding reply shape both read (GeocodeResponse/status, result/formatted_address) with an address made from the coordinates.
+//   (GET /maps/api/geocode/xml?latlng=LAT,LNG): it answers in the geocoding reply shape (GeocodeResponse/status,
+//   result/formatted_address) with an address made from the coordinates, and INVALID_REQUEST with no result for
+//   coordinates that are not a latitude and a longitude.
 // Usage: mono ExternalHosts.exe [listen prefix, default http://127.0.0.1:8091/] [log file, default external-hosts-sms.log in the temp folder]
 // Built by its own ExternalHosts.csproj; start.sh builds and starts it.
 using System;
@@ -43,12 +44,13 @@ static class ExternalHosts
                 {
                     reply = File.Exists(log) ? File.ReadAllText(log) : "";
                 }
-                else if (path.StartsWith("/maps/api/"))
+                else if (path == "/maps/api/geocode/xml")
                 {
-                    string[] latlng = (query["latlng"] ?? (query["lat"] + "," + query["lng"])).Split(',');
-                    double lat, lng;
+                    string[] latlng = (query["latlng"] ?? "").Split(',');
+                    double lat = 0, lng = 0;
                     bool ok = latlng.Length == 2 && double.TryParse(latlng[0].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out lat)
-                        && double.TryParse(latlng[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out lng);
+                        && double.TryParse(latlng[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out lng)
+                        && Math.Abs(lat) <= 90 && Math.Abs(lng) <= 180;
                     type = "application/xml";
                     reply = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<GeocodeResponse><status>" + (ok ? "OK" : "INVALID_REQUEST") + "</status>"
                         + (ok ? "<result><type>street_address</type><formatted_address>" + SecurityElement.Escape("Near " + latlng[0].Trim() + " N, "
