@@ -52,7 +52,7 @@ CREATE TABLE IF NOT EXISTS USER_ROLES (
   EMPLOYEE_ID INT NOT NULL, ROLE_ID INT NOT NULL, PRIMARY KEY (EMPLOYEE_ID, ROLE_ID)
 );
 
--- EMPLOYEE = user. Every file: SqlMembershipProvider.cs (PTK_USER_AUTHENTICATE SetUserTicket columns), JALLALIO*.svc.cs (PTK_USER_LocalApp, GetSPuserdetails, DIServices.GetEmployee, ldbupdatestatusLocalApp), DCR_DAL.cs, TerritoryDal.cs, searchZoneDAL.cs, CheckUserLoginDAL.cs
+-- EMPLOYEE = user. Every file: SqlMembershipProvider.cs (PTK_USER_AUTHENTICATE SetUserTicket columns), JALLALIO.*.cs (PTK_USER_LocalApp, GetSPuserdetails, DIServices.GetEmployee, ldbupdatestatusLocalApp), DCR_DAL.cs, TerritoryDal.cs, searchZoneDAL.cs, CheckUserLoginDAL.cs
 CREATE TABLE IF NOT EXISTS EMPLOYEE (
   EMPLOYEE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EmpCode VARCHAR(20) NULL,
   FIRSTNAME VARCHAR(50) NOT NULL, LastName VARCHAR(50) NULL, username VARCHAR(100) NOT NULL,
@@ -161,7 +161,7 @@ CREATE TABLE IF NOT EXISTS TERRITORY_GROUP (
   DELETED TINYINT NOT NULL DEFAULT 0
 );
 
--- TERRITORY (= HQ): TerritoryDal.cs, DCR_DAL.cs (TERRITORY_ID), TravelDal.cs, JALLALIO.2.cs (spgetterritoryfordcrmanager), searchZoneDAL.cs
+-- TERRITORY (= HQ): TerritoryDal.cs, DCR_DAL.cs (TERRITORY_ID), TravelDal.cs, JALLALIO.GeoTagAndEDetailing.cs (spgetterritoryfordcrmanager), searchZoneDAL.cs
 CREATE TABLE IF NOT EXISTS TERRITORY (
   TERRITORY_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, territory_name VARCHAR(100) NOT NULL,
   territory_code VARCHAR(10) NULL, territory_group_id INT NULL, area_id INT NULL, Company_id INT NULL,
@@ -169,7 +169,7 @@ CREATE TABLE IF NOT EXISTS TERRITORY (
   DELETED TINYINT NOT NULL DEFAULT 0
 );
 
--- Employee <-> territory: TerritoryDal.cs (SPGETEMPTERRITORY, SPGETIndividualTERRITORY), DCR_DAL.cs, JALLALIO.2.cs (spgetemployeeterritorywisejointwork)
+-- Employee <-> territory: TerritoryDal.cs (SPGETEMPTERRITORY, SPGETIndividualTERRITORY), DCR_DAL.cs, JALLALIO.GeoTagAndEDetailing.cs (spgetemployeeterritorywisejointwork)
 CREATE TABLE IF NOT EXISTS EMPLOYEE_TERRITORY (
   EMPLOYEE_ID INT NOT NULL, TERRITORY_ID INT NOT NULL, FROM_DATE DATETIME NULL, TO_DATE DATETIME NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, PRIMARY KEY (EMPLOYEE_ID, TERRITORY_ID)
@@ -189,7 +189,7 @@ CREATE TABLE IF NOT EXISTS CITY (
   DELETED TINYINT NOT NULL DEFAULT 0
 );
 
--- City/town = place of work + distance chart: TravelDal.cs (SPGetCitytown, spGetPlaceOfWork, DISTANCECHART_*, CityChecked), DCR_DAL.cs (GETCITYTOWN, GET_CATEGORY_BY_CTID), JALLALIO*.svc.cs (DCR_City1, placeOfWorkId, cityid)
+-- City/town = place of work + distance chart: TravelDal.cs (SPGetCitytown, spGetPlaceOfWork, DISTANCECHART_*, CityChecked), DCR_DAL.cs (GETCITYTOWN, GET_CATEGORY_BY_CTID), JALLALIO.*.cs (DCR_City1, placeOfWorkId, cityid)
 CREATE TABLE IF NOT EXISTS CITY_TOWN (
   CITYTOWN_ID           INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- CITY_TOWN_ID / cityTownId
   CITY_TOWN VARCHAR(50) NOT NULL,
@@ -200,14 +200,14 @@ CREATE TABLE IF NOT EXISTS CITY_TOWN (
   USER_ID INT NULL, ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- Market area: DCR_DAL.cs (GetMarketAreaTerritory, GetMarketAreaByCityTown, MARKET_ID), NursingHomeDAL.cs (GetMarketAreaByTerritory), ADDDELETEINSERT.cs (spselectmkt), JALLALIO.svc.cs (DIServices.GetMarketarea), JALLALIO.4.svc.cs (MARKETAREA)
+-- Market area: DCR_DAL.cs (GetMarketAreaTerritory, GetMarketAreaByCityTown, MARKET_ID), NursingHomeDAL.cs (GetMarketAreaByTerritory), ADDDELETEINSERT.cs (spselectmkt), JALLALIO.LoginAndDownloads.cs (DIServices.GetMarketarea), JALLALIO.UnlistedCallAndDaySubmit.cs (MARKETAREA)
 CREATE TABLE IF NOT EXISTS MARKET_AREA (
   MARKETAREA_ID         INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- MARKET_ID
   MARKETAREA VARCHAR(100) NOT NULL, CITYTOWN_ID INT NULL, TERRITORY_ID INT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, CREATED_DATE DATETIME NULL, MODIFIED_DATE DATETIME NULL
 );
 
--- Employee <-> market area: JALLALIO.5.svc.cs (DIServices.GetEmployeemarketarea_mgr), JALLALIO.svc.cs (DIServices.GetMarketarea)
+-- Employee <-> market area: JALLALIO.SyncAndHelpers.cs (DIServices.GetEmployeemarketarea_mgr), JALLALIO.LoginAndDownloads.cs (DIServices.GetMarketarea)
 CREATE TABLE IF NOT EXISTS EMPLOYEE_MARKETAREA (
   EMPLOYEE_ID INT NOT NULL, MARKETAREA_ID INT NOT NULL, ACTIVE TINYINT NOT NULL DEFAULT 1,
   MODIFIED_DATE DATETIME NULL, PRIMARY KEY (EMPLOYEE_ID, MARKETAREA_ID)
@@ -217,7 +217,7 @@ CREATE TABLE IF NOT EXISTS EMPLOYEE_MARKETAREA (
 -- 3. Reference lists
 -- =====================================================================================
 
--- RolesPrivilegesDal.cs (spInsertSpeciality...), DoctorEditDeleteDAL.cs / DCR_DAL.cs (SPSELECTSPL), JALLALIO.svc.cs (DIServices.GetSpeciality), JALLALIO.4.svc.cs (Speciality_ID)
+-- RolesPrivilegesDal.cs (spInsertSpeciality...), DoctorEditDeleteDAL.cs / DCR_DAL.cs (SPSELECTSPL), JALLALIO.LoginAndDownloads.cs (DIServices.GetSpeciality), JALLALIO.UnlistedCallAndDaySubmit.cs (Speciality_ID)
 CREATE TABLE IF NOT EXISTS SPECIALITY (
   SPECIALITY_ID         INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- SpecialId / SpecialityID
   SpecialCode VARCHAR(50) NULL, SpecialName VARCHAR(50) NOT NULL, Company_id INT NULL, createdby INT NULL,
@@ -256,7 +256,7 @@ CREATE TABLE IF NOT EXISTS REMARKS (
   DELETED TINYINT NOT NULL DEFAULT 0
 );
 
--- Doctor classification (category): RolesPrivilegesDal.cs (SpDisplayClassification), JALLALIO.svc.cs (DIServices.GetClassification), DCR_DAL.cs (CLASSIFICATION char 10)
+-- Doctor classification (category): RolesPrivilegesDal.cs (SpDisplayClassification), JALLALIO.LoginAndDownloads.cs (DIServices.GetClassification), DCR_DAL.cs (CLASSIFICATION char 10)
 CREATE TABLE IF NOT EXISTS CLASSIFICATION (
   CLASSIFICATION_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   CLASSIFICATION        VARCHAR(10) NOT NULL,  -- A / B / C ...
@@ -269,7 +269,7 @@ CREATE TABLE IF NOT EXISTS DOCTOR_CLASS_VISITS (
   UserId INT NULL, CREATED_DATE DATETIME NULL, UPDATED_DATE DATETIME NULL, PRIMARY KEY (CID, teamid)
 );
 
--- Activity type: DCR_DAL.cs (GETACTIVITY, ACTIVITY_TYPE_ID), JALLALIO.svc.cs (DIServices.GetActivity), tour plan, JALLALIO.3.svc.cs (ActivityType)
+-- Activity type: DCR_DAL.cs (GETACTIVITY, ACTIVITY_TYPE_ID), JALLALIO.LoginAndDownloads.cs (DIServices.GetActivity), tour plan, JALLALIO.DailyReport.cs (ActivityType)
 CREATE TABLE IF NOT EXISTS ACTIVITY_TYPE (
   ACTIVITY_TYPE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ACTIVITY_NAME VARCHAR(100) NOT NULL,
   ACTIVITY_CODE         VARCHAR(10) NULL,      -- FW field work / LV leave / MT meeting / AD admin ...
@@ -277,52 +277,52 @@ CREATE TABLE IF NOT EXISTS ACTIVITY_TYPE (
   MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.3.svc.cs (SP_DCR_calltype), call type of mobile calls
+-- JALLALIO.DailyReport.cs (SP_DCR_calltype), call type of mobile calls
 CREATE TABLE IF NOT EXISTS CALL_TYPE (
   CALLTYPE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, CALLTYPE_NAME VARCHAR(50) NOT NULL, Company_id INT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1
 );
 
--- JALLALIO.svc.cs (ObjectionSPLocalApp)
+-- JALLALIO.LoginAndDownloads.cs (ObjectionSPLocalApp)
 CREATE TABLE IF NOT EXISTS OBJECTION_MASTER (
   OBJECTION_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, OBJECTION VARCHAR(250) NOT NULL,
   ObjectionCategory VARCHAR(50) NULL, Company_id INT NULL, ACTIVE TINYINT NOT NULL DEFAULT 1,
   MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.svc.cs (RateCallSPLocalApp), JALLALIO.4.svc.cs (RATING_ID of SP_DCRMRRATING)
+-- JALLALIO.LoginAndDownloads.cs (RateCallSPLocalApp), JALLALIO.UnlistedCallAndDaySubmit.cs (RATING_ID of SP_DCRMRRATING)
 CREATE TABLE IF NOT EXISTS RATING_MASTER (
   RATING_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RATING_NAME VARCHAR(50) NOT NULL, RATING_VALUE INT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.4.svc.cs (sp_RatingParameter)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (sp_RatingParameter)
 CREATE TABLE IF NOT EXISTS RATING_PARAMETER (
   PARAMETER_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, PARAMETER_NAME VARCHAR(100) NOT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.4.svc.cs (spGetRequestType)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (spGetRequestType)
 CREATE TABLE IF NOT EXISTS REQUEST_TYPE (
   REQUEST_TYPE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, REQUEST_TYPE VARCHAR(100) NOT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1
 );
 
--- JALLALIO.cs inline SQL (SELECT TV.PID,TV.VALUE ... TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER): leave types etc.
+-- JALLALIO.SalesRcpaLeave.cs inline SQL (SELECT TV.PID,TV.VALUE ... TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER): leave types etc.
 CREATE TABLE IF NOT EXISTS tblPicklist_MASTER (
   TID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   PICKLIST_NAME         VARCHAR(100) NOT NULL,     -- e.g. 'LEAVE_TYPE'
   COMPANY_ID INT NULL
 );
 
--- JALLALIO.cs inline SQL (see tblPicklist_MASTER); PID = leave_type id
+-- JALLALIO.SalesRcpaLeave.cs inline SQL (see tblPicklist_MASTER); PID = leave_type id
 CREATE TABLE IF NOT EXISTS tblPicklist_VALUE (
   PID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TID INT NOT NULL, VALUE VARCHAR(100) NOT NULL,
   VALUE_CODE            VARCHAR(10) NULL,          -- short code, e.g. CL / SL (web LEAVE_TYPE varchar(2))
   SORT_ORDER INT NOT NULL DEFAULT 0
 );
 
--- JALLALIO.cs inline SQL (select periodicity from tblLeaveMaster where employee_id=@empId and leave_type=@leave_type), getleavebalance, LeaveMasterSpLocalApp
+-- JALLALIO.SalesRcpaLeave.cs inline SQL (select periodicity from tblLeaveMaster where employee_id=@empId and leave_type=@leave_type), getleavebalance, LeaveMasterSpLocalApp
 CREATE TABLE IF NOT EXISTS tblLeaveMaster (
   LEAVE_MASTER_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, employee_id INT NOT NULL,
   leave_type            INT NOT NULL,          -- tblPicklist_VALUE.PID
@@ -331,7 +331,7 @@ CREATE TABLE IF NOT EXISTS tblLeaveMaster (
   KEY IX_tblLeaveMaster (employee_id, leave_type)
 );
 
--- JALLALIO.cs (getHolidayMaster, Getnoofworkingdaysnew), JALLALIO.5.svc.cs (checkdate_holidaymob)
+-- JALLALIO.SalesRcpaLeave.cs (getHolidayMaster, Getnoofworkingdaysnew), JALLALIO.SyncAndHelpers.cs (checkdate_holidaymob)
 CREATE TABLE IF NOT EXISTS HOLIDAY (
   HOLIDAY_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, HOLIDAY_DATE DATE NOT NULL,
   HOLIDAY_NAME VARCHAR(100) NOT NULL, Company_id INT NULL,
@@ -339,7 +339,7 @@ CREATE TABLE IF NOT EXISTS HOLIDAY (
   TERRITORY_ID INT NULL
 );
 
--- JALLALIO.svc.cs (SPInsertLeaveMobileApp), JALLALIO.cs (CheckDateExists_LocalApp, getleavebalance), JALLALIO.5.svc.cs (checkdate)
+-- JALLALIO.LoginAndDownloads.cs (SPInsertLeaveMobileApp), JALLALIO.SalesRcpaLeave.cs (CheckDateExists_LocalApp, getleavebalance), JALLALIO.SyncAndHelpers.cs (checkdate)
 CREATE TABLE IF NOT EXISTS LEAVE_APPLICATION (
   LEAVE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Emp_Id INT NOT NULL,
   Leave_Type            INT NOT NULL,          -- tblPicklist_VALUE.PID
@@ -351,7 +351,7 @@ CREATE TABLE IF NOT EXISTS LEAVE_APPLICATION (
   KEY IX_LEAVE_APPLICATION (Emp_Id, FDate)
 );
 
--- JALLALIO.cs (getleavebalance), JALLALIO.svc.cs (LeaveMasterSpLocalApp), both through LEAVE_AVAILABLE
+-- JALLALIO.SalesRcpaLeave.cs (getleavebalance), JALLALIO.LoginAndDownloads.cs (LeaveMasterSpLocalApp), both through LEAVE_AVAILABLE
 CREATE TABLE IF NOT EXISTS LEAVE_BALANCE (
   EMPLOYEE_ID INT NOT NULL, LEAVE_TYPE INT NOT NULL, YEAR INT NOT NULL,
   OPENING DECIMAL(18,2) NOT NULL DEFAULT 0, CREDITED DECIMAL(18,2) NOT NULL DEFAULT 0,
@@ -370,7 +370,7 @@ CREATE OR REPLACE VIEW LEAVE_AVAILABLE AS
 -- 4. Customers: doctor, hospital / nursing home, chemist, stockist
 -- =====================================================================================
 
--- Doctor master: ADDDELETEINSERT.cs (spinsert_doctor_info, spmaxdrno, spupdate_doctorinfo), DoctorDal.cs, DoctorEditDeleteDAL.cs, RPT_DoctorDetailDAL.cs, DCR_DAL.cs (DOC_SLNO/DRSLNO/SVLNO), JALLALIO.svc.cs (DIServices.GetDoctors), JALLALIO.4.svc.cs (DName)
+-- Doctor master: ADDDELETEINSERT.cs (spinsert_doctor_info, spmaxdrno, spupdate_doctorinfo), DoctorDal.cs, DoctorEditDeleteDAL.cs, RPT_DoctorDetailDAL.cs, DCR_DAL.cs (DOC_SLNO/DRSLNO/SVLNO), JALLALIO.LoginAndDownloads.cs (DIServices.GetDoctors), JALLALIO.UnlistedCallAndDaySubmit.cs (DName)
 CREATE TABLE IF NOT EXISTS DOCTOR (
   DOCTOR_SL_NO          INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- Doctor_Sl_No / DoctorID
   FIRST_NAME VARCHAR(50) NOT NULL, MIDDLE_NAME VARCHAR(50) NULL, LAST_NAME VARCHAR(50) NULL,
@@ -391,7 +391,7 @@ CREATE TABLE IF NOT EXISTS DOCTOR (
   DELETED INT NOT NULL DEFAULT 0, UNAPPROVED_REASON VARCHAR(250) NULL, KEY IX_DOCTOR_MARKETAREA (MARKETAREA_ID)
 );
 
--- Employee's master customer list (MCL): ADDDELETEINSERT.cs (EMPLOYEE_ID, newmclno, MCLNO, cnfvalue), DoctorEditDeleteDAL.cs (spupdate_DoctorInfo_status*), JALLALIO.svc.cs (DIServices.GetDoctors)
+-- Employee's master customer list (MCL): ADDDELETEINSERT.cs (EMPLOYEE_ID, newmclno, MCLNO, cnfvalue), DoctorEditDeleteDAL.cs (spupdate_DoctorInfo_status*), JALLALIO.LoginAndDownloads.cs (DIServices.GetDoctors)
 CREATE TABLE IF NOT EXISTS EMPLOYEE_DOCTOR (
   EMPLOYEE_ID INT NOT NULL, DOCTOR_SL_NO INT NOT NULL, MCLNO INT NULL, STATUS CHAR(1) NULL,
   DELETED INT NOT NULL DEFAULT 0, cnfvalue INT NULL, CREATED_DATE DATETIME NULL, MODIFIED_DATE DATETIME NULL,
@@ -407,7 +407,7 @@ CREATE TABLE IF NOT EXISTS DOCTOR_ADDRESS (
   UNIQUE KEY UQ_DOCTOR_ADDRESS (DOCTOR_SL_NO, ADDRESS_TYPE)
 );
 
--- Hospital / nursing home: NursingHomeDAL.cs (NH_SlNo), DCR_DAL.cs (NH_SLNO, NURSINGHOMESLNO), JALLALIO.2.cs (spGetHospital), JALLALIO.3/4.svc.cs (HOSPITALID, HOSPITALNAME)
+-- Hospital / nursing home: NursingHomeDAL.cs (NH_SlNo), DCR_DAL.cs (NH_SLNO, NURSINGHOMESLNO), JALLALIO.GeoTagAndEDetailing.cs (spGetHospital), JALLALIO.DailyReport.cs and JALLALIO.UnlistedCallAndDaySubmit.cs (HOSPITALID, HOSPITALNAME)
 CREATE TABLE IF NOT EXISTS NURSING_HOME (
   NH_SLNO               INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- HOSPITALID / Hospital_ID / NURSING_SLNO
   NH_NAME VARCHAR(150) NOT NULL,
@@ -417,7 +417,7 @@ CREATE TABLE IF NOT EXISTS NURSING_HOME (
   ACTIVE TINYINT NOT NULL DEFAULT 1, CREATED_DATE DATETIME NULL, MODIFIED_DATE DATETIME NULL
 );
 
--- Doctors attached to a hospital / nursing home: NursingHomeDAL.cs (NH_DoctorsList), DCR_DAL.cs (DOCTOR_BY_NH_SP), JALLALIO.2.cs (getDoctorListHospital)
+-- Doctors attached to a hospital / nursing home: NursingHomeDAL.cs (NH_DoctorsList), DCR_DAL.cs (DOCTOR_BY_NH_SP), JALLALIO.GeoTagAndEDetailing.cs (getDoctorListHospital)
 CREATE TABLE IF NOT EXISTS NURSING_HOME_DOCTOR (
   NH_SLNO INT NOT NULL, DOCTOR_SL_NO INT NOT NULL, PRIMARY KEY (NH_SLNO, DOCTOR_SL_NO)
 );
@@ -434,7 +434,7 @@ CREATE TABLE IF NOT EXISTS SURGERY_TYPE (
   SURGERY_TYPE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SURGERY_TYPE VARCHAR(100) NOT NULL
 );
 
--- Chemist: DCR_DAL.cs (CHEMIST_ID, SCLNO, CHEMISTINFO_BY_DRSLNO_SP), ReportDoctors.cs (getChemistCountSP), JALLALIO.svc.cs (DIServices.GetChemists), JALLALIO.cs (ChemistID)
+-- Chemist: DCR_DAL.cs (CHEMIST_ID, SCLNO, CHEMISTINFO_BY_DRSLNO_SP), ReportDoctors.cs (getChemistCountSP), JALLALIO.LoginAndDownloads.cs (DIServices.GetChemists), JALLALIO.SalesRcpaLeave.cs (ChemistID)
 CREATE TABLE IF NOT EXISTS CHEMIST (
   CHEMIST_ID            INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- Chemist_Sl_No / ChemistID
   CHEMIST_NAME VARCHAR(100) NOT NULL, CONTACT_PERSON VARCHAR(100) NULL, ADDRESS VARCHAR(250) NULL,
@@ -444,12 +444,12 @@ CREATE TABLE IF NOT EXISTS CHEMIST (
   CREATED_DATE DATETIME NULL, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (Rcpa.getchemistdoctormap)
+-- JALLALIO.SalesRcpaLeave.cs (Rcpa.getchemistdoctormap)
 CREATE TABLE IF NOT EXISTS CHEMIST_DOCTOR (
   CHEMIST_ID INT NOT NULL, DOCTOR_SL_NO INT NOT NULL, PRIMARY KEY (CHEMIST_ID, DOCTOR_SL_NO)
 );
 
--- Stockist (dealer): DCR_DAL.cs (STOCKIST_ID, Check_Dealer_Category), JALLALIO.svc.cs (DIServices.GetStockistMaster), JALLALIO.3.svc.cs (Stockiest_Sl_No), JALLALIO.cs (Stockist_ID)
+-- Stockist (dealer): DCR_DAL.cs (STOCKIST_ID, Check_Dealer_Category), JALLALIO.LoginAndDownloads.cs (DIServices.GetStockistMaster), JALLALIO.DailyReport.cs (Stockiest_Sl_No), JALLALIO.SalesRcpaLeave.cs (Stockist_ID)
 CREATE TABLE IF NOT EXISTS STOCKIST (
   STOCKIST_ID           INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- Stockiest_Sl_No / Stockist_ID
   STOCKIST_NAME VARCHAR(150) NOT NULL,
@@ -463,7 +463,7 @@ CREATE TABLE IF NOT EXISTS STOCKIST (
 -- 5. Products and promotional inputs
 -- =====================================================================================
 
--- Brand / product group (own and competitor): JALLALIO.svc.cs (DIServices.spGetProductGroup, CurrentBrands*_id), JALLALIO.cs (BRANDID, CBrandID, Molecule, Rcpa.getCompitatorbrandmapping)
+-- Brand / product group (own and competitor): JALLALIO.LoginAndDownloads.cs (DIServices.spGetProductGroup, CurrentBrands*_id), JALLALIO.SalesRcpaLeave.cs (BRANDID, CBrandID, Molecule, Rcpa.getCompitatorbrandmapping)
 CREATE TABLE IF NOT EXISTS BRAND (
   BRANDID               INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- Brand_id
   BRAND_NAME VARCHAR(100) NOT NULL, Molecule VARCHAR(200) NULL, Company_id INT NULL, TEAM_ID INT NULL,
@@ -472,14 +472,14 @@ CREATE TABLE IF NOT EXISTS BRAND (
   COMPETITOR_COMPANY VARCHAR(100) NULL, ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- Product: ProductTeamDal.cs, GiftLBCDAL.cs, DCR_DAL.cs (PRODUCTID, DCR_GET_ACTIVEPRODUCTS), ADDDELETEINSERT.cs (spselectprd, ChkProduct), JALLALIO.svc.cs (DIServices.spGetProduct)
+-- Product: ProductTeamDal.cs, GiftLBCDAL.cs, DCR_DAL.cs (PRODUCTID, DCR_GET_ACTIVEPRODUCTS), ADDDELETEINSERT.cs (spselectprd, ChkProduct), JALLALIO.LoginAndDownloads.cs (DIServices.spGetProduct)
 CREATE TABLE IF NOT EXISTS PRODUCT (
   PRODUCTID             INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- Product_Id
   PRODUCT_NAME VARCHAR(100) NOT NULL, PRODUCT_CODE VARCHAR(20) NULL, BRANDID INT NULL, Company_id INT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, CREATED_DATE DATETIME NULL, MODIFIED_DATE DATETIME NULL
 );
 
--- SKU / sample / material: JALLALIO.svc.cs (Samples*_id, PRODUCTCODE_ID), JALLALIO.cs (SKU_ID, Sales.*), JALLALIO.4.svc.cs (sales.sp_material_master)
+-- SKU / sample / material: JALLALIO.LoginAndDownloads.cs (Samples*_id, PRODUCTCODE_ID), JALLALIO.SalesRcpaLeave.cs (SKU_ID, Sales.*), JALLALIO.UnlistedCallAndDaySubmit.cs (sales.sp_material_master)
 CREATE TABLE IF NOT EXISTS SKU (
   SKU_ID                INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- Sample_id / PRODUCTCODE_ID
   SKU_NAME VARCHAR(100) NOT NULL, SKU_CODE VARCHAR(20) NULL, PRODUCTID INT NULL, BRANDID INT NULL,
@@ -489,24 +489,24 @@ CREATE TABLE IF NOT EXISTS SKU (
   ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.4.svc.cs (GetSampleType; Samples*_type / sample*type / Typeid)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (GetSampleType; Samples*_type / sample*type / Typeid)
 CREATE TABLE IF NOT EXISTS SAMPLE_TYPE (
   Typeid INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TYPE_NAME VARCHAR(50) NOT NULL, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.svc.cs (DIServices.spGetKeyMessage)
+-- JALLALIO.LoginAndDownloads.cs (DIServices.spGetKeyMessage)
 CREATE TABLE IF NOT EXISTS KEY_MESSAGE (
   KEYMESSAGE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, BRANDID INT NOT NULL,
   KEY_MESSAGE VARCHAR(500) NOT NULL, ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (GetSpecialityBrandMapping)
+-- JALLALIO.SalesRcpaLeave.cs (GetSpecialityBrandMapping)
 CREATE TABLE IF NOT EXISTS SPECIALITY_BRAND (
   SPECIALITY_ID INT NOT NULL, BRANDID INT NOT NULL, MODIFIED_DATE DATETIME NULL,
   PRIMARY KEY (SPECIALITY_ID, BRANDID)
 );
 
--- JALLALIO.5.svc.cs (GetBrandOrderMapping): brand display order per team or employee
+-- JALLALIO.SyncAndHelpers.cs (GetBrandOrderMapping): brand display order per team or employee
 CREATE TABLE IF NOT EXISTS BRAND_ORDER (
   BRAND_ORDER_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TEAM_ID INT NULL, EMPLOYEE_ID INT NULL,
   BRANDID INT NOT NULL, SEQ_NO INT NOT NULL DEFAULT 0
@@ -547,7 +547,7 @@ CREATE TABLE IF NOT EXISTS PROMOTIONAL_DISPATCH_DETAIL (
   handQty INT NOT NULL DEFAULT 0
 );
 
--- Monthly sample balance per employee: DCR_DAL.cs (PRODUCTS_EMPLOYEE_SP, DCR_OPENINGBALANCE), JALLALIO.2.svc.cs (sp_update_balance), JALLALIO.2.cs (SP_Samples_validate)
+-- Monthly sample balance per employee: DCR_DAL.cs (PRODUCTS_EMPLOYEE_SP, DCR_OPENINGBALANCE), JALLALIO.DoctorCall.cs (sp_update_balance), JALLALIO.GeoTagAndEDetailing.cs (SP_Samples_validate)
 CREATE TABLE IF NOT EXISTS EMPLOYEE_SAMPLE_BALANCE (
   EMPLOYEE_ID INT NOT NULL, YEAR INT NOT NULL, MONTH INT NOT NULL,
   PRODUCTID             INT NOT NULL,          -- product / SKU (sample)
@@ -576,7 +576,7 @@ CREATE TABLE IF NOT EXISTS EMPLOYEE_LBC_BALANCE (
 -- 6. DCR (daily call report) main tables: web DCR_DAL.cs / DCRapproval.cs and mobile MoveTempDCRTOMain
 -- =====================================================================================
 
--- DCR header: DCR_DAL.cs (DCR_INSERT_SP, DCR_INSERT_FIELDSUMMARY_SP, GET_DCR_ALLOWED_SLNO_SUBSET, SPGetDCR), DCRapproval.cs (SPUpdateDCR), JALLALIO*.svc.cs (DAILYREPORT_SLNO, splatestactivity, DCRViewSPLocalApp, ReportViewSPLocalApp, MoveTempDCRTOMain)
+-- DCR header: DCR_DAL.cs (DCR_INSERT_SP, DCR_INSERT_FIELDSUMMARY_SP, GET_DCR_ALLOWED_SLNO_SUBSET, SPGetDCR), DCRapproval.cs (SPUpdateDCR), JALLALIO.*.cs (DAILYREPORT_SLNO, splatestactivity, DCRViewSPLocalApp, ReportViewSPLocalApp, MoveTempDCRTOMain)
 CREATE TABLE IF NOT EXISTS DCR (
   DCR_SLNO              INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- DAILYREPORT_SLNO
   SUBSET_NO INT NOT NULL DEFAULT 1, EMPLOYEE_ID INT NOT NULL, ACTIVITY_DATE DATE NOT NULL,
@@ -604,7 +604,7 @@ CREATE TABLE IF NOT EXISTS DCR_MARKETAREA (
   KEY IX_DCR_MARKETAREA (DCR_SLNO)
 );
 
--- DCR_DAL.cs (DCR_INSERT_WORKEDWITH_SP, GET_WORKEDWITH_DETAILS_SP), JALLALIO.3.svc.cs (DAILYRPORTSPLOCALAPPMGR Employee_IDs)
+-- DCR_DAL.cs (DCR_INSERT_WORKEDWITH_SP, GET_WORKEDWITH_DETAILS_SP), JALLALIO.DailyReport.cs (DAILYRPORTSPLOCALAPPMGR Employee_IDs)
 CREATE TABLE IF NOT EXISTS DCR_WORKEDWITH (
   DCR_WORKEDWITH_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCR_SLNO INT NOT NULL,
   WORKED_WITH_ID        INT NOT NULL,          -- EMPLOYEE_ID of the colleague / manager
@@ -616,7 +616,7 @@ CREATE TABLE IF NOT EXISTS DCR_SUPPORTSTAFF (
   DCR_SLNO INT NOT NULL PRIMARY KEY, PMT TINYINT NOT NULL DEFAULT 0, TRNG_MGR TINYINT NOT NULL DEFAULT 0
 );
 
--- Doctor call: DCR_DAL.cs (DCR_ADD_DOCTOR, GET_DCR_DOCTORS_ADDED, DCR_DEL_DOCTOR), ReportDoctors.cs, JALLALIO*.svc.cs (SPDoctorVisit, getdoctorlistforsms: Objection, Request, REQUESTDATE; MoveTempDCRTOMain)
+-- Doctor call: DCR_DAL.cs (DCR_ADD_DOCTOR, GET_DCR_DOCTORS_ADDED, DCR_DEL_DOCTOR), ReportDoctors.cs, JALLALIO.*.cs (SPDoctorVisit, getdoctorlistforsms: Objection, Request, REQUESTDATE; MoveTempDCRTOMain)
 CREATE TABLE IF NOT EXISTS DCR_DOCTOR (
   DCRDOCTOR_SLNO INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCR_SLNO INT NOT NULL, DOCTOR_SL_NO INT NOT NULL,
   CLASSIFICATION VARCHAR(10) NULL,
@@ -632,7 +632,7 @@ CREATE TABLE IF NOT EXISTS DCR_DOCTOR (
   CREATED_DATE DATETIME NULL, KEY IX_DCR_DOCTOR (DCR_SLNO)
 );
 
--- Products of a doctor call (detailed brands, POB, samples): DCR_DAL.cs (DCR_DOC_ADD_PRODUCT_SP), JALLALIO.3.svc.cs (sampledetails_sp), MoveTempDCRTOMain (CurrentBrands / Samples)
+-- Products of a doctor call (detailed brands, POB, samples): DCR_DAL.cs (DCR_DOC_ADD_PRODUCT_SP), JALLALIO.DailyReport.cs (sampledetails_sp), MoveTempDCRTOMain (CurrentBrands / Samples)
 CREATE TABLE IF NOT EXISTS DCR_DOCTOR_PRODUCT (
   DCR_DOCTOR_PRODUCT_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCRDOCTOR_SLNO INT NOT NULL,
   PRODUCTID             INT NULL,              -- product / SKU (PRODUCTCODE_ID, Samples*_id)
@@ -654,13 +654,13 @@ CREATE TABLE IF NOT EXISTS DCR_DOCTOR_LBC (
   PRODUCTID INT NULL, QTY INT NOT NULL DEFAULT 0, KEY IX_DCR_DOCTOR_LBC (DCRDOCTOR_SLNO)
 );
 
--- Campaigns covered in a doctor call: JALLALIO.2.svc.cs (InserDCRCampaignlocal, via MoveTempDCRTOMain), JALLALIO.cs (Campaign.getCampaignlistForimplement)
+-- Campaigns covered in a doctor call: JALLALIO.DoctorCall.cs (InserDCRCampaignlocal, via MoveTempDCRTOMain), JALLALIO.SalesRcpaLeave.cs (Campaign.getCampaignlistForimplement)
 CREATE TABLE IF NOT EXISTS DCR_DOCTOR_CAMPAIGN (
   DCR_DOCTOR_CAMPAIGN_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCRDOCTOR_SLNO INT NULL,
   DCR_SLNO INT NOT NULL, DOCTOR_SL_NO INT NOT NULL, Event_ID INT NOT NULL, TYPE VARCHAR(20) NULL
 );
 
--- Unlisted doctor call: JALLALIO.svc.cs (SPUnlistedDoctorVisit), JALLALIO.4.svc.cs (UnlistedDoctorSPlocalApp via MoveTempDCRTOMain)
+-- Unlisted doctor call: JALLALIO.LoginAndDownloads.cs (SPUnlistedDoctorVisit), JALLALIO.UnlistedCallAndDaySubmit.cs (UnlistedDoctorSPlocalApp via MoveTempDCRTOMain)
 CREATE TABLE IF NOT EXISTS DCR_UNLISTED_DOCTOR (
   DCRUNLISTEDDOCTOR_SLNO INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCR_SLNO INT NOT NULL,
   Doctor_Name VARCHAR(50) NOT NULL, Speciality_ID INT NULL, Classification VARCHAR(200) NULL,
@@ -705,7 +705,7 @@ CREATE TABLE IF NOT EXISTS DCR_UNLISTED_CHEMIST_PRODUCT (
   PRODUCTID INT NOT NULL, PRODUCT_QTY INT NULL
 );
 
--- Stockist call: DCR_DAL.cs (DCR_ADD_STOCKIST_SP, GET_DCR_STOCKIST_ADDED, DCR_DEL_STOCKIST), JALLALIO.3.svc.cs (STOCKISTSPlocalApp via MoveTempDCRTOMain)
+-- Stockist call: DCR_DAL.cs (DCR_ADD_STOCKIST_SP, GET_DCR_STOCKIST_ADDED, DCR_DEL_STOCKIST), JALLALIO.DailyReport.cs (STOCKISTSPlocalApp via MoveTempDCRTOMain)
 CREATE TABLE IF NOT EXISTS DCR_STOCKIST (
   DCRSTOCKIST_SLNO INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCR_SLNO INT NOT NULL, STOCKIST_ID INT NOT NULL,
   TimeOfVisit VARCHAR(50) NULL, Call_type VARCHAR(100) NULL, Duration VARCHAR(100) NULL,
@@ -747,7 +747,7 @@ CREATE TABLE IF NOT EXISTS DCR_ADMINSTAFF_PRODUCT (
   PRODUCTID INT NOT NULL, POB_QTY DECIMAL(18,2) NULL, PROMOTED TINYINT NOT NULL DEFAULT 0
 );
 
--- Hospital call (the mobile "chemist" call): JALLALIO.3.svc.cs (HospitalSPlocalApp via MoveTempDCRTOMain), JALLALIO.svc.cs (SPChemistVisit @DCRCHEMIST_SLNO = app's DcrChemist_ID)
+-- Hospital call (the mobile "chemist" call): JALLALIO.DailyReport.cs (HospitalSPlocalApp via MoveTempDCRTOMain), JALLALIO.LoginAndDownloads.cs (SPChemistVisit @DCRCHEMIST_SLNO = app's DcrChemist_ID)
 CREATE TABLE IF NOT EXISTS DCR_HOSPITAL (
   DCRHOSPITAL_SLNO INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCR_SLNO INT NOT NULL,
   HOSPITALID            INT NOT NULL,          -- NURSING_HOME.NH_SLNO
@@ -763,7 +763,7 @@ CREATE TABLE IF NOT EXISTS DCR_HOSPITAL_PRODUCT (
   PRODUCTID INT NULL, QTY INT NULL
 );
 
--- DCR lock / unlock requests: DCR_DAL.cs (DCR_LOCK, CLEAR_DCR_LOCK_SP, DCR_LOCK_STATUS_SP, DCR_LOCK_DETAILS, DCR_EDIT_LOCK_DETAILS), JALLALIO.cs (MRDCR_CHECK_UNLOCKDCRLOCALAPP, MRDCR_GETUNLOCKRECORD)
+-- DCR lock / unlock requests: DCR_DAL.cs (DCR_LOCK, CLEAR_DCR_LOCK_SP, DCR_LOCK_STATUS_SP, DCR_LOCK_DETAILS, DCR_EDIT_LOCK_DETAILS), JALLALIO.SalesRcpaLeave.cs (MRDCR_CHECK_UNLOCKDCRLOCALAPP, MRDCR_GETUNLOCKRECORD)
 CREATE TABLE IF NOT EXISTS DCR_LOCK (
   DCR_LOCK_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EMPLOYEE_ID INT NOT NULL, Division_id INT NULL,
   ACTIVITY_DATE DATE NULL, ACCESS_DATE DATETIME NULL,
@@ -779,7 +779,7 @@ CREATE TABLE IF NOT EXISTS DCR_MDA_ACTIVITY (
   No_of_Invitations INT NULL, No_of_Attendees INT NULL, Remarks VARCHAR(100) NULL, CREATED_DATE DATETIME NULL
 );
 
--- Manager's rating of an MR's DCR: JALLALIO.4.svc.cs (SP_DCRMRRATING)
+-- Manager's rating of an MR's DCR: JALLALIO.UnlistedCallAndDaySubmit.cs (SP_DCRMRRATING)
 CREATE TABLE IF NOT EXISTS DCR_MR_RATING (
   DCR_RATING_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Employee_ID           INT NOT NULL,          -- rater
@@ -787,13 +787,13 @@ CREATE TABLE IF NOT EXISTS DCR_MR_RATING (
   PARAMETER_ID INT NOT NULL, RATING_ID INT NOT NULL, REMARKS VARCHAR(250) NULL, CREATEDDATE DATETIME NULL
 );
 
--- Raw DCR JSON archive: JALLALIO.5.svc.cs (spDcrJson)
+-- Raw DCR JSON archive: JALLALIO.SyncAndHelpers.cs (spDcrJson)
 CREATE TABLE IF NOT EXISTS DCR_JSON (
   DCR_JSON_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_ID INT NOT NULL, ActivityDate VARCHAR(50) NULL,
   SubmitedDate VARCHAR(50) NULL, JsonDcr LONGTEXT NULL, CREATED_DATE DATETIME NULL
 );
 
--- E-detailing log per doctor call: JALLALIO.cs (EDetailing.insertDCREDetailLocal)
+-- E-detailing log per doctor call: JALLALIO.SalesRcpaLeave.cs (EDetailing.insertDCREDetailLocal)
 CREATE TABLE IF NOT EXISTS DCR_EDETAIL (
   DCR_EDETAIL_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_ID INT NOT NULL, DCR_SLNO VARCHAR(100) NULL,
   DOCTOR_SL_NO INT NULL, DCRDOCTOR_SLNO VARCHAR(100) NULL, BRANDID INT NULL,
@@ -801,7 +801,7 @@ CREATE TABLE IF NOT EXISTS DCR_EDETAIL (
   Activity_Date DATETIME NULL, CONTENTID INT NULL, FEEDBCKID INT NULL
 );
 
--- Admin (non-field) day report with its Email_To / MIS / Activity / Other lines: JALLALIO.5.svc.cs (sp_Admin_Report_localapp_Admin_Report_*), JALLALIO.3.svc.cs (sp_Admin_Report_localapp_OtherActivity)
+-- Admin (non-field) day report with its Email_To / MIS / Activity / Other lines: JALLALIO.SyncAndHelpers.cs (sp_Admin_Report_localapp_Admin_Report_*), JALLALIO.DailyReport.cs (sp_Admin_Report_localapp_OtherActivity)
 CREATE TABLE IF NOT EXISTS ADMIN_REPORT (
   ADMIN_REPORT_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   DCR_SLNO              VARCHAR(100) NULL,     -- app's report id
@@ -809,7 +809,7 @@ CREATE TABLE IF NOT EXISTS ADMIN_REPORT (
   Admin_WorkWith VARCHAR(100) NULL, CREATED_DATE DATETIME NULL
 );
 
--- Lines of ADMIN_REPORT (LINE_TYPE EMAIL / MIS / ACTIVITY / OTHER): JALLALIO.5.svc.cs, JALLALIO.3.svc.cs
+-- Lines of ADMIN_REPORT (LINE_TYPE EMAIL / MIS / ACTIVITY / OTHER): JALLALIO.SyncAndHelpers.cs, JALLALIO.DailyReport.cs
 CREATE TABLE IF NOT EXISTS ADMIN_REPORT_LINE (
   ADMIN_REPORT_LINE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ADMIN_REPORT_ID INT NOT NULL,
   LINE_TYPE VARCHAR(10) NOT NULL, Email_To_Purpose VARCHAR(100) NULL, Email_To_Remarks VARCHAR(100) NULL,
@@ -817,7 +817,7 @@ CREATE TABLE IF NOT EXISTS ADMIN_REPORT_LINE (
   Activity_Name_Remarks VARCHAR(100) NULL, otherActivity VARCHAR(100) NULL
 );
 
--- Minutes of meeting: JALLALIO.3.svc.cs (sp_Minutes_oF_Meeting_OtherActivity)
+-- Minutes of meeting: JALLALIO.DailyReport.cs (sp_Minutes_oF_Meeting_OtherActivity)
 CREATE TABLE IF NOT EXISTS MINUTES_OF_MEETING (
   MOM_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCR_SLNO VARCHAR(100) NULL, Employee_id INT NOT NULL,
   ActivityDate DATE NOT NULL, place VARCHAR(100) NULL, Org_Attendee VARCHAR(100) NULL,
@@ -826,7 +826,7 @@ CREATE TABLE IF NOT EXISTS MINUTES_OF_MEETING (
   CREATED_DATE DATETIME NULL
 );
 
--- MoM project tasks: JALLALIO.3.svc.cs (sp_Minutes_oF_Meeting_ProjectTask), JALLALIO.2.svc.cs (sp_Mom_Get_update_Project_plan)
+-- MoM project tasks: JALLALIO.DailyReport.cs (sp_Minutes_oF_Meeting_ProjectTask), JALLALIO.DoctorCall.cs (sp_Mom_Get_update_Project_plan)
 CREATE TABLE IF NOT EXISTS MOM_PROJECT_TASK (
   slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   employeeid            INT NULL,              -- assignee
@@ -842,7 +842,7 @@ CREATE TABLE IF NOT EXISTS MOM_PROJECT_TASK (
 -- 7. DCR staging tables of the mobile app (per employee and day, app keys); MoveTempDCRTOMain moves them to section 6
 -- =====================================================================================
 
--- JALLALIO.3.svc.cs (DAILYRPORTSPLOCALAPP, DAILYRPORTSPLOCALAPPMGR), JALLALIO.2.svc.cs (updateDailyReportLocalApp), JALLALIO.4.svc.cs (MoveTempDCRTOMain)
+-- JALLALIO.DailyReport.cs (DAILYRPORTSPLOCALAPP, DAILYRPORTSPLOCALAPPMGR), JALLALIO.DoctorCall.cs (updateDailyReportLocalApp), JALLALIO.UnlistedCallAndDaySubmit.cs (MoveTempDCRTOMain)
 CREATE TABLE IF NOT EXISTS TEMP_DCR (
   TEMP_DCR_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   Dcr_ID                VARCHAR(100) NOT NULL, -- app's DCRID
@@ -857,7 +857,7 @@ CREATE TABLE IF NOT EXISTS TEMP_DCR (
   KEY IX_TEMP_DCR (Employee_id, ACTIVITY_DATE)
 );
 
--- JALLALIO.2.svc.cs (DOCTORSPlocalApp, AddDoctorCall)
+-- JALLALIO.DoctorCall.cs (DOCTORSPlocalApp, AddDoctorCall)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_DOCTOR (
   TEMP_DCR_DOCTOR_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DcrDoctor_ID VARCHAR(100) NOT NULL,
   Dcr_ID VARCHAR(100) NOT NULL, Employee_id INT NOT NULL, MR_ID VARCHAR(100) NULL, team_ID INT NULL,
@@ -880,21 +880,21 @@ CREATE TABLE IF NOT EXISTS TEMP_DCR_DOCTOR (
   Birthday INT NULL, CREATED_DATE DATETIME NULL, KEY IX_TEMP_DCR_DOCTOR (Employee_id, ACTIVITY_DATE)
 );
 
--- JALLALIO.3.svc.cs (sampledetails_sp): sample line of a doctor call, keyed by the app's DcrDoctor_ID
+-- JALLALIO.DailyReport.cs (sampledetails_sp): sample line of a doctor call, keyed by the app's DcrDoctor_ID
 CREATE TABLE IF NOT EXISTS TEMP_DCR_SAMPLEDETAILS (
   TEMP_SAMPLEDETAILS_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DCRDOCTOR_SLNO VARCHAR(100) NOT NULL,
   PRODUCTCODE_ID INT NULL, QUANTITY INT NULL, Batch_Number VARCHAR(50) NULL, RequestQuantity INT NULL,
   Typeid INT NULL, CREATED_DATE DATETIME NULL
 );
 
--- JALLALIO.2.svc.cs (InserDCRCampaignlocal)
+-- JALLALIO.DoctorCall.cs (InserDCRCampaignlocal)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_CAMPAIGN (
   TEMP_DCR_CAMPAIGN_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Dcr_ID VARCHAR(100) NOT NULL,
   Doctor_Sl_No INT NOT NULL, Event_ID INT NULL, Activity_Date DATETIME NULL, Emp_ID INT NOT NULL,
   TYPE VARCHAR(20) NULL
 );
 
--- JALLALIO.4.svc.cs (UnlistedDoctorSPlocalApp, AddUnlistedDoctorCall)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (UnlistedDoctorSPlocalApp, AddUnlistedDoctorCall)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_UNLISTED_DOCTOR (
   TEMP_DCR_UNLISTED_DOCTOR_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   DcrUnlistedDoctor_ID VARCHAR(100) NOT NULL, Dcr_ID VARCHAR(200) NOT NULL, Employee_ID INT NOT NULL,
@@ -917,7 +917,7 @@ CREATE TABLE IF NOT EXISTS TEMP_DCR_UNLISTED_DOCTOR (
   KEY IX_TEMP_DCR_UNLISTED_DOCTOR (Employee_ID, ACTIVITY_DATE)
 );
 
--- JALLALIO.3.svc.cs (STOCKISTSPlocalApp, AddStockiestCall)
+-- JALLALIO.DailyReport.cs (STOCKISTSPlocalApp, AddStockiestCall)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_STOCKIST (
   TEMP_DCR_STOCKIST_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DcrStockist_ID VARCHAR(100) NOT NULL,
   Dcr_ID VARCHAR(200) NOT NULL, Employee_id INT NOT NULL, MR_ID VARCHAR(50) NULL, team_ID INT NULL,
@@ -932,14 +932,14 @@ CREATE TABLE IF NOT EXISTS TEMP_DCR_STOCKIST (
   CREATED_DATE DATETIME NULL, KEY IX_TEMP_DCR_STOCKIST (Employee_id, ACTIVITY_DATE)
 );
 
--- JALLALIO.2.svc.cs (InserstockistSamplelocal: STOKIST_ID = app's DcrStockist_ID)
+-- JALLALIO.DoctorCall.cs (InserstockistSamplelocal: STOKIST_ID = app's DcrStockist_ID)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_STOCKIST_SAMPLE (
   TEMP_STOCKIST_SAMPLE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Dcr_ID VARCHAR(200) NOT NULL,
   STOKIST_ID VARCHAR(100) NOT NULL, Sample_id INT NULL, Qty INT NULL, Activity_Date DATETIME NULL,
   Emp_ID INT NOT NULL
 );
 
--- JALLALIO.3.svc.cs (HospitalSPlocalApp, AddChemistCall)
+-- JALLALIO.DailyReport.cs (HospitalSPlocalApp, AddChemistCall)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_HOSPITAL (
   TEMP_DCR_HOSPITAL_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DcrChemist_ID VARCHAR(100) NOT NULL,
   Dcr_ID VARCHAR(200) NOT NULL, Employee_id INT NOT NULL, MR_ID VARCHAR(50) NULL, team_ID INT NULL,
@@ -949,7 +949,7 @@ CREATE TABLE IF NOT EXISTS TEMP_DCR_HOSPITAL (
   KEY IX_TEMP_DCR_HOSPITAL (Employee_id, ACTIVITY_DATE)
 );
 
--- JALLALIO.2.svc.cs (InserHospitalSamplelocal)
+-- JALLALIO.DoctorCall.cs (InserHospitalSamplelocal)
 CREATE TABLE IF NOT EXISTS TEMP_DCR_HOSPITAL_SAMPLE (
   TEMP_HOSPITAL_SAMPLE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Dcr_ID VARCHAR(200) NOT NULL,
   Hospital_ID INT NOT NULL, Sample_id INT NULL, Qty INT NULL, Activity_Date DATETIME NULL, Emp_ID INT NOT NULL
@@ -959,7 +959,7 @@ CREATE TABLE IF NOT EXISTS TEMP_DCR_HOSPITAL_SAMPLE (
 -- 8. Planning: tour plan, call plan, expense, travel
 -- =====================================================================================
 
--- Tour plan per employee and day: DCR_DAL.cs (TOURPLAN_STATUS_SP, GET_TP_DETAILS_SP, Chkexistence_of_workedwithID), JALLALIO.5.svc.cs (sptourplanlocalapp_new)
+-- Tour plan per employee and day: DCR_DAL.cs (TOURPLAN_STATUS_SP, GET_TP_DETAILS_SP, Chkexistence_of_workedwithID), JALLALIO.SyncAndHelpers.cs (sptourplanlocalapp_new)
 CREATE TABLE IF NOT EXISTS TOUR_PLAN (
   TP_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EMPLOYEE_ID INT NOT NULL, TP_DATE DATE NOT NULL,
   DAY INT NOT NULL, MONTH INT NOT NULL, YEAR INT NOT NULL, ACTIVITY_PERIOD INT NOT NULL DEFAULT 1,
@@ -980,26 +980,26 @@ CREATE TABLE IF NOT EXISTS TOUR_PLAN_WORKEDWITH (
   TP_ID INT NOT NULL, WORKED_WITH_ID INT NOT NULL, PRIMARY KEY (TP_ID, WORKED_WITH_ID)
 );
 
--- JALLALIO.cs (getCallPlanActivitylocal)
+-- JALLALIO.SalesRcpaLeave.cs (getCallPlanActivitylocal)
 CREATE TABLE IF NOT EXISTS CALL_PLAN_ACTIVITY (
   ActivityID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, ACTIVITY_NAME VARCHAR(100) NOT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (getCallPlanCategorylocal)
+-- JALLALIO.SalesRcpaLeave.cs (getCallPlanCategorylocal)
 CREATE TABLE IF NOT EXISTS CALL_PLAN_CATEGORY (
   CategoryID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, CATEGORY_NAME VARCHAR(100) NOT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.svc.cs (spcallplanlocalapp)
+-- JALLALIO.LoginAndDownloads.cs (spcallplanlocalapp)
 CREATE TABLE IF NOT EXISTS CALL_PLAN (
   CALLPLAN_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Employee_id INT NOT NULL, DOCTOR_SL_NO INT NOT NULL,
   PLAN_DATE DATE NULL, MONTH INT NOT NULL, YEAR INT NOT NULL, ActivityID INT NULL, CategoryID INT NULL,
   Date_Modified DATETIME NULL, KEY IX_CALL_PLAN (Employee_id, YEAR, MONTH)
 );
 
--- JALLALIO.2.svc.cs (Callplansampleslocal)
+-- JALLALIO.DoctorCall.cs (Callplansampleslocal)
 CREATE TABLE IF NOT EXISTS CALL_PLAN_SAMPLE (
   CALLPLAN_SAMPLE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, CALLPLAN_ID INT NOT NULL, BRANDID INT NULL,
   SKU_ID INT NULL, QTY INT NULL, Date_Modified DATETIME NULL
@@ -1039,7 +1039,7 @@ CREATE TABLE IF NOT EXISTS FARE_CHART (
 -- 9. Sync, messages, guidelines, notifications, geo-tagging, KPIs, campaigns, e-detailing
 -- =====================================================================================
 
--- JALLALIO.4.svc.cs (SPPARAMETERLOCALAPP, SPPARAMETERUpdateLOCALAPP)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (SPPARAMETERLOCALAPP, SPPARAMETERUpdateLOCALAPP)
 CREATE TABLE IF NOT EXISTS APP_SYNC_PARAMETER (
   Slno INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EmployeeId INT NOT NULL,
   PARAMETER_NAME        VARCHAR(100) NOT NULL,  -- what to refresh
@@ -1047,13 +1047,13 @@ CREATE TABLE IF NOT EXISTS APP_SYNC_PARAMETER (
   CREATED_DATE DATETIME NULL
 );
 
--- JALLALIO.5.svc.cs (syncVersion1)
+-- JALLALIO.SyncAndHelpers.cs (syncVersion1)
 CREATE TABLE IF NOT EXISTS APP_VERSION (
   VERSION_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, appversion VARCHAR(50) NOT NULL,
   MANDATORY TINYINT NOT NULL DEFAULT 0, RELEASE_DATE DATETIME NULL
 );
 
--- JALLALIO.4.svc.cs (SPGetAllMessages1, proc_communicationpad_home_localapp)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (SPGetAllMessages1, proc_communicationpad_home_localapp)
 CREATE TABLE IF NOT EXISTS COMMUNICATION (
   CommunicationID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SUBJECT VARCHAR(200) NULL,
   MESSAGE VARCHAR(4000) NOT NULL, Company_id INT NULL,
@@ -1061,27 +1061,27 @@ CREATE TABLE IF NOT EXISTS COMMUNICATION (
   FROM_DATE DATETIME NULL, TO_DATE DATETIME NULL, CREATED_BY INT NULL, CREATED_DATE DATETIME NULL
 );
 
--- JALLALIO.4.svc.cs (spinsertmessage)
+-- JALLALIO.UnlistedCallAndDaySubmit.cs (spinsertmessage)
 CREATE TABLE IF NOT EXISTS COMMUNICATION_READ (
   Employee_id INT NOT NULL, CommunicationID INT NOT NULL, READ_DATE DATETIME NULL,
   PRIMARY KEY (Employee_id, CommunicationID)
 );
 
--- JALLALIO.5.svc.cs (SPGETGuidelines: XMLContentName, Need_Acceptance)
+-- JALLALIO.SyncAndHelpers.cs (SPGETGuidelines: XMLContentName, Need_Acceptance)
 CREATE TABLE IF NOT EXISTS GUIDELINE (
   GUIDELINE_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, XMLContentName VARCHAR(200) NOT NULL,
   Need_Acceptance VARCHAR(5) NULL, Company_id INT NULL, DesigId INT NULL, EMPLOYEE_ID INT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1
 );
 
--- JALLALIO.cs (getNotificationCount, GetNotifications_app, UpdateNotificationacknowledge)
+-- JALLALIO.SalesRcpaLeave.cs (getNotificationCount, GetNotifications_app, UpdateNotificationacknowledge)
 CREATE TABLE IF NOT EXISTS NOTIFICATION (
   NotificationId INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EmployeeId INT NOT NULL,
   NOTIFICATION_TEXT VARCHAR(1000) NOT NULL, CREATED_DATE DATETIME NULL,
   ACKNOWLEDGED TINYINT NOT NULL DEFAULT 0, ACK_DATE DATETIME NULL
 );
 
--- JALLALIO.2.cs (inserttoLocationinfo, getrecordslocationinfo, updatelocationinfo; reads Document_Number, Document_Type_ID, LAT, LONG, Location_Call_ID)
+-- JALLALIO.GeoTagAndEDetailing.cs (inserttoLocationinfo, getrecordslocationinfo, updatelocationinfo; reads Document_Number, Document_Type_ID, LAT, LONG, Location_Call_ID)
 CREATE TABLE IF NOT EXISTS LOCATION_INFO (
   Location_Call_ID      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   LCALL_ID              INT NULL,              -- the app's own location-call id
@@ -1093,34 +1093,34 @@ CREATE TABLE IF NOT EXISTS LOCATION_INFO (
   CREATED_DATE DATETIME NULL
 );
 
--- JALLALIO.svc.cs (SFEKPIQuarterWiseLOCALAPP), JALLALIO.5.svc.cs (spGetKpiData_Localapp)
+-- JALLALIO.LoginAndDownloads.cs (SFEKPIQuarterWiseLOCALAPP), JALLALIO.SyncAndHelpers.cs (spGetKpiData_Localapp)
 CREATE TABLE IF NOT EXISTS SFE_KPI (
   KPI_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EMPLOYEE_ID INT NOT NULL, YEAR INT NOT NULL,
   QUARTER INT NULL, MONTH INT NULL, KPI_NAME VARCHAR(100) NOT NULL, TARGET DECIMAL(18,2) NULL,
   ACHIEVED DECIMAL(18,2) NULL, LastProcessedDate DATETIME NULL
 );
 
--- JALLALIO.2.svc.cs (SPSalesLocalApp), JALLALIO.cs (Sales.GetHQprimarysalessummary)
+-- JALLALIO.DoctorCall.cs (SPSalesLocalApp), JALLALIO.SalesRcpaLeave.cs (Sales.GetHQprimarysalessummary)
 CREATE TABLE IF NOT EXISTS SALES_TARGET (
   SALES_TARGET_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, EMPLOYEE_ID INT NULL, TERRITORY_ID INT NULL,
   BRANDID INT NULL, SKU_ID INT NULL, MONTH INT NOT NULL, YEAR INT NOT NULL, TARGET_QTY DECIMAL(18,2) NULL,
   TARGET_VALUE DECIMAL(18,2) NULL, Last_Updated_Date DATETIME NULL
 );
 
--- Primary sales (invoices to stockists): JALLALIO.cs (Sales.GetHQprimarysalessummary), SPSalesLocalApp
+-- Primary sales (invoices to stockists): JALLALIO.SalesRcpaLeave.cs (Sales.GetHQprimarysalessummary), SPSalesLocalApp
 CREATE TABLE IF NOT EXISTS PRIMARY_SALES (
   PRIMARY_SALES_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, TERRITORY_ID INT NULL, STOCKIST_ID INT NULL,
   SKU_ID INT NOT NULL, INVOICE_DATE DATE NULL, MONTH INT NOT NULL, YEAR INT NOT NULL, QTY DECIMAL(18,2) NULL,
   VALUE DECIMAL(18,2) NULL
 );
 
--- Sales.getSSparameter (JALLALIO.cs): secondary-sales settings per company
+-- Sales.getSSparameter (JALLALIO.SalesRcpaLeave.cs): secondary-sales settings per company
 CREATE TABLE IF NOT EXISTS SS_PARAMETER (
   SS_PARAMETER_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Company_id INT NULL,
   FIELD_NAME VARCHAR(50) NOT NULL, SHOW_FIELD TINYINT NOT NULL DEFAULT 1, SSS_CUTOFDATE INT NULL
 );
 
--- Secondary sales header (main): JALLALIO.cs (Sales.secondarysalesmlocalapp, getStockiestSecondarysales*, getSecondarysalesEnteredList), JALLALIO.4.svc.cs (SSS_ID...)
+-- Secondary sales header (main): JALLALIO.SalesRcpaLeave.cs (Sales.secondarysalesmlocalapp, getStockiestSecondarysales*, getSecondarysalesEnteredList), JALLALIO.UnlistedCallAndDaySubmit.cs (SSS_ID...)
 CREATE TABLE IF NOT EXISTS SECONDARY_SALES (
   SS_ID                 INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- SSS_ID
   Employee_ID INT NOT NULL, Stockist_ID INT NOT NULL, Month INT NOT NULL, Year INT NOT NULL,
@@ -1128,14 +1128,14 @@ CREATE TABLE IF NOT EXISTS SECONDARY_SALES (
   SYNCH_STATUS TINYINT NOT NULL DEFAULT 0, SSS_CUTOFDATE INT NULL
 );
 
--- Secondary sales product lines (main): JALLALIO.cs (Sales.secondarysales_productwisemlocalapp, sales.getopeninstock)
+-- Secondary sales product lines (main): JALLALIO.SalesRcpaLeave.cs (Sales.secondarysales_productwisemlocalapp, sales.getopeninstock)
 CREATE TABLE IF NOT EXISTS SECONDARY_SALES_PRODUCT (
   SS_PRODUCT_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SS_ID INT NOT NULL, Employee_ID INT NULL,
   SKU_ID INT NOT NULL, Opening_Stock INT NULL, Receipt INT NULL, Purchase_Return INT NULL,
   Secondary_Sales INT NULL, Sales_Return INT NULL, Closing_Stock INT NULL
 );
 
--- Secondary sales staging header: JALLALIO.cs (Sales.secondarysalesmlocalapp, Sales.SecondarySalesTempUpdation)
+-- Secondary sales staging header: JALLALIO.SalesRcpaLeave.cs (Sales.secondarysalesmlocalapp, Sales.SecondarySalesTempUpdation)
 CREATE TABLE IF NOT EXISTS TEMP_SECONDARY_SALES (
   TEMP_SS_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   SS_ID                 INT NULL,              -- app's id
@@ -1143,14 +1143,14 @@ CREATE TABLE IF NOT EXISTS TEMP_SECONDARY_SALES (
   Created_Date DATETIME NULL
 );
 
--- Secondary sales staging lines: JALLALIO.cs (Sales.secondarysales_productwisemlocalapp)
+-- Secondary sales staging lines: JALLALIO.SalesRcpaLeave.cs (Sales.secondarysales_productwisemlocalapp)
 CREATE TABLE IF NOT EXISTS TEMP_SECONDARY_SALES_PRODUCT (
   TEMP_SS_PRODUCT_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, SS_ID INT NULL, Employee_ID INT NOT NULL,
   SKU_ID INT NOT NULL, Opening_Stock INT NULL, Receipt INT NULL, Purchase_Return INT NULL,
   Secondary_Sales INT NULL, Sales_Return INT NULL, Closing_Stock INT NULL
 );
 
--- RCPA (retail chemist prescription audit), staging: JALLALIO.cs (Rcpa.tempentry)
+-- RCPA (retail chemist prescription audit), staging: JALLALIO.SalesRcpaLeave.cs (Rcpa.tempentry)
 CREATE TABLE IF NOT EXISTS TEMP_RCPA (
   TEMP_RCPA_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   RCPA_ID               VARCHAR(100) NULL,     -- app's id
@@ -1161,7 +1161,7 @@ CREATE TABLE IF NOT EXISTS TEMP_RCPA (
   CompetEX3 VARCHAR(50) NULL, PTH3 VARCHAR(50) NULL
 );
 
--- RCPA main: JALLALIO.cs (Rcpa.MovefromtemptoMain, Rcpa.SP_checkRcpaEntry)
+-- RCPA main: JALLALIO.SalesRcpaLeave.cs (Rcpa.MovefromtemptoMain, Rcpa.SP_checkRcpaEntry)
 CREATE TABLE IF NOT EXISTS RCPA (
   RCPAID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RCPA_ID VARCHAR(100) NULL, Employee_ID INT NOT NULL,
   ChemistID INT NOT NULL, Activity_Date DATETIME NULL, Remarks VARCHAR(500) NULL, DoctorID INT NULL,
@@ -1171,45 +1171,45 @@ CREATE TABLE IF NOT EXISTS RCPA (
   PTH3 VARCHAR(50) NULL, CREATED_DATE DATETIME NULL, KEY IX_RCPA (Employee_ID, Activity_Date)
 );
 
--- JALLALIO.cs (Rcpa.getMrktInteligenceMobile)
+-- JALLALIO.SalesRcpaLeave.cs (Rcpa.getMrktInteligenceMobile)
 CREATE TABLE IF NOT EXISTS MARKET_INTELLIGENCE (
   MRKTINTELIGENCEID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, MRKTINTELIGENCE VARCHAR(250) NOT NULL,
   ACTIVE TINYINT NOT NULL DEFAULT 1, MODIFIED_DATE DATETIME NULL
 );
 
--- Market-intelligence entries (IS_TEMP 1 = staging until Rcpa.MovefromtemptoMain): JALLALIO.cs (RCPA.Insertotempmrktinteligence)
+-- Market-intelligence entries (IS_TEMP 1 = staging until Rcpa.MovefromtemptoMain): JALLALIO.SalesRcpaLeave.cs (RCPA.Insertotempmrktinteligence)
 CREATE TABLE IF NOT EXISTS RCPA_MRKT_INTELLIGENCE (
   RCPA_MI_ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, RCPAID VARCHAR(100) NOT NULL,
   MRKTINTELIGENCEID INT NOT NULL, Remark VARCHAR(500) NULL, Employee_ID INT NOT NULL,
   IS_TEMP TINYINT NOT NULL DEFAULT 1, CREATED_DATE DATETIME NULL
 );
 
--- Campaign / event: JALLALIO.cs (Campaign.getCampaignlistForimplement), JALLALIO.2.svc.cs (Event_ID, CAMPAIGN_ID)
+-- Campaign / event: JALLALIO.SalesRcpaLeave.cs (Campaign.getCampaignlistForimplement), JALLALIO.DoctorCall.cs (Event_ID, CAMPAIGN_ID)
 CREATE TABLE IF NOT EXISTS CAMPAIGN (
   Event_ID              INT NOT NULL AUTO_INCREMENT PRIMARY KEY,   -- CAMPAIGN_ID
   CAMPAIGN_NAME VARCHAR(200) NOT NULL, BRANDID INT NULL, SPECIALITY_ID INT NULL, Company_id INT NULL,
   StartDate DATETIME NULL, endDate DATETIME NULL, ACTIVE TINYINT NOT NULL DEFAULT 1
 );
 
--- E-detailing groups: JALLALIO.cs (EDetailing.GetGROUPS)
+-- E-detailing groups: JALLALIO.SalesRcpaLeave.cs (EDetailing.GetGROUPS)
 CREATE TABLE IF NOT EXISTS EDETAIL_GROUP (
   GROUPID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, GROUP_NAME VARCHAR(100) NOT NULL,
   MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (EDetailing.GetDetailingToLocal)
+-- JALLALIO.SalesRcpaLeave.cs (EDetailing.GetDetailingToLocal)
 CREATE TABLE IF NOT EXISTS EDETAIL_DETAILING_TO (
   DETAILINGTOID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, DETAILING_TO VARCHAR(100) NOT NULL,
   MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (EDetailing.GetFILETYPELocal)
+-- JALLALIO.SalesRcpaLeave.cs (EDetailing.GetFILETYPELocal)
 CREATE TABLE IF NOT EXISTS EDETAIL_FILETYPE (
   FILETYPEID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FILE_TYPE VARCHAR(50) NOT NULL,
   MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (EDetailing.GetContentsLocal, GetContentsLocalAll, GETBrandMapping, GETSpecialityMapping)
+-- JALLALIO.SalesRcpaLeave.cs (EDetailing.GetContentsLocal, GetContentsLocalAll, GETBrandMapping, GETSpecialityMapping)
 CREATE TABLE IF NOT EXISTS EDETAIL_CONTENT (
   CONTENTID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, CONTENT_NAME VARCHAR(200) NOT NULL, GROUPID INT NULL,
   FILETYPEID INT NULL, DETAILINGTOID INT NULL, BRANDID INT NULL, SPECIALITY_ID INT NULL,
@@ -1217,7 +1217,7 @@ CREATE TABLE IF NOT EXISTS EDETAIL_CONTENT (
   MODIFIED_DATE DATETIME NULL
 );
 
--- JALLALIO.cs (EDetailing.GetFEEDBACKLocal)
+-- JALLALIO.SalesRcpaLeave.cs (EDetailing.GetFEEDBACKLocal)
 CREATE TABLE IF NOT EXISTS EDETAIL_FEEDBACK (
   FEEDBCKID INT NOT NULL AUTO_INCREMENT PRIMARY KEY, FEEDBACK VARCHAR(200) NOT NULL,
   MODIFIED_DATE DATETIME NULL

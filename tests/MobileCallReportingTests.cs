@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using Xunit;
 
-/// <summary>Issue 4: calls, the day's report, admin days and meetings reported from the app (JALLALIO.2/3.svc.cs).</summary>
+/// <summary>Calls, the day's report, admin days and meetings reported from the app (JALLALIO.DoctorCall.cs and JALLALIO.DailyReport.cs).</summary>
 public class MobileCallReportingTests
 {
     public MobileCallReportingTests()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>JALLALIO.svc.cs through the started service: master downloads, leave, KPIs, visit history, call plan.
+/// <summary>JALLALIO.LoginAndDownloads.cs through the started service: master downloads, leave, KPIs, visit history, call plan.
 /// Rep 30001 (company 30001, territory 30001, reports to 30002); 30003 is another company's rep.</summary>
 public class MobileDownloadsTests
 {

@@ -6,7 +6,7 @@ using System.Net;
 using System.Threading;
 using Xunit;
 
-/// <summary>Issue 6: the field-work operations of JALLALIO.cs and JALLALIO.2.cs, posted to the started service.</summary>
+/// <summary>The field-work operations of JALLALIO.SalesRcpaLeave.cs and JALLALIO.GeoTagAndEDetailing.cs, posted to the started service.</summary>
 public class MobileFieldWorkTests
 {
     const string Mine = " BETWEEN 60000 AND 69999";

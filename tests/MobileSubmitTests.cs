@@ -7,7 +7,7 @@ using System.Text;
 using System.Web.Script.Serialization;
 using Xunit;
 
-/// <summary>JALLALIO.4.svc.cs and JALLALIO.5.svc.cs through the started service (the SMS texts through the
+/// <summary>JALLALIO.UnlistedCallAndDaySubmit.cs and JALLALIO.SyncAndHelpers.cs through the started service (the SMS texts through the
 /// stand-in of stubs/ExternalHosts on 127.0.0.1:8091). Rep 50001 and 50003 report to regional manager 50002.</summary>
 public class MobileSubmitTests
 {

@@ -1,4 +1,4 @@
--- Procedures called by src/SELNENEX/JALLALIO.svc.cs
+-- Procedures called by src/SELNENEX/JALLALIO.LoginAndDownloads.cs
 -- Masters: NULL EffectiveDate = the employee's active rows; a date = rows changed since (ACTIVE 0 too); company lists add common rows (Company_id NULL).
 DELIMITER //
 

@@ -1,8 +1,8 @@
--- Procedures called by src/SELNENEX/JALLALIO.3.svc.cs (MobileInt / MobileDate are in JALLALIO.2.svc.sql)
+-- Procedures called by src/SELNENEX/JALLALIO.DailyReport.cs (MobileInt / MobileDate are in JALLALIO.DoctorCall.sql)
 DELIMITER //
 
 -- The other activity of an admin day: one OTHER line of its report, whose header comes with the report's first line
--- (trigger ADMIN_REPORT_LINE_HEADER of JALLALIO.5.svc.sql); refused without a known employee or a valid date.
+-- (trigger ADMIN_REPORT_LINE_HEADER of JALLALIO.SyncAndHelpers.sql); refused without a known employee or a valid date.
 CREATE OR REPLACE PROCEDURE sp_Admin_Report_localapp_OtherActivity(IN DCR_SLNO VARCHAR(100), IN Employee_id VARCHAR(100),
   IN ActivityDate VARCHAR(100), IN Admin_Work VARCHAR(100), IN Admin_WorkWith VARCHAR(100), IN otherActivity VARCHAR(100), IN place VARCHAR(100))
 BEGIN

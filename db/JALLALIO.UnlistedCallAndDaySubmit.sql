@@ -1,4 +1,4 @@
--- Procedures called by src/SELNENEX/JALLALIO.4.svc.cs (app date texts read by MobileDate of JALLALIO.2.svc.sql)
+-- Procedures called by src/SELNENEX/JALLALIO.UnlistedCallAndDaySubmit.cs (app date texts read by MobileDate of JALLALIO.DoctorCall.sql)
 DELIMITER //
 -- Stages one unlisted-doctor call of the app's day report (once per app call id)
 CREATE OR REPLACE PROCEDURE UnlistedDoctorSPlocalApp(IN Employee_ID VARCHAR(100), IN team_ID VARCHAR(100), IN company_ID VARCHAR(100),

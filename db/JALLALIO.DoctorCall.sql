@@ -1,4 +1,4 @@
--- Procedures called by src/SELNENEX/JALLALIO.2.svc.cs (and sp_Mom_Get_update_Project_plan for JALLALIO.3.svc.cs too)
+-- Procedures called by src/SELNENEX/JALLALIO.DoctorCall.cs (and sp_Mom_Get_update_Project_plan for JALLALIO.DailyReport.cs too)
 -- Mobile DCR rows are staged in TEMP_DCR_* per employee and app id; MoveTempDCRTOMain moves them to the DCR tables.
 DELIMITER //
 

@@ -1,4 +1,4 @@
--- Procedures called by src/SELNENEX/JALLALIO.2.cs
+-- Procedures called by src/SELNENEX/JALLALIO.GeoTagAndEDetailing.cs
 DELIMITER //
 
 -- The employee's DCR dates whose unlock was granted (TYPE U, STATUS 1)

@@ -1,4 +1,4 @@
--- Procedures called by src/SELNENEX/JALLALIO.cs
+-- Procedures called by src/SELNENEX/JALLALIO.SalesRcpaLeave.cs
 DELIMITER //
 
 -- Secondary sales: stage the statement header (app's SS_ID) for stockist, month and year

@@ -1,4 +1,4 @@
--- Procedures called by src/SELNENEX/JALLALIO.5.svc.cs (GetSPuserdetails is in JALLALIO.5.svc.login.sql)
+-- Procedures called by src/SELNENEX/JALLALIO.SyncAndHelpers.cs
 DELIMITER //
 -- Dashboard KPIs of the employee's latest processed year, with the share of target achieved
 CREATE OR REPLACE PROCEDURE spGetKpiData_Localapp(IN employeeid INT)
