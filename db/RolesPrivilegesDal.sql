@@ -26,7 +26,7 @@ BEGIN
   WHEN 'City' THEN SELECT c.CITY_ID AS cityid, c.CITY_NAME, c.STATE_ID, s.StateName FROM CITY c LEFT JOIN STATE s ON s.STATE_ID = c.STATE_ID WHERE c.DELETED = 0 ORDER BY c.CITY_NAME;
   WHEN 'Designation' THEN SELECT d.DesigId, d.Designation FROM DESIGNATION d WHERE d.DELETED = 0 ORDER BY d.Designation;
   WHEN 'Mode Of Payment' THEN SELECT m.ModId, m.ModName FROM MODE_OF_PAYMENT m WHERE m.DELETED = 0 ORDER BY m.ModName;
-  WHEN 'ConStringferences' THEN SELECT c.ConfId AS ConStringfId, c.ConfName FROM CONFERENCE c WHERE c.DELETED = 0 ORDER BY c.ConfName;
+  WHEN 'Conferences' THEN SELECT c.ConfId AS ConfId, c.ConfName FROM CONFERENCE c WHERE c.DELETED = 0 ORDER BY c.ConfName;
   ELSE SELECT NULL AS ID, NULL AS NAME FROM DUAL WHERE FALSE;
   END CASE;
 END //
@@ -38,7 +38,7 @@ BEGIN
 END //
 
 -- One item by id for GetCodeDescription: columns 1 and 2 (code, name) are read by position
-CREATE OR REPLACE PROCEDURE GetSpeConStringId(IN category VARCHAR(50))
+CREATE OR REPLACE PROCEDURE GetSpecOnId(IN category VARCHAR(50))
 BEGIN
   SELECT s.SPECIALITY_ID AS SpecialId, s.SpecialCode, s.SpecialName FROM SPECIALITY s WHERE s.SPECIALITY_ID = category AND s.DELETED = 0;
 END //
@@ -215,8 +215,8 @@ END //
 CREATE OR REPLACE PROCEDURE spDeleteCity(IN cityid INT)
 BEGIN UPDATE CITY c SET c.DELETED = 1 WHERE c.CITY_ID = cityid AND c.DELETED = 0; END //
 
-CREATE OR REPLACE PROCEDURE spDeleteConStringference(IN ConStringfId INT)
-BEGIN UPDATE CONFERENCE c SET c.DELETED = 1 WHERE c.ConfId = ConStringfId AND c.DELETED = 0; END //
+CREATE OR REPLACE PROCEDURE spDeleteConference(IN ConfId INT)
+BEGIN UPDATE CONFERENCE c SET c.DELETED = 1 WHERE c.ConfId = ConfId AND c.DELETED = 0; END //
 
 CREATE OR REPLACE PROCEDURE spDeleteDesignation(IN DesigId INT)
 BEGIN UPDATE DESIGNATION d SET d.DELETED = 1 WHERE d.DesigId = DesigId AND d.DELETED = 0; END //

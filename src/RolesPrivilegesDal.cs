@@ -86,7 +86,7 @@ public class RolesPrivilegesDal
         string res = "";
         if (type == "Spec")
         {
-            ds = LoadData(category, "GetSpeConStringId");
+            ds = LoadData(category, "GetSpecOnId");
             // Column positions 1 and 2 depend on the procedure's select order. A reordered select
             // silently swaps or changes the values returned.
             res = ds.Tables[0].Rows[0].ItemArray[1].ToString()+","+ds.Tables[0].Rows[0].ItemArray[2].ToString();
@@ -597,20 +597,20 @@ public class RolesPrivilegesDal
         }
     }
 
-    public static int DeleteConStringference(string ConStringfId)
+    public static int DeleteConference(string ConfId)
     {
         try
         {
-            int id = int.Parse(ConStringfId);
+            int id = int.Parse(ConfId);
             // The category key must match exactly what spBeforeDelete expects, spelling and spaces
             // included (for example "Mode Of Payment").
-            int msg = CheckBeforeDelete("ConStringferences", id);
+            int msg = CheckBeforeDelete("Conferences", id);
             if (msg == 4)
                 return 6;
             SqlParameter[] ObjParam = new SqlParameter[1];
-            ObjParam[0] = new SqlParameter("@ConStringfId", SqlDbType.Int, 4);
-            ObjParam[0].Value = ConStringfId;
-            if (SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDeleteConStringference", ObjParam) == 1)
+            ObjParam[0] = new SqlParameter("@ConfId", SqlDbType.Int, 4);
+            ObjParam[0].Value = ConfId;
+            if (SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDeleteConference", ObjParam) == 1)
                 return 3;
             return 0;
         }

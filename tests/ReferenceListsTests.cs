@@ -140,7 +140,7 @@ public class ReferenceListsTests : IDisposable
         Assert.Equal(6, RolesPrivilegesDal.DeleteCity("10001"));
         Assert.Equal(3, RolesPrivilegesDal.DeleteCity("10000"));
         Assert.Equal(0, RolesPrivilegesDal.DeleteCity("10000"));
-        Assert.Equal(3, RolesPrivilegesDal.DeleteConStringference("10000"));
+        Assert.Equal(3, RolesPrivilegesDal.DeleteConference("10000"));
         Assert.Equal(6, RolesPrivilegesDal.DeleteDesignation("10000"));
         Assert.Equal(3, RolesPrivilegesDal.DeleteDesignation("10001"));
         Assert.Equal(3, RolesPrivilegesDal.DeleteModeOfPayment("10000"));
