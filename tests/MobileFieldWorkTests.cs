@@ -194,7 +194,7 @@ public class MobileFieldWorkTests
             for (int i = 0; i < 40 && (address == null || address is DBNull); i++, Thread.Sleep(250))
                 address = Db.Scalar("SELECT LocationInfo FROM LOCATION_INFO WHERE Employee_ID = 60002 AND LCALL_ID = 60001");
             Assert.Equal("Near 18.52040000 N, 73.85670000 E", address);
-            Assert.Equal("Near 18.5204 N, 73.8567 E", SELNENEX.Getaddress.getDistance("18.5204", "73.8567"));
+            Assert.Equal("Near 18.5204 N, 73.8567 E", SELNENEX.Getaddress.getAddress("18.5204", "73.8567"));
         }
         finally
         {

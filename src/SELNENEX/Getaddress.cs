@@ -30,7 +30,7 @@ namespace SELNENEX
         /// Takes latitude and longitude as strings and places them in the query unchanged; returns
         /// an empty string unless the reply status is OK.
         /// </summary>
-        public static string getDistance(string latitude, string longitude)
+        public static string getAddress(string latitude, string longitude)
         {
             string reverseGeocode_longName = "";
 

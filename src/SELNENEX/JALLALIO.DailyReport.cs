@@ -102,24 +102,24 @@ namespace SELNENEX
         {
             
             var rowss = ProjectTask;
-            foreach (var i in rowss.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var row in rowss.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                var m = i.Split('|');
+                var fields = row.Split('|');
                 SqlParameter[] parammaster = new SqlParameter[15];
                 parammaster[0] = new SqlParameter("@employeeid", SqlDbType.VarChar, 100);
-                parammaster[0].Value = m[0];
+                parammaster[0].Value = fields[0];
                 parammaster[1] = new SqlParameter("@PTPPLAN", SqlDbType.VarChar, 100);
-                parammaster[1].Value = m[1];
+                parammaster[1].Value = fields[1];
                 parammaster[3] = new SqlParameter("@ACTPlan", SqlDbType.VarChar, 100);
-                parammaster[3].Value = m[2];
+                parammaster[3].Value = fields[2];
                 parammaster[4] = new SqlParameter("@Deadline", SqlDbType.VarChar, 100);
-                parammaster[4].Value = m[3];
+                parammaster[4].Value = fields[3];
                 parammaster[5] = new SqlParameter("@ResPerson", SqlDbType.VarChar, 100);
-                parammaster[5].Value = m[4];
+                parammaster[5].Value = fields[4];
                 parammaster[6] = new SqlParameter("@CurrentStatus", SqlDbType.VarChar, 100);
-                parammaster[6].Value = m[5];
+                parammaster[6].Value = fields[5];
                 parammaster[7] = new SqlParameter("@otherRemarks", SqlDbType.VarChar, 100);
-                parammaster[7].Value = m[6];
+                parammaster[7].Value = fields[6];
                 parammaster[8] = new SqlParameter("@DCR_SLNO", SqlDbType.VarChar, 100);
                 parammaster[8].Value = DCR_SLNO;
                 parammaster[9] = new SqlParameter("@Employee_id", SqlDbType.VarChar, 100);

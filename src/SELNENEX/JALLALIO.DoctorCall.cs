@@ -57,11 +57,11 @@ namespace SELNENEX
         {
             string text = Brand;
             char[] char2 = { '$' };
-            string[] words2 = text.Split(char2);
-            foreach (string word2 in words2)
+            string[] entries = text.Split(char2);
+            foreach (string entry in entries)
             {
                 char[] ca11 = { '|' };
-                string[] wo3 = word2.Split(ca11);
+                string[] fields = entry.Split(ca11);
 
                 SqlParameter[] spParams = new SqlParameter[11];
 
@@ -72,19 +72,19 @@ namespace SELNENEX
                 spParams[1].Value = Doctor_Sl_No;
 
                 spParams[2] = new SqlParameter("@Brand_id", SqlDbType.Int, 4);
-                spParams[2].Value = wo3[0];
+                spParams[2].Value = fields[0];
 
                 spParams[3] = new SqlParameter("@Potential", SqlDbType.Int, 4);
-                spParams[3].Value = wo3[1];
+                spParams[3].Value = fields[1];
 
                 spParams[4] = new SqlParameter("@yield", SqlDbType.Int, 4);
-                spParams[4].Value = wo3[2];
+                spParams[4].Value = fields[2];
 
                 spParams[5] = new SqlParameter("@pob", SqlDbType.Int, 4);
-                spParams[5].Value = wo3[3];
+                spParams[5].Value = fields[3];
 
                 spParams[6] = new SqlParameter("@detailed", SqlDbType.Int);
-                spParams[6].Value = wo3[4];
+                spParams[6].Value = fields[4];
 
                 spParams[7] = new SqlParameter("@Activity_Date", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(DCRDate))
@@ -100,10 +100,10 @@ namespace SELNENEX
                 spParams[8].Value = Employee_ID;
 
                 spParams[9] = new SqlParameter("@CategoryID", SqlDbType.Int);
-                spParams[9].Value = wo3[5];
+                spParams[9].Value = fields[5];
 
                 spParams[10] = new SqlParameter("@ActivityID", SqlDbType.Int);
-                spParams[10].Value = wo3[6];
+                spParams[10].Value = fields[6];
                 SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "InserDCRPROMOLOCAL", spParams);
             }
         }
@@ -112,11 +112,11 @@ namespace SELNENEX
         {
             string text = Sample;
             char[] char2 = { '$' };
-            string[] words2 = text.Split(char2);
-            foreach (string word2 in words2)
+            string[] entries = text.Split(char2);
+            foreach (string entry in entries)
             {
                 char[] ca11 = { '|' };
-                string[] wo3 = word2.Split(ca11);
+                string[] fields = entry.Split(ca11);
 
                 SqlParameter[] spParams = new SqlParameter[6];
 
@@ -127,23 +127,23 @@ namespace SELNENEX
                 spParams[1].Value = Doctor_Sl_No;
 
                 spParams[2] = new SqlParameter("@Sample_id", SqlDbType.Int, 4);
-                if (string.IsNullOrEmpty(wo3[0]))
+                if (string.IsNullOrEmpty(fields[0]))
                 {
                     spParams[2].Value = DBNull.Value;
                 }
                 else
                 {
-                    spParams[2].Value = wo3[0];
+                    spParams[2].Value = fields[0];
                 }
 
                 spParams[3] = new SqlParameter("@Qty", SqlDbType.Int, 4);
-                if (string.IsNullOrEmpty(wo3[1]))
+                if (string.IsNullOrEmpty(fields[1]))
                 {
                     spParams[3].Value = DBNull.Value;
                 }
                 else
                 {
-                    spParams[3].Value = wo3[1];
+                    spParams[3].Value = fields[1];
                 }
 
                 spParams[4] = new SqlParameter("@Activity_Date", SqlDbType.DateTime);
@@ -169,11 +169,11 @@ namespace SELNENEX
         {
             string text = Sample;
             char[] char2 = { '$' };
-            string[] words2 = text.Split(char2);
-            foreach (string word2 in words2)
+            string[] entries = text.Split(char2);
+            foreach (string entry in entries)
             {
                 char[] ca11 = { '|' };
-                string[] wo3 = word2.Split(ca11);
+                string[] fields = entry.Split(ca11);
 
                 SqlParameter[] spParams = new SqlParameter[6];
 
@@ -184,23 +184,23 @@ namespace SELNENEX
                 spParams[1].Value = Hospital_ID;
 
                 spParams[2] = new SqlParameter("@Sample_id", SqlDbType.Int, 4);
-                if (string.IsNullOrEmpty(wo3[0]))
+                if (string.IsNullOrEmpty(fields[0]))
                 {
                     spParams[2].Value = DBNull.Value;
                 }
                 else
                 {
-                    spParams[2].Value = wo3[0];
+                    spParams[2].Value = fields[0];
                 }
 
                 spParams[3] = new SqlParameter("@Qty", SqlDbType.Int, 4);
-                if (string.IsNullOrEmpty(wo3[1]))
+                if (string.IsNullOrEmpty(fields[1]))
                 {
                     spParams[3].Value = DBNull.Value;
                 }
                 else
                 {
-                    spParams[3].Value = wo3[1];
+                    spParams[3].Value = fields[1];
                 }
 
                 spParams[4] = new SqlParameter("@Activity_Date", SqlDbType.DateTime);
@@ -229,11 +229,11 @@ namespace SELNENEX
             {
                 string text = Sample;
                 char[] char2 = { '$' };
-                string[] words2 = text.Split(char2);
-                foreach (string word2 in words2)
+                string[] entries = text.Split(char2);
+                foreach (string entry in entries)
                 {
                     char[] ca11 = { '|' };
-                    string[] wo3 = word2.Split(ca11);
+                    string[] fields = entry.Split(ca11);
 
                     SqlParameter[] spParams = new SqlParameter[6];
 
@@ -244,23 +244,23 @@ namespace SELNENEX
                     spParams[1].Value = DcrStockist_ID;
 
                     spParams[2] = new SqlParameter("@Sample_id", SqlDbType.Int, 4);
-                    if (string.IsNullOrEmpty(wo3[0]))
+                    if (string.IsNullOrEmpty(fields[0]))
                     {
                         spParams[2].Value = DBNull.Value;
                     }
                     else
                     {
-                        spParams[2].Value = wo3[0];
+                        spParams[2].Value = fields[0];
                     }
 
                     spParams[3] = new SqlParameter("@Qty", SqlDbType.Int, 4);
-                    if (string.IsNullOrEmpty(wo3[1]))
+                    if (string.IsNullOrEmpty(fields[1]))
                     {
                         spParams[3].Value = DBNull.Value;
                     }
                     else
                     {
-                        spParams[3].Value = wo3[1];
+                        spParams[3].Value = fields[1];
                     }
 
                     spParams[4] = new SqlParameter("@Activity_Date", SqlDbType.DateTime);
@@ -291,8 +291,8 @@ namespace SELNENEX
         {
             try
             {
-                string[] word2 = Campaign.Split(',');
-                for (int i = 0; i < word2.Length; i++)
+                string[] campaignIds = Campaign.Split(',');
+                for (int i = 0; i < campaignIds.Length; i++)
                 {
                     SqlParameter[] spParams = new SqlParameter[6];
 
@@ -303,13 +303,13 @@ namespace SELNENEX
                     spParams[1].Value = Doctor_Sl_No;
 
                     spParams[2] = new SqlParameter("@Event_ID", SqlDbType.Int, 4);
-                    if (string.IsNullOrEmpty(word2[i]))
+                    if (string.IsNullOrEmpty(campaignIds[i]))
                     {
                         spParams[2].Value = DBNull.Value;
                     }
                     else
                     {
-                        spParams[2].Value = word2[i];
+                        spParams[2].Value = campaignIds[i];
                     }
 
                     spParams[3] = new SqlParameter("@Activity_Date", SqlDbType.DateTime);

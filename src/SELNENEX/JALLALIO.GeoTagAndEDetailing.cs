@@ -111,10 +111,10 @@ namespace SELNENEX
                 {
                     if (objdataset.Tables[0].Rows.Count > 0)
                     {
-                        foreach (DataRow dt in objdataset.Tables[0].Rows)
+                        foreach (DataRow dr in objdataset.Tables[0].Rows)
                         {
 
-                            string url = System.Configuration.ConfigurationManager.AppSettings["MapServiceUrl"] + "/maps/api/geocode/xml?latlng=" + dt["LAT"].ToString() + "," + dt["LONG"].ToString() + "&sensor=false";
+                            string url = System.Configuration.ConfigurationManager.AppSettings["MapServiceUrl"] + "/maps/api/geocode/xml?latlng=" + dr["LAT"].ToString() + "," + dr["LONG"].ToString() + "&sensor=false";
                             WebRequest request = WebRequest.Create(url);
                             using (WebResponse response = request.GetResponse())
                             using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
@@ -124,7 +124,7 @@ namespace SELNENEX
                                 ds.ReadXml(reader);
                                 if (ds.Tables["result"] == null)
                                     continue;
-                                string xyz = ds.Tables["result"].Rows[0]["formatted_address"].ToString();
+                                string formattedAddress = ds.Tables["result"].Rows[0]["formatted_address"].ToString();
 
 
 
@@ -134,13 +134,13 @@ namespace SELNENEX
                                 objprm1[0] = new SqlParameter("@Employee_ID", SqlDbType.Int);
                                 objprm1[0].Value = Employee_ID;
                                 objprm1[1] = new SqlParameter("@Document_Number", SqlDbType.Int);
-                                objprm1[1].Value = Convert.ToInt32(dt["Document_Number"].ToString());
+                                objprm1[1].Value = Convert.ToInt32(dr["Document_Number"].ToString());
                                 objprm1[2] = new SqlParameter("@Location_Call_ID", SqlDbType.Int);
-                                objprm1[2].Value = Convert.ToInt32(dt["Location_Call_ID"].ToString());
+                                objprm1[2].Value = Convert.ToInt32(dr["Location_Call_ID"].ToString());
                                 objprm1[3] = new SqlParameter("@Document_Type_ID", SqlDbType.Int);
-                                objprm1[3].Value = Convert.ToInt32(dt["Document_Type_ID"].ToString());
+                                objprm1[3].Value = Convert.ToInt32(dr["Document_Type_ID"].ToString());
                                 objprm1[4] = new SqlParameter("@LocationInfo", SqlDbType.VarChar, 8000);
-                                objprm1[4].Value = xyz;
+                                objprm1[4].Value = formattedAddress;
                                 SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "updatelocationinfo", objprm1);
                             }
                         }

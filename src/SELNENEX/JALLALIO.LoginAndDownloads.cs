@@ -308,9 +308,9 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsMarketArea = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DCR_City1", arrParam);
-                if (dsMarketArea.Tables.Count > 0)
-                    return Util.ConvertTOString(dsMarketArea.Tables[0]);
+                DataSet dsCity = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DCR_City1", arrParam);
+                if (dsCity.Tables.Count > 0)
+                    return Util.ConvertTOString(dsCity.Tables[0]);
                 else
                     return "";
             }

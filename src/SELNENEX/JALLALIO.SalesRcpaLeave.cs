@@ -276,7 +276,7 @@ namespace SELNENEX
 
         public string GetChemistDoctorMap(string EmployeeID, string EffectiveDate)
         {
-            string dsReturn = "";
+            string result = "";
             try
             {
                 SqlParameter[] Parameters = new SqlParameter[]{
@@ -287,19 +287,19 @@ namespace SELNENEX
                 {
                     Parameters[1].Value = Convert.ToDateTime(EffectiveDate);
                 }
-                dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Rcpa.getchemistdoctormap", Parameters).Tables[0]);
+                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Rcpa.getchemistdoctormap", Parameters).Tables[0]);
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
-            return dsReturn;
+            return result;
         }
 
 
         public string GetCompitatorBrandmapping(string EmployeeID, string EffectiveDate)
         {
-            string dsReturn = "";
+            string result = "";
             try
             {
                 SqlParameter[] Parameters = new SqlParameter[]{
@@ -310,13 +310,13 @@ namespace SELNENEX
                 {
                     Parameters[1].Value = Convert.ToDateTime(EffectiveDate);
                 }
-                dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Rcpa.getCompitatorbrandmapping", Parameters).Tables[0]);
+                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Rcpa.getCompitatorbrandmapping", Parameters).Tables[0]);
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
-            return dsReturn;
+            return result;
         }
 
         public string RCPAEntrytoLocal(string EmployeeID, string RCPA_ID, string ChemistID, string Activity_Date, string Remarks, string DoctorID, string TotalRX, string CBrandID, string Molecule, string MRX, string CompetID1, string CompetEX1, string CompetID2, string CompetEX2, string CompetID3, string CompetEX3, string CompetPTH1, string CompetPTH2, string CompetPTH3)
@@ -493,7 +493,7 @@ namespace SELNENEX
 
         public string GetMarketInteligence(string EmployeeID, string EffectiveDate)
         {
-            string dsReturn ="";
+            string result ="";
             try
             {
                 SqlParameter[] Parameters = new SqlParameter[]{
@@ -504,13 +504,13 @@ namespace SELNENEX
                 {
                     Parameters[1].Value = Convert.ToDateTime(EffectiveDate);
                 }
-                dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Rcpa.getMrktInteligenceMobile",Parameters).Tables[0]);
+                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Rcpa.getMrktInteligenceMobile",Parameters).Tables[0]);
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
-            return dsReturn;
+            return result;
         }
 
         public string InserttoMarketInteligence(string EmployeeID, string MRTKINTELIGENCEID, string Remarks, string RCPAID)
@@ -550,7 +550,7 @@ namespace SELNENEX
 
         public string GETLEAVETYPEMaster(string Company_ID)
         {
-            string dsReturn ="" ;
+            string result ="" ;
             try
             {
                 DataSet dsHoliday = new DataSet();
@@ -563,18 +563,18 @@ namespace SELNENEX
                 };
                 sqlParameters[0].Value = Company_ID;
 
-                dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "SELECT TV.PID,TV.VALUE FROM tblPicklist_MASTER  TM INNER JOIN tblPicklist_VALUE TV ON TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER", sqlParameters).Tables[0]);
-                return dsReturn;
+                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "SELECT TV.PID,TV.VALUE FROM tblPicklist_MASTER  TM INNER JOIN tblPicklist_VALUE TV ON TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER", sqlParameters).Tables[0]);
+                return result;
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
-            return dsReturn;
+            return result;
         }
         public string getEmployeePeriodicity(string EmployeeID, string leave_type)
         {
-            string dsReturn = "";
+            string result = "";
             try
             {
                 DataSet dsPeriodicity = new DataSet();
@@ -587,18 +587,18 @@ namespace SELNENEX
                 };
                 sqlParameters[0].Value = EmployeeID;
                 sqlParameters[1].Value = leave_type;
-                dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "select periodicity from tblLeaveMaster where employee_id=@empId  and leave_type=@leave_type", sqlParameters).Tables[0]);
-                return dsReturn;
+                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "select periodicity from tblLeaveMaster where employee_id=@empId  and leave_type=@leave_type", sqlParameters).Tables[0]);
+                return result;
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
             }
-            return dsReturn;
+            return result;
         }
         public string GetleaveBalance(string EmployeeID, string Period, string Type, string Date)
         {
-            string dsReturn ="";
+            string result ="";
             
                 try
                 {
@@ -618,19 +618,19 @@ namespace SELNENEX
                     {
                         sqlParameters[3].Value = Convert.ToDateTime(Date);
                     }
-                    dsReturn = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getleavebalance", sqlParameters).Tables[0]);
-                    return dsReturn;
+                    result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getleavebalance", sqlParameters).Tables[0]);
+                    return result;
                 }
                 catch (Exception ex)
                 {
                     throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
                 }
-                return dsReturn;
+                return result;
             
         }
         public string CheckExistingDate(string EmployeeID, string Leave_Type, string fromdate, string todate, string fperiod, string tperiod)
         {
-            string returntype ="";
+            string result ="";
             Log.logData(DateTime.Now.ToString()+EmployeeID+Leave_Type+fromdate+todate+fperiod+ tperiod);
             try
             {
@@ -660,13 +660,13 @@ namespace SELNENEX
                 }
                 sqlParameters[4].Value = fperiod;
                 sqlParameters[5].Value = tperiod;
-                returntype = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "CheckDateExists_LocalApp", sqlParameters).Tables[0]);
+                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "CheckDateExists_LocalApp", sqlParameters).Tables[0]);
             }
             catch(Exception ex)
             {
                 Log.logData(DateTime.Now.ToString()+"CheckExistinigDate : sp:CheckDateExists_LocalApp"+ex.ToString());
             }
-            return returntype;
+            return result;
 
         }
         public string getHolidayMaster(string employeeId)

@@ -1,7 +1,7 @@
 // Stand-in for the two outside hosts the service calls, which can't be reached from here.
 // - The SMS gateway that GetMainTable texts through (GET /rest/services/sendSMS/sendGroupSms?...&message=..&mobileNos=..):
 //   each text is appended to a log file; GET /sms lists every text received so far.
-// - The internet map service that Updatelocation and Getaddress.getDistance ask for an address
+// - The internet map service that Updatelocation and Getaddress.getAddress ask for an address
 //   (GET /maps/api/geocode/xml?latlng=LAT,LNG): it answers in the geocoding reply shape (GeocodeResponse/status,
 //   result/formatted_address) with an address made from the coordinates, and INVALID_REQUEST with no result for
 //   coordinates that are not a latitude and a longitude.
