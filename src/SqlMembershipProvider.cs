@@ -285,13 +285,13 @@ public class SqlMembershipProvider : MembershipProvider
         string sExpiration = AppSetting.Expiration;
 
         //Determines when authentication should expire
-        System.DateTime ExpirationDate = System.DateTime.Now;
-        System.DateTime PersistentDate = ExpirationDate.AddMinutes(int.Parse(sExpiration));
+        System.DateTime IssueDate = System.DateTime.Now;
+        System.DateTime ExpirationDate = IssueDate.AddMinutes(int.Parse(sExpiration));
 
         int UserId = iUserID;
 
         //Populate user information
-        CustomIdentity identity = new CustomIdentity(UserId.ToString(), true, UserName, DisplayName, EmpCode, iReportingTo, allRoles, ExpirationDate, PersistentDate, false, Designation, Company_id, companyname, contactperson, AreaRange);
+        CustomIdentity identity = new CustomIdentity(UserId.ToString(), true, UserName, DisplayName, EmpCode, iReportingTo, allRoles, IssueDate, ExpirationDate, false, Designation, Company_id, companyname, contactperson, AreaRange);
 
 
 

@@ -69,7 +69,7 @@ public static class ZoneDataDal
     public static int Insertzone(int ZID, int CID, string ZONENAME, int USER_ID, int flag)
     {
         DataSet Dt = new DataSet();
-        int strReturn;
+        int iReturn;
         SqlParameter[] param = new SqlParameter[5];
         param[0] = new SqlParameter("@ZID", SqlDbType.Int, 4);
         param[1] = new SqlParameter("@CID", SqlDbType.Int, 4);
@@ -85,13 +85,13 @@ public static class ZoneDataDal
 
         try
         {
-            strReturn = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "AddZone", param);
+            iReturn = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "AddZone", param);
         }
         catch (Exception el)
         {
             throw;
         }
-        return strReturn;
+        return iReturn;
 
     }
     /// <summary>
@@ -100,7 +100,7 @@ public static class ZoneDataDal
     public static int Deletezone(int ZID, int CID)
     {
 
-        int strReturn;
+        int iReturn;
         SqlParameter[] param = new SqlParameter[2];
         param[0] = new SqlParameter("@ZID", SqlDbType.Int, 4);
         param[0].Value = ZID;
@@ -108,13 +108,13 @@ public static class ZoneDataDal
         param[1].Value = CID;
         try
         {
-            strReturn = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDeleteZone", param);
+            iReturn = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDeleteZone", param);
         }
         catch (Exception el)
         {
             throw;
         }
-        return strReturn;
+        return iReturn;
 
     }
 }

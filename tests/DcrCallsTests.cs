@@ -1,7 +1,7 @@
 using System.Data;
 using Xunit;
 
-/// <summary>Issue 7 (second half): the call lines of a DCR, called as the DCR entry pages call DCR_DAL.</summary>
+/// <summary>The call lines of a DCR, called as the DCR entry pages call DCR_DAL.</summary>
 public class DcrCallsTests
 {
     const string Mine = " BETWEEN 75000 AND 79999", Day = "2026-03-10";

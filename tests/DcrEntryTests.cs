@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using Xunit;
 
-/// <summary>Issue 7 (first half): DCR entry checks, locks, header, meeting, finishing the day and approval, called as the pages call them.</summary>
+/// <summary>DCR entry checks, locks, header, meeting, finishing the day and approval, called as the pages call them.</summary>
 public class DcrEntryTests
 {
     const string Mine = " BETWEEN 70000 AND 74999";

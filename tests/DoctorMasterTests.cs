@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using Xunit;
 
-/// <summary>Issue 8: doctor master, nursing-home look-ups and doctor reports, called as the web pages call them.</summary>
+/// <summary>Doctor master, nursing-home look-ups and doctor reports, called as the web pages call them.</summary>
 public class DoctorMasterTests
 {
     const string Mine = " BETWEEN 80000 AND 89999";

@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using Xunit;
 
-/// <summary>Issue 9: organisation hierarchy, companies and product teams, called as the web pages call them.</summary>
+/// <summary>Organisation hierarchy, companies and product teams, called as the web pages call them.</summary>
 public class HierarchyTests
 {
     const string Mine = " BETWEEN 90000 AND 99999";

@@ -8,7 +8,7 @@ using System.Web;
 using Common;
 using Xunit;
 
-/// <summary>Issue 2: logging in from the app and from the web site, scope checks, menus, audit trail.</summary>
+/// <summary>Logging in from the app and from the web site, scope checks, menus, audit trail.</summary>
 public class LoginTests
 {
     public LoginTests()

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using Xunit;
 
-/// <summary>Issue 10: screen permissions, reference lists, gift and literature dispatch, distance chart, called as the web pages call them.</summary>
+/// <summary>Screen permissions, reference lists, gift and literature dispatch, distance chart, called as the web pages call them.</summary>
 public class ReferenceListsTests : IDisposable
 {
     const string Mine = " BETWEEN 10000 AND 19999";
