@@ -39,7 +39,7 @@ namespace SELNENEX
             // such replies surface as exceptions rather than an empty string.
             if (result.Element("status").Value == "OK")
             {
-                reverseGeocode_longName = string.Format("{0}", result.Element("result").Element("formatted_address").Value);
+                reverseGeocode_longName = result.Element("result").Element("formatted_address").Value;
             }
 
 

@@ -442,15 +442,11 @@ namespace SELNENEX
     ResponseFormat = WebMessageFormat.Json)]
         [FaultContract(typeof(MyFaultException))]
         string ADD_DCR_MR_RATING(string Employee_ID, string DAILYREPORT_SLNO, string PARAMETER_ID, string RATING_ID, string REMARKS, string CREATEDDATE);
-        /// <summary>
-        /// There are two spaces before "SYNCH_STATUS" in the parameter list. Whitespace has no
-        /// effect on the member name the client must send.
-        /// </summary>
         [OperationContract, WebInvoke(Method = "POST",
     BodyStyle = WebMessageBodyStyle.WrappedRequest,
     ResponseFormat = WebMessageFormat.Json)]
         [FaultContract(typeof(MyFaultException))]
-        string ADD_STOCK_SALES_MASTER(string SSS_ID, string STOCKIST_ID, string CREATED_DATE, string YEAR, string MONTH, string SUBMITTED_STATUS,  string SYNCH_STATUS, string SUBMITTED_DATE, string SSS_CUTOFDATE);
+        string ADD_STOCK_SALES_MASTER(string SSS_ID, string STOCKIST_ID, string CREATED_DATE, string YEAR, string MONTH, string SUBMITTED_STATUS, string SYNCH_STATUS, string SUBMITTED_DATE, string SSS_CUTOFDATE);
         [OperationContract, WebInvoke(Method = "POST",
     BodyStyle = WebMessageBodyStyle.WrappedRequest,
     ResponseFormat = WebMessageFormat.Json)]

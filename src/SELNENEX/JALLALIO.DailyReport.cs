@@ -90,8 +90,7 @@ namespace SELNENEX
                 parammaster[2].Value = DBNull.Value;
                 parammaster[3] = new SqlParameter("@status", SqlDbType.VarChar, 100);
                 parammaster[3].Value = DBNull.Value;
-                var str1 = "sp_Mom_Get_update_Project_plan";
-                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, str1, parammaster).Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sp_Mom_Get_update_Project_plan", parammaster).Tables[0]);
             }
             catch (Exception ex)
             {
@@ -101,8 +100,7 @@ namespace SELNENEX
         void MomProjectspilit(string DCR_SLNO, string Employee_id, string ActivityDate, string ProjectTask)
         {
             
-            var rowss = ProjectTask;
-            foreach (var row in rowss.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var row in ProjectTask.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 var fields = row.Split('|');
                 SqlParameter[] parammaster = new SqlParameter[15];
@@ -173,7 +171,7 @@ namespace SELNENEX
             catch (Exception e)
             {
                 Log.logData(DateTime.Now.ToString() + "Errorlog part: ws: AddDailyReport sp: DAILYRPORTSPLOCALAPP " + e.Message + appversion);
-                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + e.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + e.Message });
             }
 
         }
@@ -224,8 +222,8 @@ namespace SELNENEX
             }
             catch (Exception e)
             {
-                Log.logData(DateTime.Now.ToString() + "AddDailyReportMGR:sp-->DAILYRPORTSPLOCALAPPMGR" + e.Message.ToString());
-                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + e.Message.ToString() });
+                Log.logData(DateTime.Now.ToString() + "AddDailyReportMGR:sp-->DAILYRPORTSPLOCALAPPMGR" + e.Message);
+                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + e.Message });
             }
 
         }
@@ -253,7 +251,7 @@ namespace SELNENEX
             catch (Exception e)
             {
                 Log.logData(DateTime.Now.ToString() + "DCRDOCTOR_SLNO:" + DCRDOCTOR_SLNO + "Exceptionalmessage" + e.Message);
-                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + e.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + e.Message });
             }
 
         }
@@ -264,8 +262,7 @@ namespace SELNENEX
                 SqlParameter[] spCallType = new SqlParameter[]{new SqlParameter("@Employee_id", SqlDbType.Int)
             ,null};
                 spCallType[0].Value = EmployeeID;
-                var str1 = "SP_DCR_calltype";
-                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, str1, spCallType).Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SP_DCR_calltype", spCallType).Tables[0]);
             }
             catch (Exception e)
             {

@@ -26,7 +26,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -49,19 +49,15 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
         private void InsertintoDCRLocalBrand(string Brand, string Dcr_ID, string Doctor_Sl_No, string DCRDate, string Employee_ID)
         {
-            string text = Brand;
-            char[] char2 = { '$' };
-            string[] entries = text.Split(char2);
-            foreach (string entry in entries)
+            foreach (string entry in Brand.Split('$'))
             {
-                char[] ca11 = { '|' };
-                string[] fields = entry.Split(ca11);
+                string[] fields = entry.Split('|');
 
                 SqlParameter[] spParams = new SqlParameter[11];
 
@@ -110,13 +106,9 @@ namespace SELNENEX
 
         private void InsertintoDCRLocalSample(string Sample, string Dcr_ID, string Doctor_Sl_No, string DCRDate, string Employee_ID)
         {
-            string text = Sample;
-            char[] char2 = { '$' };
-            string[] entries = text.Split(char2);
-            foreach (string entry in entries)
+            foreach (string entry in Sample.Split('$'))
             {
-                char[] ca11 = { '|' };
-                string[] fields = entry.Split(ca11);
+                string[] fields = entry.Split('|');
 
                 SqlParameter[] spParams = new SqlParameter[6];
 
@@ -167,13 +159,9 @@ namespace SELNENEX
 
         private void InsertintoHospitalLocalSample(string Sample, string Dcr_ID, string Hospital_ID, string DCRDate, string Employee_ID)
         {
-            string text = Sample;
-            char[] char2 = { '$' };
-            string[] entries = text.Split(char2);
-            foreach (string entry in entries)
+            foreach (string entry in Sample.Split('$'))
             {
-                char[] ca11 = { '|' };
-                string[] fields = entry.Split(ca11);
+                string[] fields = entry.Split('|');
 
                 SqlParameter[] spParams = new SqlParameter[6];
 
@@ -227,13 +215,9 @@ namespace SELNENEX
             Log.logData(DateTime.Now.ToString() + "Insertintostockistlocalsample" + Sample);
             try
             {
-                string text = Sample;
-                char[] char2 = { '$' };
-                string[] entries = text.Split(char2);
-                foreach (string entry in entries)
+                foreach (string entry in Sample.Split('$'))
                 {
-                    char[] ca11 = { '|' };
-                    string[] fields = entry.Split(ca11);
+                    string[] fields = entry.Split('|');
 
                     SqlParameter[] spParams = new SqlParameter[6];
 
@@ -334,7 +318,7 @@ namespace SELNENEX
             catch (Exception ex)
             {
                 Log.logData(DateTime.Now.ToString() + "ws:InsertintoCAMPAIGNDCR,sp:InserDCRCampaignlocal" + ex.Message);
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -358,8 +342,6 @@ namespace SELNENEX
 
                 spParams[4] = new SqlParameter("@ActivityType", SqlDbType.Int);
                 spParams[4].Value = ActivityType;
-
-                DataSet ds = new DataSet();
 
                 if (SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "updateDailyReportLocalApp", spParams) == 1)
                 {
@@ -399,7 +381,6 @@ namespace SELNENEX
 
                 spParams[4] = new SqlParameter("@sample", SqlDbType.VarChar, 100);
                 spParams[4].Value = sample;
-                DataSet ds = new DataSet();
                 if (SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "sp_update_balance", spParams) == 1)
                 {
                     return "true";
@@ -763,7 +744,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
     }

@@ -17,7 +17,7 @@ namespace SELNENEX
         {
 
 
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
 
             try
             {
@@ -105,8 +105,7 @@ namespace SELNENEX
                 objprm[0] = new SqlParameter("@Employee_ID", SqlDbType.Int);
                 objprm[0].Value = Employee_ID;
 
-                DataSet objdataset = new DataSet();
-                objdataset = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getrecordslocationinfo", objprm);
+                DataSet objdataset = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getrecordslocationinfo", objprm);
                 if (objdataset.Tables.Count > 0)
                 {
                     if (objdataset.Tables[0].Rows.Count > 0)
@@ -175,15 +174,13 @@ namespace SELNENEX
                 objprm[1].Value = System.DBNull.Value;
             }
 
-            DataSet objdataset = new DataSet();
-
-            objdataset = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getDoctorPotentialDoctorLocalI", objprm);
+            DataSet objdataset = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getDoctorPotentialDoctorLocalI", objprm);
             return Util.ConvertTOString(objdataset.Tables[0]);
         }
 
         public string GetDOCTORHOSPITAL(string EmployeeID, string EffectiveDate)
         {
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
             try
             {
                 SqlParameter[] objprm = new SqlParameter[4];
@@ -200,7 +197,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             if (objdataset.Tables.Count > 0)
             {
@@ -220,7 +217,7 @@ namespace SELNENEX
             }
             else
             {
-                DataSet objdataset = new DataSet();
+                DataSet objdataset;
                 try
                 {
                     SqlParameter[] objprm = new SqlParameter[4];
@@ -239,7 +236,7 @@ namespace SELNENEX
                 }
                 catch (Exception ex)
                 {
-                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
                 }
                 if (objdataset.Tables.Count > 0)
                 {
@@ -265,7 +262,7 @@ namespace SELNENEX
             }
             else
             {
-                DataSet objdataset = new DataSet();
+                DataSet objdataset;
                 try
                 {
                     SqlParameter[] objprm = new SqlParameter[4];
@@ -284,7 +281,7 @@ namespace SELNENEX
                 }
                 catch (Exception ex)
                 {
-                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
                 }
                 if (objdataset.Tables.Count > 0)
                 {
@@ -600,7 +597,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[0].Value = (Employee_ID);
+                    objprm[0].Value = Employee_ID;
                 }
                 objprm[1] = new SqlParameter("@DCR_SLNO", SqlDbType.Int);
                 if (string.IsNullOrEmpty(DCR_SLNO))
@@ -609,7 +606,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[1].Value = (DCR_SLNO);
+                    objprm[1].Value = DCR_SLNO;
                 }
               
                 objprm[2] = new SqlParameter("@DOCTOR_SL_NO", SqlDbType.Int);
@@ -619,7 +616,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[2].Value = (DOCTOR_SL_NO);
+                    objprm[2].Value = DOCTOR_SL_NO;
                 }
 
 
@@ -630,7 +627,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[3].Value = (DCRDOCTOR_SLNO);
+                    objprm[3].Value = DCRDOCTOR_SLNO;
                 }
 
 
@@ -642,7 +639,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[4].Value = (BRANDID);
+                    objprm[4].Value = BRANDID;
                 }
                 
                 objprm[5] = new SqlParameter("@TIME", SqlDbType.Int);
@@ -652,7 +649,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[5].Value = (TIME);
+                    objprm[5].Value = TIME;
                 }
 
 
@@ -673,7 +670,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[7].Value = (CONTENTID);
+                    objprm[7].Value = CONTENTID;
                 }
                 objprm[8] = new SqlParameter("@FEEDBCKID", SqlDbType.Int);
                 if (string.IsNullOrEmpty(FEEDBCKID))
@@ -682,7 +679,7 @@ namespace SELNENEX
                 }
                 else
                 {
-                    objprm[8].Value = (FEEDBCKID);
+                    objprm[8].Value = FEEDBCKID;
                 }
 
 
@@ -790,7 +787,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
         #endregion
@@ -830,7 +827,7 @@ namespace SELNENEX
 
         public string  checkRcpaEntry(string EmployeeID, string Month, string Year)
         {
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
 
 
 
@@ -853,7 +850,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             return Util.ConvertTOString(objdataset.Tables[0]);     
         }
@@ -869,7 +866,7 @@ namespace SELNENEX
 
         public string GetTerritoryEmployeeWiseMGR(string EmployeeID)
         {
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
 
 
 
@@ -885,7 +882,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             return Util.ConvertTOString(objdataset.Tables[0]);     
               
@@ -898,7 +895,7 @@ namespace SELNENEX
         {
 
             
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
 
 
 
@@ -915,7 +912,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             return Util.ConvertTOString(objdataset.Tables[0]);     
             
@@ -944,7 +941,7 @@ namespace SELNENEX
         #region GetNotification
         public string GetNotificationCount(string Employee_id)
         {
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
             try
             {
                 SqlParameter[] objprm = new SqlParameter[1];
@@ -968,7 +965,7 @@ namespace SELNENEX
         #region GetNotificationdetails
         public string GetNotificationdetails(string Employee_id)
         {
-            DataSet objdataset = new DataSet();
+            DataSet objdataset;
             try
             {
                 SqlParameter[] objprm = new SqlParameter[1];
@@ -1006,7 +1003,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException { Reason = "Some Error " + ex.Message });
             }
         }
 

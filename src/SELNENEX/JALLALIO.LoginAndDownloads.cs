@@ -189,15 +189,14 @@ namespace SELNENEX
         {
             try
             {
-                string str = Password;
                 if (m_ePasswordFormat == MembershipPasswordFormat.Encrypted)
                 {
-                   Secure.PasswordEncrypt(str);
+                   Secure.PasswordEncrypt(Password);
 
                 }
                 else if (m_ePasswordFormat == MembershipPasswordFormat.Hashed)
                 {
-                    Secure.PasswordEncrypt(str);
+                    Secure.PasswordEncrypt(Password);
                 }
 
                 SqlParameter[] arrParam = new SqlParameter[5];
@@ -237,7 +236,7 @@ namespace SELNENEX
             }
             else
             {
-                DataSet dsDoctors = new DataSet();
+                DataSet dsDoctors;
                 try
                 {
                     SqlParameter[] arrParam = new SqlParameter[4];
@@ -251,7 +250,7 @@ namespace SELNENEX
                 }
                 catch (Exception ex)
                 {
-                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
                 }
                 if (dsDoctors.Tables.Count > 0)
                     return Util.ConvertTOString(dsDoctors.Tables[0]);
@@ -293,7 +292,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -316,7 +315,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -331,12 +330,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsMarketArea = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetEmployee", arrParam);
-                return Util.ConvertTOString(dsMarketArea.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetEmployee", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
         public string GetMarketarea(string EmployeeID, string EffectiveDate)
@@ -357,7 +355,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -371,12 +369,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsSpeciality = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetSpeciality", arrParam);
-                return Util.ConvertTOString(dsSpeciality.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetSpeciality", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
         public string spGetKeyMessage(string EmployeeID, string EffectiveDate)
@@ -389,13 +386,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dspGetKeyMessage = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.spGetKeyMessage", arrParam);
-                
-                return Util.ConvertTOString(dspGetKeyMessage.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.spGetKeyMessage", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -409,13 +404,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dspGetProduct = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.spGetProduct", arrParam);
-                
-                return Util.ConvertTOString(dspGetProduct.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.spGetProduct", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -429,13 +422,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dspGetProductGroup = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.spGetProductGroup", arrParam);
-                
-                return Util.ConvertTOString(dspGetProductGroup.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.spGetProductGroup", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -449,12 +440,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsActivity = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetActivity", arrParam);
-                return Util.ConvertTOString(dsActivity.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetActivity", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -469,12 +459,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsClassification = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetClassification", arrParam);
-                return Util.ConvertTOString(dsClassification.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DIServices.GetClassification", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
         public string GetObjection(string EffectiveDate)
@@ -486,12 +475,11 @@ namespace SELNENEX
                 arrParam[0] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[0].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsClassification = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "ObjectionSPLocalApp", arrParam);
-                return Util.ConvertTOString(dsClassification.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "ObjectionSPLocalApp", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
         public string GetRate(string EffectiveDate)
@@ -503,12 +491,11 @@ namespace SELNENEX
                 arrParam[0] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[0].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsClassification = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "RateCallSPLocalApp", arrParam);
-                return Util.ConvertTOString(dsClassification.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "RateCallSPLocalApp", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
         public string GetLeaveType(string Employee_ID, string EffectiveDate)
@@ -519,8 +506,7 @@ namespace SELNENEX
             arrParam[1] = new SqlParameter("@EffectiveDate", SqlDbType.DateTime);
             if (!string.IsNullOrEmpty(EffectiveDate))
                 arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-            DataSet dsFieldWorkedTime = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "LeaveMasterSpLocalApp", arrParam);
-            return Util.ConvertTOString(dsFieldWorkedTime.Tables[0]);
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "LeaveMasterSpLocalApp", arrParam).Tables[0]);
         }
 
         public string GetLatestActivity(string Employee_ID)
@@ -529,9 +515,7 @@ namespace SELNENEX
             arrParam[0] = new SqlParameter("@Employee_id", SqlDbType.Int, 4);
             arrParam[0].Value = Employee_ID;
             
-            DataSet dslatestactivity = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "splatestactivity", arrParam);
-            
-            return Util.ConvertTOString(dslatestactivity.Tables[0]);
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "splatestactivity", arrParam).Tables[0]);
         }
 
         public string ADDLEAVEDETAILS(string Employee_ID, string Leave_Type, string Reason, string LeaveAvailable, String FromDate, String ToDate, String FromPeriod, String ToPeriod, String Duration, String PASS)
@@ -560,14 +544,12 @@ namespace SELNENEX
                 arrsavedata[9] = new SqlParameter("@PASS", SqlDbType.VarChar, 20);
                 arrsavedata[9].Value = PASS;
 
-                int rowsaffected = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "SPInsertLeaveMobileApp", arrsavedata);
-               
-                return (rowsaffected < 1) ? "false" : "true";
+                return (SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "SPInsertLeaveMobileApp", arrsavedata) < 1) ? "false" : "true";
             }
             catch (Exception ex)
             {
               
-                return ex.Message.ToString();
+                return ex.Message;
             }
         }
 
@@ -581,12 +563,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@LastProcessedDate", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(EffectiveDate))
                     arrParam[1].Value = Convert.ToDateTime(EffectiveDate);
-                DataSet dsKPI = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SFEKPIQuarterWiseLOCALAPP", arrParam);
-                return Util.ConvertTOString(dsKPI.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SFEKPIQuarterWiseLOCALAPP", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -598,12 +579,11 @@ namespace SELNENEX
                 arrParam[0] = new SqlParameter("@DCRDOCTOR_SLNO", SqlDbType.VarChar, 500);
                 arrParam[0].Value = Doctor_slno;
               
-                DataSet dsDoctorVisit = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPDoctorVisit", arrParam);
-                return Util.ConvertTOString(dsDoctorVisit.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPDoctorVisit", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -615,12 +595,11 @@ namespace SELNENEX
                 arrParam[0] = new SqlParameter("@DCRCHEMIST_SLNO", SqlDbType.VarChar, 500);
                 arrParam[0].Value = DCRCHEMIST_SLNO;
               
-                DataSet dsDoctorVisit = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPChemistVisit", arrParam);
-                return Util.ConvertTOString(dsDoctorVisit.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPChemistVisit", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -631,12 +610,11 @@ namespace SELNENEX
                 SqlParameter[] arrParam = new SqlParameter[1];
                 arrParam[0] = new SqlParameter("@DCRUNLISTEDDOCTOR_SLNO", SqlDbType.Int, 4);
                 arrParam[0].Value = DCRUNLISTEDDOCTOR_SLNO;
-                DataSet dsDoctorVisit = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPUnlistedDoctorVisit", arrParam);
-                return Util.ConvertTOString(dsDoctorVisit.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPUnlistedDoctorVisit", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -653,12 +631,11 @@ namespace SELNENEX
                 arrParam[2].Value = Month;
                 arrParam[3] = new SqlParameter("@yr", SqlDbType.Int, 4);
                 arrParam[3].Value = Year;
-                DataSet dsDoctorMonthlyVisit = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPDoctorMothlyVisitDetailsLocalApp11", arrParam);
-                return Util.ConvertTOString(dsDoctorMonthlyVisit.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPDoctorMothlyVisitDetailsLocalApp11", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 
@@ -672,12 +649,11 @@ namespace SELNENEX
                 arrParam[1] = new SqlParameter("@Date_Modified", SqlDbType.DateTime);
                 if (!string.IsNullOrEmpty(Date_Modified))
                     arrParam[1].Value = Convert.ToDateTime(Date_Modified);
-                DataSet dsGetCallPlan = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spcallplanlocalapp", arrParam);
-                return Util.ConvertTOString(dsGetCallPlan.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spcallplanlocalapp", arrParam).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
         }
 

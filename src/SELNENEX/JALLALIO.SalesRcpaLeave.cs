@@ -62,7 +62,7 @@ namespace SELNENEX
                 Parameters[2] = new SqlParameter("@SKU_ID", System.Data.SqlDbType.Int);
                 Parameters[2].Value = SKU_ID;
 
-                if (string.IsNullOrEmpty(Opening_Stock) || Opening_Stock == "")
+                if (string.IsNullOrEmpty(Opening_Stock))
                 {
                     Parameters[3] = new SqlParameter("@Opening_Stock", System.Data.SqlDbType.Int);
                     Parameters[3].Value = System.DBNull.Value;
@@ -73,7 +73,7 @@ namespace SELNENEX
                     Parameters[3].Value = Opening_Stock;
                 }
 
-                if (string.IsNullOrEmpty(Receipt) || Receipt == "")
+                if (string.IsNullOrEmpty(Receipt))
                 {
                     Parameters[4] = new SqlParameter("@Receipt", System.Data.SqlDbType.Int);
                     Parameters[4].Value = System.DBNull.Value;
@@ -85,7 +85,7 @@ namespace SELNENEX
 
                 }
 
-                if (string.IsNullOrEmpty(Purchase_Return) || Purchase_Return == "")
+                if (string.IsNullOrEmpty(Purchase_Return))
                 {
                     Parameters[5] = new SqlParameter("@Purchase_Return", System.Data.SqlDbType.Int);
                     Parameters[5].Value = System.DBNull.Value;
@@ -95,7 +95,7 @@ namespace SELNENEX
                     Parameters[5] = new SqlParameter("@Purchase_Return", System.Data.SqlDbType.Int);
                     Parameters[5].Value = Purchase_Return;
                 }
-                if (string.IsNullOrEmpty(Secondary_Sales) || Secondary_Sales == "")
+                if (string.IsNullOrEmpty(Secondary_Sales))
                 {
                     Parameters[6] = new SqlParameter("@Secondary_Sales", System.Data.SqlDbType.Int);
                     Parameters[6].Value = System.DBNull.Value;
@@ -106,7 +106,7 @@ namespace SELNENEX
                     Parameters[6].Value = Secondary_Sales;
                 }
 
-                if (string.IsNullOrEmpty(Sales_Return) || Sales_Return == "")
+                if (string.IsNullOrEmpty(Sales_Return))
                 {
                     Parameters[7] = new SqlParameter("@Sales_Return", System.Data.SqlDbType.Int);
                     Parameters[7].Value = System.DBNull.Value;
@@ -116,7 +116,7 @@ namespace SELNENEX
                     Parameters[7] = new SqlParameter("@Sales_Return", System.Data.SqlDbType.Int);
                     Parameters[7].Value = Sales_Return;
                 }
-                if (string.IsNullOrEmpty(Closing_Stock) || Closing_Stock == "")
+                if (string.IsNullOrEmpty(Closing_Stock))
                 {
                     Parameters[8] = new SqlParameter("@Closing_Stock", System.Data.SqlDbType.Int);
                     Parameters[8].Value = System.DBNull.Value;
@@ -291,7 +291,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             return result;
         }
@@ -314,7 +314,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             return result;
         }
@@ -508,7 +508,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             return result;
         }
@@ -550,10 +550,8 @@ namespace SELNENEX
 
         public string GETLEAVETYPEMaster(string Company_ID)
         {
-            string result ="" ;
             try
             {
-                DataSet dsHoliday = new DataSet();
                 SqlParameter[] sqlParameters = new SqlParameter[] 
                 { 
                     new SqlParameter("@CMP_ID",SqlDbType.Int,4),
@@ -563,21 +561,17 @@ namespace SELNENEX
                 };
                 sqlParameters[0].Value = Company_ID;
 
-                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "SELECT TV.PID,TV.VALUE FROM tblPicklist_MASTER  TM INNER JOIN tblPicklist_VALUE TV ON TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER", sqlParameters).Tables[0]);
-                return result;
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "SELECT TV.PID,TV.VALUE FROM tblPicklist_MASTER  TM INNER JOIN tblPicklist_VALUE TV ON TM.TID=TV.TID AND COMPANY_ID=@CMP_ID ORDER BY SORT_ORDER", sqlParameters).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
-            return result;
         }
         public string getEmployeePeriodicity(string EmployeeID, string leave_type)
         {
-            string result = "";
             try
             {
-                DataSet dsPeriodicity = new DataSet();
                 SqlParameter[] sqlParameters = new SqlParameter[] 
                 { 
                     new SqlParameter("@empId",SqlDbType.Int,4),
@@ -587,22 +581,18 @@ namespace SELNENEX
                 };
                 sqlParameters[0].Value = EmployeeID;
                 sqlParameters[1].Value = leave_type;
-                result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "select periodicity from tblLeaveMaster where employee_id=@empId  and leave_type=@leave_type", sqlParameters).Tables[0]);
-                return result;
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.Text, "select periodicity from tblLeaveMaster where employee_id=@empId  and leave_type=@leave_type", sqlParameters).Tables[0]);
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
-            return result;
         }
         public string GetleaveBalance(string EmployeeID, string Period, string Type, string Date)
         {
-            string result ="";
             
                 try
                 {
-                    DataSet dsBalance = new DataSet();
                     SqlParameter[] sqlParameters = new SqlParameter[] 
                 { 
                        new SqlParameter("@emp_id",SqlDbType.Int),
@@ -618,14 +608,12 @@ namespace SELNENEX
                     {
                         sqlParameters[3].Value = Convert.ToDateTime(Date);
                     }
-                    result = Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getleavebalance", sqlParameters).Tables[0]);
-                    return result;
+                    return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getleavebalance", sqlParameters).Tables[0]);
                 }
                 catch (Exception ex)
                 {
-                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                    throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
                 }
-                return result;
             
         }
         public string CheckExistingDate(string EmployeeID, string Leave_Type, string fromdate, string todate, string fperiod, string tperiod)
@@ -634,7 +622,6 @@ namespace SELNENEX
             Log.logData(DateTime.Now.ToString()+EmployeeID+Leave_Type+fromdate+todate+fperiod+ tperiod);
             try
             {
-                DataSet dsExistingDate = new DataSet();
                 SqlParameter[] sqlParameters = new SqlParameter[] 
                 { 
                     new SqlParameter("@empId",SqlDbType.Int),
@@ -678,14 +665,12 @@ namespace SELNENEX
 
             parameters[0].Value = employeeId;
             string result ="";
-            DataSet dsholiday = new DataSet();
             try
             {
                 DataSet sqlDataset = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "getHolidayMaster", parameters);
                 if (sqlDataset.Tables.Count > 0)
                 {
-                     result = Util.ConvertTOString(sqlDataset.Tables[0]);
-                    return result;
+                    return Util.ConvertTOString(sqlDataset.Tables[0]);
                 }
             }
             catch(Exception ex)
@@ -702,7 +687,6 @@ namespace SELNENEX
             string result = "";
             try
             {
-                DataSet dslevel = new DataSet();
                 SqlParameter[] sqlParameters = new SqlParameter[] 
             { 
                      

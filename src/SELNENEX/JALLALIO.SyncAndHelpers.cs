@@ -25,7 +25,7 @@ namespace SELNENEX
         #region "GETspGetKpiData_Localapp"
         public string GETspGetKpiData_Localapp(string EmployeeID)
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
             try
             {
                 SqlParameter[] par = new SqlParameter[4];
@@ -35,7 +35,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             if (ds.Tables.Count > 0)
 
@@ -49,7 +49,7 @@ namespace SELNENEX
         #region "GETPassword"
         public string GETPassword(string EmployeeID)
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
             try
             {
                 SqlParameter[] par = new SqlParameter[4];
@@ -59,7 +59,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             if (ds.Tables.Count > 0)
 
@@ -81,8 +81,7 @@ namespace SELNENEX
                 par[0] = new SqlParameter("@Employee_id", SqlDbType.Int);
                 par[0].Value = Employee_id;
 
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetBrandOrderMapping", par);
-                return Util.ConvertTOString(ds.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetBrandOrderMapping", par).Tables[0]);
             }
             catch (Exception ex)
             {
@@ -95,7 +94,7 @@ namespace SELNENEX
         #region "GetMarketAreadata"
         public string GetMarketAreaEmployees(string EmployeeIds, string EffectiveDate)
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
 
             try
             {
@@ -109,11 +108,11 @@ namespace SELNENEX
             }
             catch (SqlException ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
 
             return Util.ConvertTOString(ds.Tables[0]);
@@ -124,7 +123,7 @@ namespace SELNENEX
 
         public string checkleavestatus(string EmployeeID, string EffectiveDate)
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
             try
             {
                 SqlParameter[] par = new SqlParameter[4];
@@ -141,7 +140,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             Log.logData(DateTime.Now.ToString() + "Errorlog part: ws: checkleavestatus sp: checkdate " + ds);
             string result = ds.Tables.Count > 0 ? Util.ConvertTOString(ds.Tables[0]) : "";
@@ -150,7 +149,7 @@ namespace SELNENEX
         }
         public string checkholidaystatus(string EmployeeID, string EffectiveDate)
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
             try
             {
                 SqlParameter[] par = new SqlParameter[4];
@@ -167,7 +166,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message.ToString() });
+                throw new FaultException<MyFaultException>(new MyFaultException() { Reason = "Some Error " + ex.Message });
             }
             Log.logData(DateTime.Now.ToString() + "Errorlog part: ws: checkholidaystatus sp: checkdate_holidaymob " + ds);
             string result = ds.Tables.Count > 0 ? Util.ConvertTOString(ds.Tables[0]) : "";
@@ -192,19 +191,15 @@ namespace SELNENEX
                 par[3] = new SqlParameter("@JsonDcr", SqlDbType.NVarChar);
                 par[3].Value = JsonDcr;
 
-                int result = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDcrJson", par);
-                return result == 1 ? "true" : "false";
+                return SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDcrJson", par) == 1 ? "true" : "false";
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(
                         new MyFaultException()
                         {
-                            Reason = "Some Error " + ex.Message.ToString()
+                            Reason = "Some Error " + ex.Message
                         });
-            }
-            finally
-            {
             }
         }
         #endregion
@@ -225,8 +220,7 @@ namespace SELNENEX
                     par[1].Value = Convert.ToDateTime(Date_Modified);
 
                 }
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sptourplanlocalapp_new", par);
-                return Util.ConvertTOString(ds.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sptourplanlocalapp_new", par).Tables[0]);
             }
             catch (Exception ex)
             {
@@ -237,12 +231,12 @@ namespace SELNENEX
 
         #endregion
 
-        #region "syncVersion"
+        #region "GetTimestamp"
         public static string GetTimestamp(DateTime value)
         {
             return value.ToString("yyyyMMddHHmmssffff");
         }
-        #endregion "syncVersion"
+        #endregion "GetTimestamp"
 
         #region "GetGuidliness"
         public List<Guidlines> GetGuidliness(string Employee_id)
@@ -296,7 +290,7 @@ namespace SELNENEX
         #region "GetRequestTypeOfNCPR"
         public string GetRequestType()
         {
-            DataSet ds = new DataSet();
+            DataSet ds;
             try
             {
                 ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spGetRequestType");
@@ -313,9 +307,7 @@ namespace SELNENEX
         {
             try
             {
-                SqlParameter[] par = new SqlParameter[10];
                 string RootPath = Path.GetDirectoryName(System.AppDomain.CurrentDomain.BaseDirectory) + "\\CustomerImages";
-                string timstap = GetTimestamp(DateTime.Now);
                 string fileName1 = RootPath + "\\" + documentname + "." + ext;
                 if ((documentname + ext).IndexOfAny(Path.GetInvalidFileNameChars()) >= 0
                     || Array.IndexOf(new[] { "jpg", "jpeg", "png", "gif", "bmp" }, ext.ToLowerInvariant()) < 0
@@ -341,7 +333,7 @@ namespace SELNENEX
         #region "syncVersion"
         public string syncVersion()
         {
-            DataSet result = new DataSet();
+            DataSet result;
 
             try
             {
@@ -349,7 +341,7 @@ namespace SELNENEX
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             if (result.Tables.Count > 0)
             {
@@ -369,8 +361,7 @@ namespace SELNENEX
 
             try
             {
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetSampleType");
-                return Util.ConvertTOString(ds.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetSampleType").Tables[0]);
             }
             catch (Exception ex)
             {
@@ -383,9 +374,8 @@ namespace SELNENEX
         #region "Admin_Report_Insert_Email_TO"
         public string Admin_Report_Insert_Email_TO(string DCR_SLNO, string Employee_id, string place, string ActivityDate, string Admin_Work, string Admin_WorkWith, string Email_TO)
         {
-            var Email_TO_DATA = Email_TO;
             var ret_value = "";
-            foreach (var parametr in Email_TO_DATA.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var parametr in Email_TO.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] ss = parametr.Split('|');
                 SqlParameter[] pars = new SqlParameter[15];
@@ -420,9 +410,8 @@ namespace SELNENEX
         {
             try
             {
-                var MIS_Data_List = MIS_Data;
                 var ret_value = "";
-                foreach (var parametr in MIS_Data_List.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var parametr in MIS_Data.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] ss = parametr.Split('|');
                     SqlParameter[] pars = new SqlParameter[15];
@@ -461,8 +450,7 @@ namespace SELNENEX
             try
             {
                 var ret_value = "";
-                var MIS_Data_List = Activity_Name;
-                foreach (var parametr in MIS_Data_List.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var parametr in Activity_Name.Split(new[] { '$' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] ss = parametr.Split('|');
                     SqlParameter[] pars = new SqlParameter[15];
@@ -500,7 +488,7 @@ namespace SELNENEX
     public class Log
     {
         private static StreamWriter writer = null;
-        public static bool DebugLog = ConfigurationManager.AppSettings["DebugLog"] != null && ConfigurationManager.AppSettings["DebugLog"] == "true" ? true : false;
+        public static bool DebugLog = ConfigurationManager.AppSettings["DebugLog"] != null && ConfigurationManager.AppSettings["DebugLog"] == "true";
 
         public static void debugData(string msg)
         {

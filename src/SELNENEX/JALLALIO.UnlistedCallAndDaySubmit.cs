@@ -232,14 +232,13 @@ namespace SELNENEX
                 SqlParameter[] p = new SqlParameter[1];
                 p[0] = new SqlParameter("@EmployeeId", SqlDbType.Int, 4);
                 p[0].Value = Employee_id;
-                DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPPARAMETERLOCALAPP", p);
-                return Util.ConvertTOString(dataSet.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPPARAMETERLOCALAPP", p).Tables[0]);
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException
                 {
-                    Reason = "Some Error " + ex.Message.ToString()
+                    Reason = "Some Error " + ex.Message
                 });
             }
         }
@@ -273,14 +272,13 @@ namespace SELNENEX
                 {
                     p[1].Value = Convert.ToDateTime(EffectiveDate);
                 }
-                DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DCRViewSPLocalApp", p);
-                return Util.ConvertTOString(dataSet.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "DCRViewSPLocalApp", p).Tables[0]);
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException
                 {
-                    Reason = "Some Error " + ex.Message.ToString()
+                    Reason = "Some Error " + ex.Message
                 });
             }
         }
@@ -299,14 +297,13 @@ namespace SELNENEX
                 }
                 p[2] = new SqlParameter("@Condition", SqlDbType.VarChar, 4);
                 p[2].Value = Condition;
-                DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "ReportViewSPLocalApp", p);
-                return Util.ConvertTOString(dataSet.Tables[0]);
+                return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "ReportViewSPLocalApp", p).Tables[0]);
             }
             catch (Exception ex)
             {
                 throw new FaultException<MyFaultException>(new MyFaultException
                 {
-                    Reason = "Some Error " + ex.Message.ToString()
+                    Reason = "Some Error " + ex.Message
                 });
             }
         }
@@ -316,13 +313,6 @@ namespace SELNENEX
             string flag;
             try
             {
-                SqlParameter[] p = new SqlParameter[3];
-                p[0] = new SqlParameter("@employeeId", SqlDbType.Int, 4);
-                p[0].Value = Employee_id;
-                p[1] = new SqlParameter("@ActivityDate", SqlDbType.VarChar, 12);
-                p[1].Value = ActivityDate;
-                p[2] = new SqlParameter("@Activity_Period", SqlDbType.VarChar, 4);
-                p[2].Value = ActivityPeriod;
                 SqlParameter[] m = new SqlParameter[3];
                 m[0] = new SqlParameter("@EMP_ID", SqlDbType.Int, 4);
                 m[0].Value = Employee_id;
@@ -388,7 +378,7 @@ namespace SELNENEX
             {
                 throw new FaultException<MyFaultException>(new MyFaultException
                 {
-                    Reason = "Some Error " + ex.Message.ToString()
+                    Reason = "Some Error " + ex.Message
                 });
             }
         }
@@ -398,8 +388,7 @@ namespace SELNENEX
             SqlParameter[] p = new SqlParameter[1];
             p[0] = new SqlParameter("@EMPLOYEE_ID", SqlDbType.Int, 4);
             p[0].Value = Employee_id;
-            DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPGetAllMessages1", p);
-            return Util.ConvertTOString(dataSet.Tables[0]);
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPGetAllMessages1", p).Tables[0]);
         }
 
         public string Addmessage(string Employee_id, string CommunicationID)
@@ -429,8 +418,7 @@ namespace SELNENEX
             {
                 p[1].Value = Convert.ToDateTime(EffectiveDate);
             }
-            DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "proc_communicationpad_home_localapp", p);
-            return Util.ConvertTOString(dataSet.Tables[0]).Trim();
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "proc_communicationpad_home_localapp", p).Tables[0]).Trim();
         }
 
         public string GetEmployeeList(string Employee_id, string EffectiveDate)
@@ -443,8 +431,7 @@ namespace SELNENEX
             {
                 p[1].Value = Convert.ToDateTime(EffectiveDate);
             }
-            DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Diservices.GetEmployeeList", p);
-            return Util.ConvertTOString(dataSet.Tables[0]);
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Diservices.GetEmployeeList", p).Tables[0]);
         }
 
         public string GetRatingMaster(string EffectiveDate)
@@ -455,8 +442,7 @@ namespace SELNENEX
             {
                 p[0].Value = Convert.ToDateTime(EffectiveDate);
             }
-            DataSet dataSet = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sp_RatingParameter", p);
-            return Util.ConvertTOString(dataSet.Tables[0]);
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sp_RatingParameter", p).Tables[0]);
         }
 
         public string ADD_DCR_MR_RATING(string Employee_ID, string DAILYREPORT_SLNO, string PARAMETER_ID, string RATING_ID, string REMARKS, string CREATEDDATE)
@@ -513,7 +499,7 @@ namespace SELNENEX
             {
                 throw new FaultException<MyFaultException>(new MyFaultException
                 {
-                    Reason = "Some Error " + ex.Message.ToString()
+                    Reason = "Some Error " + ex.Message
                 });
             }
         }
@@ -537,7 +523,7 @@ namespace SELNENEX
             {
                 throw new FaultException<MyFaultException>(new MyFaultException
                 {
-                    Reason = "Some Error " + ex.Message.ToString()
+                    Reason = "Some Error " + ex.Message
                 });
             }
         }
@@ -552,8 +538,7 @@ namespace SELNENEX
             {
                 sp[1].Value = Convert.ToDateTime(EffectiveDate);
             }
-            DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sales.sp_material_master", sp);
-            return Util.ConvertTOString(ds.Tables[0]);
+            return Util.ConvertTOString(SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sales.sp_material_master", sp).Tables[0]);
         }
     }
 }
