@@ -68,8 +68,8 @@ public class ADDDELETEINSERT
     {
         SqlConnection conn = GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
 
-        // Holds 34 slots but only indexes 0 through 33 are filled, one per stored procedure
-        // argument, and the parameter names must match those of spinsert_doctor_info.
+        // Holds 34 slots, indexes 0 through 33, one per stored procedure argument, and the
+        // parameter names must match those of spinsert_doctor_info.
         SqlParameter[] parms = new SqlParameter[34];
 
         parms[0] = new SqlParameter("@DOCTOR_SL_NO", SqlDbType.Int );

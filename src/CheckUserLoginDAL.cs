@@ -30,8 +30,6 @@ public class CheckUserLoginDAL
     }
     public DataSet checkAdministrator(int userid)
     {
-        // This command is never used; the query runs through SqlHelper with the connection below.
-        SqlCommand cmd = new SqlCommand();
         SqlConnection conn = GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
 
         SqlParameter[] parms = new SqlParameter[1];
@@ -43,7 +41,6 @@ public class CheckUserLoginDAL
     
     public DataSet checkDataEntryoperator(int userid)
     {
-        SqlCommand cmd = new SqlCommand();
         SqlConnection conn = GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
         
         SqlParameter[] parms = new SqlParameter[1];

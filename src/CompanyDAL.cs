@@ -38,7 +38,7 @@ public static class CompanyDAL
      }
     public static DataSet PopulateStates()
     {
-        DataSet dsstates = new DataSet();
+        DataSet dsstates;
         string strSQL = "sp_PopulateState";
         try
         {
@@ -53,7 +53,7 @@ public static class CompanyDAL
     }
     public static DataSet PopulateCity(int State_id)
     {
-        DataSet dscity = new DataSet();
+        DataSet dscity;
         string strSQL = "sp_Populatecity";
         SqlParameter[] sqlparam ={ new SqlParameter("@State_Id", SqlDbType.Int, 4)  
 
@@ -75,7 +75,6 @@ public static class CompanyDAL
     /// </summary>
     public static DataSet InsertUpdateCompany(string Name,string ContactPerson,string Address1,string Address2,string State_Id,string City_Id,DateTime DOJ,int CID,int userId)
     {
-        DataSet ds = new DataSet();
         string strSQL = "sp_insertCompany";
         // State and city IDs are sent as text up to 50 characters, even though the lookups take
         // integer IDs.
@@ -121,12 +120,10 @@ public static class CompanyDAL
     }
 
     /// <summary>
-    /// Exceptions are rethrown, unlike the lookup methods of this class, so the caller sees a
-    /// failed delete.
+    /// Exceptions are rethrown, so the caller sees a failed delete.
     /// </summary>
     public static DataSet DeleteCompany(int CID)
     {
-        DataSet ds = new DataSet();
         string strSQL = "sp_DeleteCompany";
         SqlParameter[] sqlparams ={ new SqlParameter("@CID", SqlDbType.Int, 4)
                             };
@@ -143,7 +140,7 @@ public static class CompanyDAL
     public static DataSet PopulateCompanies()
     {
         string strSQL = "Sp_ViewCompany";
-        DataSet ds = new DataSet();
+        DataSet ds;
         try
         {
             ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strSQL);
@@ -156,7 +153,7 @@ public static class CompanyDAL
     }
     public static DataSet CollectCompanyDetails(int CID)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         string strSQL = "sp_CollectCompanyDetails";
         SqlParameter[] sqlparams ={ new SqlParameter("@CID", SqlDbType.Int, 4)
 

@@ -548,7 +548,6 @@ public sealed class DCR_DAL
     public static DataSet InsertDCR_MDA(string ActivityDate, int Empid, int Activity_Type_ID, string Place, string Topic, string Speaker, int No_of_Invitations, int No_of_Attendees, string Remarks)
     {
         SqlParameter[] sqlParams = new SqlParameter[9];
-        DataSet dsacttypeid = new DataSet();
         try
         {
             // The date is sent as text up to 20 characters, not as DateTime, so the procedure does
@@ -589,7 +588,7 @@ public sealed class DCR_DAL
         {
             throw;
         }
-        return dsacttypeid;
+        return new DataSet();
     }
     /// <summary>
     /// Inserts the main report row, then, only if that insert affected at least one row, adds
@@ -690,7 +689,7 @@ public sealed class DCR_DAL
                             // int.Parse throws on an empty or non-numeric entry. That aborts the
                             // rest of the loop and the later worked-with and support-staff
                             // inserts, and the main row and earlier market areas are rolled back.
-                            mktParam[3].Value = int.Parse(Marketarea[i].ToString());
+                            mktParam[3].Value = int.Parse(Marketarea[i]);
                         }
                         else
                         {
@@ -718,7 +717,7 @@ public sealed class DCR_DAL
                             sqlParams2[0].Value = Employee_Id;
                             sqlParams2[1].Value = Activity_date;
                             sqlParams2[2].Value = Activity_period;
-                            sqlParams2[3].Value = int.Parse(WorkedWith[i].ToString());
+                            sqlParams2[3].Value = int.Parse(WorkedWith[i]);
 
 
 
@@ -744,7 +743,7 @@ public sealed class DCR_DAL
                     {
                         // A single non-numeric entry throws here, and the main row and the
                         // earlier child rows are rolled back.
-                        int spcvalue = int.Parse(WWSupportStaff[0].ToString());
+                        int spcvalue = int.Parse(WWSupportStaff[0]);
                         if (spcvalue == -10)
                         {
                             _pmt = 1; _trngMgr = 0;
@@ -1280,10 +1279,7 @@ public sealed class DCR_DAL
     /// </summary>
     public static DataSet Get_Speciality()
     {
-        DataSet dsTerritory;
-        dsTerritory = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "SPSELECTSPL");
-
-        return dsTerritory;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "SPSELECTSPL");
     }
 
 
@@ -2086,7 +2082,7 @@ public sealed class DCR_DAL
     }
     public static DataSet GET_NH_ADMINSTAFFS(int _nhslno, int _empid)
     {
-        DataSet DsNH = new DataSet();
+        DataSet DsNH;
         try
         {
             SqlParameter[] sqlParams = new SqlParameter[2];
@@ -2096,7 +2092,7 @@ public sealed class DCR_DAL
             sqlParams[1].Value = _empid;
             DsNH = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "GET_NH_ADMINSTAFFS", sqlParams);
         }
-        catch (Exception Ex)
+        catch (Exception)
         {
             throw;
         }
@@ -2105,7 +2101,7 @@ public sealed class DCR_DAL
 
     public static DataSet GetPrvNhSelected(int _empid, string _actvtdate, int _actvtperiod)
     {
-        DataSet DsPrvNhList = new DataSet();
+        DataSet DsPrvNhList;
         try
         {
             SqlParameter[] sqlParams = new SqlParameter[3];
@@ -2131,13 +2127,13 @@ public sealed class DCR_DAL
         args1[0] = new SqlParameter("@EMPLID", SqlDbType.Int);
         args1[0].Value = EMPLID;
 
-        DataSet ds = new DataSet();
+        DataSet ds;
         try
         {
             ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, proc, args1);
 
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             throw;
         }
@@ -2250,12 +2246,10 @@ public sealed class DCR_DAL
 
 
     /// <summary>
-    /// The DataSet created first is never returned. The result always comes from the procedure, or
-    /// an exception is thrown.
+    /// The result always comes from the procedure, or an exception is thrown.
     /// </summary>
     public static DataSet GetDealerCategory(int dealerid)
     {
-        DataSet dscat = new DataSet();
         SqlParameter[] args = new SqlParameter[1];
         args[0] = new SqlParameter("@stockist_id", SqlDbType.Int);
         args[0].Value = dealerid;

@@ -17,7 +17,7 @@ public class DCRapproval
     private static readonly string ConString = ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString();
     public static DataSet DCRApprovalRejection(int slno, int subset, int apprej, int userid, string remark)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         string proc = "SPUpdateDCR";
         SqlParameter[] sqlparams = new SqlParameter[5];
         sqlparams[0] = new SqlParameter("@slno", SqlDbType.Int, 4);
@@ -43,7 +43,7 @@ public class DCRapproval
     }
     public static DataSet DCRApprovals(int userid)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         string proc = "SPGetDCR";
         SqlParameter[] sqlparams = new SqlParameter[1];
         sqlparams[0] = new SqlParameter("@userId", SqlDbType.Int, 4);

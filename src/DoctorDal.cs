@@ -27,8 +27,7 @@ public class DoctorDal
     {
         try
         {
-            DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_DoctorsList");
-            return ds;
+            return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_DoctorsList");
         }
         catch (Exception ex)
         {
@@ -41,7 +40,7 @@ public class DoctorDal
 
     public static DataSet InsertUpdateDocClassification(int Cid,int A_VISITS, int B_VISITS, int C_VISITS, int UserId, int Flag, int tid)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         string strProc = "SPDoctorClassificationVisits";
         // Sized for eight but only seven are filled; the last slot stays null and is passed to
         // SqlHelper as it is.
@@ -74,7 +73,7 @@ public class DoctorDal
     #region To Display Classification Details
     public static DataSet DisplayClassification(int CID,int teamid)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         string strProc = "SpDisplayClassification";
         SqlParameter[] para = new SqlParameter[2];
 
@@ -97,7 +96,7 @@ public class DoctorDal
     #region Check Company ID
     public static DataSet CheckCompanyId(int teamid)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         SqlParameter[] para = new SqlParameter[1];
         para[0] = new SqlParameter("@teamid", SqlDbType.Int, 4);
         para[0].Value = teamid;

@@ -23,7 +23,7 @@ public static class DoctorEditDeleteDAL
         {
             
 
-            string ConStr = System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString(); ;
+            string ConStr = System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString();
             return new SqlConnection(connectionstring) { ConnectionString = ConStr };
         }
         catch
@@ -38,9 +38,7 @@ public static class DoctorEditDeleteDAL
             // The connection returned here is discarded; the query below runs on con through
             // SqlHelper.
             GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
-           DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectstate");
-
-            return ds;
+            return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectstate");
         }
         catch
         {
@@ -55,22 +53,19 @@ public static class DoctorEditDeleteDAL
         SqlParameter[] para = new SqlParameter[1];
         para[0] = new SqlParameter("@State_ID", SqlDbType.Int);
         para[0].Value = stateid;
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectcity", para);
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectcity", para);
 
     }
     public static DataSet GetproductGroup()
     {
         GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectprd");
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectprd");
 
     }
     public static DataSet GetQualification()
     {
         GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectqal");
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectqal");
 
     }
     public static DataSet GetSpeciality(int empid)
@@ -79,8 +74,7 @@ public static class DoctorEditDeleteDAL
         SqlParameter[] para = new SqlParameter[1];
         para[0] = new SqlParameter("@Employee_ID", SqlDbType.Int);
         para[0].Value = empid;
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectspl",para);
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectspl",para);
 
     }
     public static DataSet GetDoctorDetails(int docno)
@@ -91,8 +85,7 @@ public static class DoctorEditDeleteDAL
         para[0].Value = docno;
         // Same key as GetDocDetails2 but a different procedure, so the two result shapes need not
         // match.
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spdoctorselect", para);
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spdoctorselect", para);
 
     }
     public static DataSet GetMarketarea(int tid)
@@ -101,8 +94,7 @@ public static class DoctorEditDeleteDAL
         SqlParameter[] para = new SqlParameter[1];
         para[0] = new SqlParameter("@Territory_Id", SqlDbType.Int);
         para[0].Value = tid;
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectmkt", para);
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectmkt", para);
 
     }
     public static DataSet GetDocDetails2(int docno)
@@ -111,8 +103,7 @@ public static class DoctorEditDeleteDAL
         SqlParameter[] para = new SqlParameter[1];
         para[0] = new SqlParameter("@DOCTOR_SL_NO", SqlDbType.Int);
         para[0].Value = docno;
-        DataSet ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectdoctoorinfo", para);
-        return ds;
+        return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spselectdoctoorinfo", para);
 
     }
 
@@ -126,15 +117,12 @@ public static class DoctorEditDeleteDAL
         try
         {
             GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
-            DataSet ds = new DataSet();
             SqlParameter[] paramArray = new SqlParameter[2];
             paramArray[0] = new SqlParameter("@User_ID", SqlDbType.Int);
             paramArray[0].Value = userid;
             paramArray[1] = new SqlParameter("@Screen_ID", SqlDbType.Int);
             paramArray[1].Value = screenid;
-            ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spViewScreen", paramArray);
-
-            return ds;            
+            return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spViewScreen", paramArray);
         }
         catch
         {
@@ -146,9 +134,7 @@ public static class DoctorEditDeleteDAL
         try
         {
             GetConnection(System.Configuration.ConfigurationManager.ConnectionStrings["NH_CRMConnStr"].ToString());
-            DataSet ds;
-            ds = SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spadminsettings");
-            return ds;            
+            return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "spadminsettings");
         }
         catch
         {

@@ -176,8 +176,6 @@ public  sealed class GiftLBCDAL
     {
         try
         {
-            // This DataSet is never returned; the SqlHelper result is returned directly.
-            DataSet ds = new DataSet();
             SqlParameter[] paraArray = new SqlParameter[7];
 
             paraArray[0] = new SqlParameter("@promotionalId", SqlDbType.Int, 4);
@@ -218,7 +216,6 @@ public  sealed class GiftLBCDAL
     {
         try
         {
-            DataSet ds = new DataSet();
             SqlParameter[] paraArray = new SqlParameter[7];
 
             paraArray[0] = new SqlParameter("@promotionalId", SqlDbType.Int, 4);

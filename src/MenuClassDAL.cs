@@ -20,7 +20,6 @@ using System.Web.UI.HtmlControls;
         {
             try
             {
-                DataSet ds = new DataSet();
                 SqlParameter[] paraArray = new SqlParameter[1];
                 paraArray[0] = new SqlParameter("@userId", SqlDbType.Int, 4);
                 paraArray[0].Value = userId;
@@ -39,7 +38,6 @@ using System.Web.UI.HtmlControls;
         {
             try
             {
-                DataSet ds = new DataSet();
                 SqlParameter[] paraArray = new SqlParameter[2];
                 paraArray[0] = new SqlParameter("@userId", SqlDbType.Int, 4);
                 paraArray[0].Value = userId;
@@ -61,7 +59,6 @@ using System.Web.UI.HtmlControls;
         {
             try
             {
-                DataSet ds = new DataSet();
                 SqlParameter[] paraArray = new SqlParameter[2];
                 paraArray[0] = new SqlParameter("@userId", SqlDbType.Int, 4);
                 paraArray[0].Value = userId;

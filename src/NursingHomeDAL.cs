@@ -20,9 +20,7 @@ using System.Configuration;
                 SqlParameter[] para = new SqlParameter[1];
                 para[0] = new SqlParameter("@st_ID", SqlDbType.Int, 4);
                 para[0].Value = ist_id;
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_City", para);
-
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_City", para);
             }
             catch (Exception)
             {
@@ -37,9 +35,7 @@ using System.Configuration;
 
             try
             {
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_State");
-
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_State");
             }
             catch (Exception ex)
             {
@@ -56,8 +52,7 @@ using System.Configuration;
                 parameter[0].Value = empid;
                 // Same procedure as DoctorDal.GetDoctors but with @empid; the procedure must
                 // accept both call shapes.
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_DoctorsList", parameter);
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "NH_DoctorsList", parameter);
             }
             catch (Exception ex)
             {
@@ -70,8 +65,7 @@ using System.Configuration;
 
             try
             {
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Nh_Surgery_type");
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "Nh_Surgery_type");
             }
             catch (Exception ex)
             {
@@ -86,8 +80,7 @@ using System.Configuration;
                 SqlParameter[] parameter = new SqlParameter[1];
                 parameter[0] = new SqlParameter("@Tid", SqlDbType.Int, 4);
                 parameter[0].Value = Tid;
-                DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetMarketAreaByTerritory", parameter);
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetMarketAreaByTerritory", parameter);
             }
             catch (Exception ex)
             {
@@ -102,14 +95,12 @@ using System.Configuration;
         {
             try
             {
-                DataSet ds = new DataSet();
                 SqlParameter[] parameter = new SqlParameter[2];
                 parameter[0] = new SqlParameter("@NH_SlNo", SqlDbType.Int, 4);
                 parameter[0].Value = NHId;
                 parameter[1] = new SqlParameter("@Emplid", SqlDbType.Int, 4);
                 parameter[1].Value = Emplid;
-                ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetMarketareaOfNH", parameter);
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetMarketareaOfNH", parameter);
             }
             catch (Exception ex)
             {

@@ -16,17 +16,15 @@ using System.Configuration;
 
         public static DataSet PopulateTeam(int Cid)
         {
-            DataSet ds = new DataSet();
             SqlParameter[] paraArray = new SqlParameter[1];
             string strProc = "PopulateTeam";
             paraArray[0] = new SqlParameter("@compId", SqlDbType.Int, 4);
             paraArray[0].Value = Cid;
             try
             {
-                ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strProc, paraArray);
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strProc, paraArray);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -34,14 +32,11 @@ using System.Configuration;
 
         public static DataSet PopulateActiveProduct()
         {
-            DataSet ds = new DataSet();
-
             try
             {
-                ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "PopulateActiveProduct");
-                return ds;
+                return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "PopulateActiveProduct");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -53,8 +48,6 @@ using System.Configuration;
             string strProc = "ChkProduct";
             paraArray[0] = new SqlParameter("@TeamId", SqlDbType.Int, 4);
             paraArray[0].Value = TeamId;
-            // Unused; the method returns the SqlHelper result and lets exceptions propagate.
-            DataSet ds = new DataSet();
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strProc, paraArray);
         }
 

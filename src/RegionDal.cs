@@ -27,8 +27,6 @@ public  class RegionDal
         SqlParameter[] paraArray = new SqlParameter[2];
         paraArray[0] = new SqlParameter("@CID", SqlDbType.VarChar, 50);
         paraArray[0].Value = Cid;
-        DataSet ds = new DataSet();
-
 
         return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, strProc, paraArray);
 
@@ -36,7 +34,6 @@ public  class RegionDal
 
     public static DataSet DivisionList(string category)
     {
-        DataSet ds = new DataSet();
         string strProc = "GetRegionByZOneID_SP";
 
         SqlParameter[] paraArray = new SqlParameter[1];
@@ -53,9 +50,7 @@ public  class RegionDal
         // Size is ignored for Int parameters; the full 32-bit value is sent.
         SqlParameter para = new SqlParameter("@DIVISION_ID", SqlDbType.Int, 2);
         para.Value = DIVISION_ID;
-        DataSet ds;
-        ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GETAREA", para);
-        return ds;
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GETAREA", para);
     }
     
     /// <summary>

@@ -170,8 +170,6 @@ public sealed class ReportDoctors
             newParams[0].Value = _empId;
             newParams[1].Value = _month;
             newParams[2].Value = _year;
-            // This DataSet is never filled or returned; the method returns the helper's DataSet.
-            DataSet myDS = new DataSet();
             return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "DWVSP", newParams);
         }
         catch
@@ -202,7 +200,6 @@ public sealed class ReportDoctors
             newParams[2].Value = frmonth;
             newParams[3].Value = tomonth;
             newParams[4].Value = YEAR;
-            DataSet myDS = new DataSet();
             return SqlHelper.ExecuteDataset(con, CommandType.StoredProcedure, "DWVSP_NEW", newParams);
         }
         catch

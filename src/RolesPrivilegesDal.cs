@@ -44,34 +44,25 @@ public class RolesPrivilegesDal
 
         ObjParam[0].Value = ScreenID;
         ObjParam[1].Value = UserID;
-        // This empty DataSet is replaced by the helper's result on the next line.
-        DataSet Ds=new DataSet();
-
-        Ds=SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName, ObjParam);
-
-        return Ds;
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName, ObjParam);
     }
 
     public static DataSet LoadData(string category, string SP_Name)
     {
 
-        string s = SP_Name;
         SqlParameter[] ObjParam = new SqlParameter[1];
         ObjParam[0] = new SqlParameter("@category", SqlDbType.VarChar, 50);
         ObjParam[0].Value = category;
 
-        DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, s, ObjParam);
-        return ds;
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SP_Name, ObjParam);
     }
     public static DataSet GetCategory(string category)
     {
-        DataSet ds = LoadData(category, "spGetData");
-        return ds;
+        return LoadData(category, "spGetData");
     }
     public static DataSet GetCity(string state_id)
     {
-        DataSet ds = LoadData(state_id, "spGetCityOnState");
-        return ds;
+        return LoadData(state_id, "spGetCityOnState");
     }
 
     /// <summary>
@@ -82,7 +73,7 @@ public class RolesPrivilegesDal
     /// </summary>
     public static string GetCodeDescription(string category, string type)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         string res = "";
         if (type == "Spec")
         {
@@ -116,7 +107,7 @@ public class RolesPrivilegesDal
     /// </summary>
     public static int CheckExistance(string category, string name, string state, string InsOrUp)
     {
-        DataSet ds = new DataSet();
+        DataSet ds;
         SqlParameter[] ObjParam = new SqlParameter[3];
         ObjParam[0] = new SqlParameter("@category", SqlDbType.VarChar, 50);
         ObjParam[1] = new SqlParameter("@name", SqlDbType.VarChar, 50);
@@ -240,10 +231,8 @@ public class RolesPrivilegesDal
     /// </summary>
     private static int GetMaxId(string category)
     {
-        DataSet ds = new DataSet();
-        ds = SqlHelper.ExecuteDataset(ConString, "spGetMaxId", category);
-        int maxid = int.Parse(ds.Tables[0].Rows[0]["maxid"].ToString());
-        return maxid;
+        DataSet ds = SqlHelper.ExecuteDataset(ConString, "spGetMaxId", category);
+        return int.Parse(ds.Tables[0].Rows[0]["maxid"].ToString());
     }
     public static int InsertState(int userid, string StateId, string StateName, string NewOrOld)
     {
@@ -589,10 +578,8 @@ public class RolesPrivilegesDal
                 return 3;
             return 0;
         }
-        catch (Exception dlErr)
+        catch (Exception)
         {
-            // The message is read but not used, and the result is still 0 like the other deletes.
-            string errMsg = dlErr.Message;
             return 0;
         }
     }
@@ -774,7 +761,7 @@ public class RolesPrivilegesDal
         ObjParam[1].Value = id;
         // The row count from ExecuteNonQuery is not used. The decision comes only from the
         // @statusout output parameter.
-        int rslt = int.Parse(SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spBeforeDelete", ObjParam).ToString());
+        SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spBeforeDelete", ObjParam);
 
         // This cast throws if the procedure leaves @statusout as DBNull. Every Delete method
         // catches that and reports 0, so the delete is not attempted. A status of 1 means the row

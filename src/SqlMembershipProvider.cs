@@ -31,11 +31,11 @@ public class SqlMembershipProvider : MembershipProvider
 
         if (this.m_ePasswordFormat == MembershipPasswordFormat.Encrypted)
         {
-            PasswordText = Secure.PasswordEncrypt((PasswordText));
+            PasswordText = Secure.PasswordEncrypt(PasswordText);
         }
         else if (this.m_ePasswordFormat == MembershipPasswordFormat.Hashed)
         {
-            PasswordText = Secure.PasswordEncrypt((PasswordText));
+            PasswordText = Secure.PasswordEncrypt(PasswordText);
         }
 
         SqlParameter[] paramArray = new SqlParameter[]
@@ -53,7 +53,7 @@ public class SqlMembershipProvider : MembershipProvider
     }
     #endregion
 
-    #region MembershipProvider implemnetation
+    #region MembershipProvider implementation
     public override MembershipUser CreateUser(string username, string password, string email, string passwordQuestion, string passwordAnswer, bool isApproved, object providerUserKey, out MembershipCreateStatus status)
     {
         status = MembershipCreateStatus.Success;
@@ -178,11 +178,11 @@ public class SqlMembershipProvider : MembershipProvider
 
         if (this.m_ePasswordFormat == MembershipPasswordFormat.Encrypted)
         {
-            PasswordText = Secure.PasswordEncrypt((PasswordText));
+            PasswordText = Secure.PasswordEncrypt(PasswordText);
         }
         else if (this.m_ePasswordFormat == MembershipPasswordFormat.Hashed)
         {
-            PasswordText = Secure.PasswordEncrypt((PasswordText));
+            PasswordText = Secure.PasswordEncrypt(PasswordText);
         }
 
         SqlParameter[] paramArray = new SqlParameter[]
@@ -196,7 +196,7 @@ public class SqlMembershipProvider : MembershipProvider
         paramArray[2].Direction = ParameterDirection.Output;
         paramArray[2].Value = null;
 
-        DataSet dsAuth = SqlHelper.ExecuteDataset(SqlMembershipProvider.ConString, CommandType.StoredProcedure, "PTK_USER_AUTHENTICATE", paramArray);
+        DataSet dsAuth = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "PTK_USER_AUTHENTICATE", paramArray);
         int iResult = (int)paramArray[2].Value;
         if (iResult == 1)
         {
@@ -222,7 +222,7 @@ public class SqlMembershipProvider : MembershipProvider
             sqlParams[0].Value = iuserId;
 
 
-            DataSet ds = SqlHelper.ExecuteDataset(SqlMembershipProvider.ConString, CommandType.StoredProcedure, "IsGlobalUser", sqlParams);
+            DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "IsGlobalUser", sqlParams);
 
 
 
@@ -288,10 +288,8 @@ public class SqlMembershipProvider : MembershipProvider
         System.DateTime IssueDate = System.DateTime.Now;
         System.DateTime ExpirationDate = IssueDate.AddMinutes(int.Parse(sExpiration));
 
-        int UserId = iUserID;
-
         //Populate user information
-        CustomIdentity identity = new CustomIdentity(UserId.ToString(), true, UserName, DisplayName, EmpCode, iReportingTo, allRoles, IssueDate, ExpirationDate, false, Designation, Company_id, companyname, contactperson, AreaRange);
+        CustomIdentity identity = new CustomIdentity(iUserID.ToString(), true, UserName, DisplayName, EmpCode, iReportingTo, allRoles, IssueDate, ExpirationDate, false, Designation, Company_id, companyname, contactperson, AreaRange);
 
 
 
@@ -312,11 +310,11 @@ public class SqlMembershipProvider : MembershipProvider
 
         if (this.m_ePasswordFormat == MembershipPasswordFormat.Encrypted)
         {
-            PasswordText = Secure.PasswordEncrypt((PasswordText));
+            PasswordText = Secure.PasswordEncrypt(PasswordText);
         }
         else if (this.m_ePasswordFormat == MembershipPasswordFormat.Hashed)
         {
-            PasswordText = Secure.PasswordEncrypt((PasswordText));
+            PasswordText = Secure.PasswordEncrypt(PasswordText);
         }
 
 
@@ -329,7 +327,7 @@ public class SqlMembershipProvider : MembershipProvider
         paramArray[1].Value = PasswordText;
 
 
-        DataSet dsAuth = SqlHelper.ExecuteDataset(SqlMembershipProvider.ConString, CommandType.StoredProcedure, "PTK_USER_track", paramArray);
+        SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "PTK_USER_track", paramArray);
 
     }
 

@@ -85,7 +85,6 @@ public class TerritoryDal
     {
         try
         {
-            DataSet dsGetStatusTravelClaims = new DataSet();
             SqlParameter[] parGetStatusTravelClaims ={
 			                                           new SqlParameter("@year",SqlDbType.Int,4),
 			                                           new SqlParameter("@empId",SqlDbType.Int,4)
@@ -115,7 +114,6 @@ public class TerritoryDal
     {
         try
         {
-            DataSet dsGetTerritoryDesignation = new DataSet();
             SqlParameter[] parGetTerritoryDesignation ={
 			                                           new SqlParameter("@empId",SqlDbType.Int,4)
 		                                           };
@@ -141,7 +139,6 @@ public class TerritoryDal
         {
             SqlParameter prmterritoryId = new SqlParameter("@territoryId", SqlDbType.Int, 4);
             prmterritoryId.Value = territoryId;
-            DataSet dsGetPlaceOfWork = new DataSet();
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spGetPlaceOfWork", prmterritoryId);
         }
 
@@ -164,7 +161,6 @@ public class TerritoryDal
         {
             SqlParameter prmterritoryId = new SqlParameter("@territoryId", SqlDbType.Int, 4);
             prmterritoryId.Value = territoryId;
-            DataSet dsGetPlace = new DataSet();
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spGetPlaceOfWork", prmterritoryId);
         }
 
@@ -186,7 +182,6 @@ public class TerritoryDal
         {
             SqlParameter prmcityTownId = new SqlParameter("@cityTownId", SqlDbType.Int, 4);
             prmcityTownId.Value = cityTownId;
-            DataSet dsGetType = new DataSet();
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spGetType", prmcityTownId);
         }
 
@@ -259,7 +254,6 @@ public class TerritoryDal
             parAddDay[9].Value = chemist;
             parAddDay[10].Value = current;
             parAddDay[11].Value = expected;
-            DataSet dsInsertDay = new DataSet();
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spInsertDay", parAddDay);
         }
         catch
@@ -319,7 +313,6 @@ public class TerritoryDal
             parEditDay[7].Value = chemist;
             parEditDay[8].Value = current;
             parEditDay[9].Value = expected;
-            DataSet dsEditDay = new DataSet();
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "spEditDay", parEditDay);
         }
         catch
@@ -347,8 +340,6 @@ public class TerritoryDal
             parsaveTravelClaims[1].Value = year;
             parsaveTravelClaims[2].Value = oneWayDist;
             parsaveTravelClaims[3].Value = oneWay;
-
-            DataSet dssaveTravelClaims = new DataSet();
 
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "InsertTravelClaims", parsaveTravelClaims);
         }
@@ -378,8 +369,6 @@ public class TerritoryDal
             parviewFareChart[0].Value = userId;
             parviewFareChart[1].Value = year;
 
-            DataSet dsviewFareChart = new DataSet();
-
             return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "viewFareChartSP", parviewFareChart);
 
         }
@@ -395,12 +384,10 @@ public class TerritoryDal
 
     public static DataSet PopulateTerritoryGroup(int Region_id)
     {
-        DataSet Dt = new DataSet();
         SqlParameter[] param2 = new SqlParameter[1];
         param2[0] = new SqlParameter("@Area_id", SqlDbType.Int, 4);
         param2[0].Value = Region_id;
-        string name = "SPGETTERRITORYGROUP";
-        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param2);
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPGETTERRITORYGROUP", param2);
     }
 
     /// <summary>
@@ -409,24 +396,20 @@ public class TerritoryDal
     /// </summary>
     public static DataSet PopulateTerritory(int Region_id, int Territory_group_id)
     {
-        DataSet Dt = new DataSet();
         SqlParameter[] param2 = new SqlParameter[2];
         param2[0] = new SqlParameter("@Area_id", SqlDbType.Int, 4);
         param2[0].Value = Region_id;
         param2[1] = new SqlParameter("Territory_group_id", SqlDbType.Int, 4);
         param2[1].Value = Territory_group_id;
-        string name = "SPTERRITORY";
-        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param2);
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPTERRITORY", param2);
     }
 
     public static DataSet PopulateIndividualTerritory(int Region_id)
     {
-        DataSet Dt = new DataSet();
         SqlParameter[] param2 = new SqlParameter[2];
         param2[0] = new SqlParameter("@Area_id", SqlDbType.Int, 4);
         param2[0].Value = Region_id;
-        string name = "SPGETIndividualTERRITORY";
-        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param2);
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "SPGETIndividualTERRITORY", param2);
     }
 
     /// <summary>
@@ -434,21 +417,17 @@ public class TerritoryDal
     /// </summary>
     public static DataSet GetTerritoryCode(int Territory_id)
     {
-        DataSet Dt = new DataSet();
         SqlParameter[] param2 = new SqlParameter[1];
         param2[0] = new SqlParameter("@Territory_id", SqlDbType.Int, 4);
         param2[0].Value = Territory_id;
-        string name = "TERRITORYCODE_SP";
-        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param2);
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "TERRITORYCODE_SP", param2);
     }
     public static DataSet PopulateAreaReclassify(int Region_id)
     {
-        DataSet Dt = new DataSet();
         SqlParameter[] param2 = new SqlParameter[1];
         param2[0] = new SqlParameter("@RID", SqlDbType.Int, 4);
         param2[0].Value = Region_id;
-        string name = "POPULATEAREARECLASSIFY";
-        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param2);
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "POPULATEAREARECLASSIFY", param2);
     }
     #endregion
 
@@ -654,7 +633,6 @@ public class TerritoryDal
         SqlParameter[] param = new SqlParameter[2];
         param[0] = new SqlParameter("@CID", SqlDbType.VarChar, 50);
         param[0].Value = Cid;
-        DataSet Dt = new DataSet();
         return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param);
     }
 }

@@ -17,16 +17,14 @@ public static class TravelDal
     /// </summary>
     public static DataSet DataInitialize(string SPName)
     {
-        DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName);
-        return ds;
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName);
     }
     public static DataSet DataInitialize(string SPName, string Flag)
     {
         SqlParameter[] param = new SqlParameter[1];
         param[0] = new SqlParameter("@category", SqlDbType.Char);
         param[0].Value = Flag;
-        DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName, param);
-        return ds;
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName, param);
     }
     public static DataSet DataInitialize(string SPName, string Flag, int hir_ID)
     {
@@ -36,8 +34,7 @@ public static class TravelDal
         param[0].Value = Flag;
         param[1].Value = hir_ID;
 
-        DataSet ds = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName, param);
-        return ds;
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, SPName, param);
     }
 
     /// <summary>

@@ -31,8 +31,7 @@ public static class ZoneDataDal
     /// </summary>
     public static DataSet GetZoneName(string Zoneid)
     {
-        string str = "GetZone";
-        DataSet Dt = new DataSet();
+        DataSet Dt;
         SqlParameter[] param = new SqlParameter[2];
         param[0] = new SqlParameter("@ZID", SqlDbType.Int, 4);
         // Only the first array slot is filled. GetZone receives just @ZID.
@@ -41,7 +40,7 @@ public static class ZoneDataDal
 
         try
         {
-            Dt = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, str, param);
+            Dt = SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "GetZone", param);
         }
         catch (Exception)
         {
@@ -56,19 +55,16 @@ public static class ZoneDataDal
     /// </summary>
     public static DataSet LoadData(int Cid)
     {
-        string name = "sp_LoadZone";
         SqlParameter[] param = new SqlParameter[2];
         param[0] = new SqlParameter("@CID", SqlDbType.VarChar, 50);
         param[0].Value = Cid;
-        DataSet Dt = new DataSet();
-        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, name, param);
+        return SqlHelper.ExecuteDataset(ConString, CommandType.StoredProcedure, "sp_LoadZone", param);
     }
     /// <summary>
     /// Returns the affected row count. Any exception is passed to the caller.
     /// </summary>
     public static int Insertzone(int ZID, int CID, string ZONENAME, int USER_ID, int flag)
     {
-        DataSet Dt = new DataSet();
         int iReturn;
         SqlParameter[] param = new SqlParameter[5];
         param[0] = new SqlParameter("@ZID", SqlDbType.Int, 4);
@@ -87,7 +83,7 @@ public static class ZoneDataDal
         {
             iReturn = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "AddZone", param);
         }
-        catch (Exception el)
+        catch (Exception)
         {
             throw;
         }
@@ -110,7 +106,7 @@ public static class ZoneDataDal
         {
             iReturn = SqlHelper.ExecuteNonQuery(ConString, CommandType.StoredProcedure, "spDeleteZone", param);
         }
-        catch (Exception el)
+        catch (Exception)
         {
             throw;
         }

@@ -100,9 +100,6 @@ namespace Common
         /// <returns></returns>
         public static string Encrypt(CustomIdentity identity) 
         {
-            // The encrypted item that we will return
-            string vEncrypt = string.Empty;
-
             System.Text.StringBuilder buf = new System.Text.StringBuilder();
 
             PropertyInfo[] p = identity.GetType().GetProperties();
@@ -116,11 +113,8 @@ namespace Common
             }
             Saltcryption salt = new Saltcryption(Common.AppSetting.KeyPhrase);
             
-            string source = buf.ToString();
-            vEncrypt = salt.Encrypt(source);
-            
             // Return the encrypted delimited string
-            return vEncrypt;
+            return salt.Encrypt(buf.ToString());
         }
 
         /// <summary>
@@ -166,7 +160,7 @@ namespace Common
                     PropertyInfo oProperty = p[i];
                     if (oProperty.CanWrite)
                     {
-                        object value = Convert.ChangeType(obj[i].ToString(), oProperty.PropertyType);
+                        object value = Convert.ChangeType(obj[i], oProperty.PropertyType);
                         oProperty.SetValue(oIdentity, value, null);
                     }
                 }
@@ -351,8 +345,7 @@ namespace Common
 
         public static string PasswordDecrypt(string encryptedString)
         {
-            byte[] mybytes = null;
-            mybytes = Convert.FromBase64String(encryptedString);
+            byte[] mybytes = Convert.FromBase64String(encryptedString);
 
             byte[] myDecryptionKey;
             string MD5_KEY = Common.AppSetting.KeyPhrase;
